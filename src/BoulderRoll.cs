@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class BoulderRoll : MonoBehaviour
+{
+	public float boulderSpeed;
+	
+	public bool rolling = false;
+	
+	void Update()
+	{
+		if(rolling)
+			transform.Translate(-transform.right * boulderSpeed * Main.GetFramerateIndependentDeltaTime());
+	}
+	
+	void OnTriggerEnter(Collider otherCollider)
+	{
+		rolling = true;
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class ChopperTrigger : MonoBehaviour
+{
+	void OnTriggerEnter(Collider otherCollider)
+	{
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class PromptReview : MonoBehaviour 
+{
+	public ReviewApp reviewAppInstance;
+	
+	public void TriggerPromptReview()
+	{
+		reviewAppInstance.ShowRateItPrompt();
+	}
+}

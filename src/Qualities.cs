@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class Qualities : MonoBehaviour {
+	public const string editorQualityOverrideKey = "editorQualityOverride";
+	
+	private static Quality calculatedQuality;
+	private static bool qualityCalculated = false;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class QuickGet : MonoBehaviour 
+{
+	static StatCounter bodyCounter;
+
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class RandomPitch : MonoBehaviour 
+{
+	public float minPitch;
+	public float maxPitch;
+	public bool playOnStart;
+	
+	void Awake()
+	{
+	}
+	
+	void Start()
+	{
+		if(playOnStart)
+		{
+			audio.Play();
+		}
+	}
+}

@@ -1,0 +1,107 @@
+using UnityEngine;
+
+public class RecycleAfter : MonoBehaviour 
+{
+	public enum RecycleWhen {Longest, Shortest}
+
+	public RecycleWhen recycleWhen = RecycleWhen.Longest;
+
+	public bool onEmitEnergyEnd;
+	public bool onSoundEnd;
+	public bool onAnimationEnd;
+	public bool onTimeout;
+
+	public float timeout = 2;
+
+	public Animation animationComponent;
+	public AudioSource audioSource;
+	public ParticleEmitter emitter;
+	
+	public bool pooled = false;
+
+	float delay = 0;
+	
+	AnimationState[] animationStates;
+	
+	void Awake()
+	{
+	}
+	
+	void OnEndOfLevelAutoPool()
+	{
+		if(pooled)
+		{
+			Recycle();
+		} 
+		else
+		{
+			Destroy(gameObject);
+		}
+	}
+	
+	void CalculateDelay()
+	{
+		float tempDelay;
+		float _delay;
+		if(onTimeout) delay = timeout;
+		if(onSoundEnd)
+		{
+			if(audio.clip != null)
+			{
+				tempDelay = audio.clip.length;
+			} else tempDelay = 180f;
+			_delay = tempDelay;
+			if(recycleWhen == RecycleWhen.Longest)
+				delay = (_delay >= delay ? _delay : delay);
+			else
+				delay = (_delay <= delay ? _delay : delay);
+		}
+		if(onAnimationEnd)
+		{
+			_delay = 0f;
+			if(animation != null)
+			{
+				foreach(AnimationState state in animation)
+				{
+					if(state.length >= _delay)
+					{
+						_delay = state.length;
+					}
+				}
+			}
+			
+			if(recycleWhen == RecycleWhen.Longest)
+				delay = (_delay >= delay ? _delay : delay);
+			else
+				delay = (_delay <= delay ? _delay : delay);
+		}
+		if(onEmitEnergyEnd)
+		{
+			_delay = emitter.maxEnergy/(emitter.maxEmission * 48);
+			
+			if(recycleWhen == RecycleWhen.Longest)
+				delay = (_delay >= delay ? _delay : delay);
+			else
+				delay = (_delay <= delay ? _delay : delay);
+		}
+		delay = delay != 0? delay : 10;
+	}
+	
+	void Start()
+	{	
+		CalculateDelay();
+		Invoke("Recycle", delay);
+	}
+	
+	void Recycle()
+	{
+		if(pooled)
+		{
+			PoolController.Recycle(gameObject);
+		} 
+		else
+		{
+			Destroy(gameObject);
+		}
+	}
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class RestrictionSettings : MonoBehaviour {
+	public static Restrictions currentRestrictions = null;
+}

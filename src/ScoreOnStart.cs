@@ -1,0 +1,52 @@
+using UnityEngine;
+
+public class ScoreOnStart : MonoBehaviour 
+{
+	public enum ScoreWhen {Start, Custom, OnPickedup}
+
+	public int comboMultiplierAddition = 0;
+	public int comboHitsAddition = 0;
+	public int scoreAddition = 0;
+	public int coinsAddition = 0;
+	
+	public TextMesh multiplierText;
+	
+	public TextMesh additionText;
+
+	public float additionComboTime = 0;
+	
+	public ScoreWhen scoreWhen;
+
+	public int priority;
+	
+	ComboCounter comboCounter;
+	ScoreCounter scoreCounter;
+
+	Wallet wallet;
+
+	void Awake() 
+	{
+		
+	}
+	public void Score()
+	{
+	}
+	
+	void Start () 
+	{
+		if(scoreWhen == ScoreWhen.Start)
+		{
+			Score();
+		}
+		
+		comboCounter = ComboCounter.instance;
+	}
+	
+	void OnPickedUp()
+	{
+		if(scoreWhen == ScoreWhen.OnPickedup)
+		{
+			Score();
+		}
+	}
+}

@@ -1,0 +1,61 @@
+using UnityEngine;
+
+[ExecuteInEditMode]
+public class SetPieceTrigger : MonoBehaviour 
+{
+	public GameObject[] setPieces;
+	
+	public bool activeInEditMode;
+	
+	public bool disableOnTrigger;
+	
+	void Awake()
+	{
+		if(Application.isPlaying)
+		{
+			return;
+		}
+	}
+	
+	public void Trigger()
+	{
+		if(Application.isPlaying)
+		{
+			foreach(GameObject setPiece in setPieces)
+			{
+				setPiece.SetActive(true);
+				
+				if(disableOnTrigger)
+				{
+					setPiece.layer = Layers.Disappearer;
+				}
+				
+			}
+		}
+	}
+	
+	void OnTriggerEnter()
+	{
+
+		Trigger();
+	}
+	
+	// Update is called once per frame
+	void Update ()
+	{
+		if(!Application.isPlaying)
+		{
+			if(activeInEditMode)
+			{
+				Trigger();
+			}
+			else
+			{
+				foreach(GameObject setPiece in setPieces)
+				{
+					setPiece.SetActive(false);
+				}
+			}
+		}
+	}
+}

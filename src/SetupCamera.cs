@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class SetupCamera : MonoBehaviour {
+
+	public string followObjectTag = "Camera Follow";
+
+	private void Awake() {
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class SocialNetworkSingleton : MonoBehaviour
+{
+	private static SocialNetworkSingleton instance;
+	
+	void Awake()
+	{
+	}
+}

@@ -1,0 +1,51 @@
+using UnityEngine;
+
+public class StatCounterFloat : MonoBehaviour {
+
+    public TextMesh hudElement;
+    public FastDigits fastDigits;
+	
+	public string statName;
+	
+	private bool infinity;
+	
+	private float floatValue;
+	
+	public bool resetOnLevelLoad = false;
+	
+	private void Awake() {
+	}
+	
+	private void OnLevelWasLoaded(int levelIndex) {
+	}
+	
+	private void SetHudText() {
+	}
+	
+	public void SetCountIgnoreText(float value) {
+	}
+	
+	public bool Infinity {
+		set {
+		}
+	}
+	
+	public float Value {
+		set {
+		}
+	}
+	
+	public int Count {
+		set {
+		}
+	}
+	
+	public void Increment() {
+	}
+	
+	public void Decrement() {
+	}
+	
+	public void AddCount(float addition) {
+	}
+}
