@@ -53,6 +53,18 @@ public class AnimationPlayer : MonoBehaviour
 		lastPlayed = clip;
 	}
 	
+	public void PlayAnimation(AnimationClip clip, bool crossFade, float fadeLength)
+	{
+		if(crossFade)
+		{
+			CrossFadeAnimation(clip, fadeLength);
+		}
+		else
+		{
+			PlayAnimation(clip);
+		}
+	}
+	
 	public void SetNormalizedTime(AnimationClip clip, float normalizedTime)
 	{
 		animationNode.Stop();

@@ -37,7 +37,7 @@ public partial class AutomaticInvoke : MonoBehaviour
 		}
 	}
 
-	void OnEnabled()
+	void OnEnable()
 	{
 		if(onEnabled != null)
 		{
@@ -52,7 +52,7 @@ public partial class AutomaticInvoke : MonoBehaviour
 		}
 	}
 	
-	void OnDisabled()
+	void OnDisable()
 	{
 		if(onDisabled != null)
 		{
@@ -65,5 +65,25 @@ public partial class AutomaticInvoke : MonoBehaviour
 				InvokeFunctionDisabled();
 			}
 		}
+	}
+	
+	void InvokeFunctionAwake()
+	{
+		onAwake.SendMessage();
+	}
+	
+	void InvokeFunctionStart()
+	{
+		onStart.SendMessage();
+	}
+	
+	void InvokeFunctionEnabled()
+	{
+		onEnabled.SendMessage();
+	}
+	
+	void InvokeFunctionDisabled()
+	{
+		onDisabled.SendMessage();
 	}
 }

@@ -92,5 +92,43 @@ public class Ballistic : MonoBehaviour
 	
 	protected virtual void Impact(Collision collision)
 	{
+		if(!canExplode)
+		{
+			return;
+		}
+		canExplode = false;
+		
+		if(OnFirstCollisionEvent != null)
+		{
+			OnFirstCollisionEvent(collision);
+		}
+	}
+	
+	public event System.Action<Collision> OnFirstCollisionEvent;
+	
+	/**Launched with predefinedForce towards the target and predefinedUp upwards instead of by Launch*/
+	public bool predefined;
+	public float predefinedForce;
+	public float predefinedUp;
+	
+	protected Vector3 targetPosition;
+	
+	public Transform _transform
+	{
+		get { return transform; }
+	}
+	
+	public void SetTargetPosition(Vector3 target)
+	{
+		targetPosition = target;
+		transform.rotation = Quaternion.LookRotation(target - transform.position);
+	}
+	
+	void Start()
+	{
+		if(predefined)
+		{
+			rigidbody.velocity = transform.forward * predefinedForce + Vector3.up * predefinedUp;
+		}
 	}
 }

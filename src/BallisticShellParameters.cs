@@ -117,3 +117,24 @@ public partial class BallisticShellParameters
 		}
     }
 }
+
+public partial class BallisticShellParameters
+{
+	public GameObject bulletRoot;
+	public float force;
+	public float up;
+	public Animation throwPrepAnimation;
+	public Animation throwAnimation;
+	public GameObject grenadeReleaseEffect;
+	public GameObject grenadeDetonateEffect;
+	public float grenadeDetnateAboveGround;
+	
+	public void DestroyTrajectoryLine()
+	{
+		if(trajectoryLineInstance != null)
+		{
+			trajectoryLineInstance.Destroy();
+			trajectoryLineInstance = null;
+		}
+	}
+}

@@ -57,6 +57,8 @@ public class BonusBullets : MonoBehaviour, UISpawner.PostLoadMessage
 		{
 			timer -= Main.GetFramerateIndependentDeltaTime();
 			hudButton.CurrentTime = timer;
+			if (timer <= 0.0f)
+				BonusOver();
 		}
 	}
 

@@ -2,7 +2,16 @@ using UnityEngine;
 
 public class BonusCoinsRewardCallout : SpawnObject 
 {
+	[System.Serializable]
+	public class Powerup
+	{
+		public GameObject coin;
+		public int coinDefaultValue;
+	}
+	
 	public TextMesh coinValueText;
+	public Transform coinSpawn;
+	public Powerup powerup;
 	
 	int coins;
 	

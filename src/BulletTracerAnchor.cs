@@ -3,6 +3,7 @@ using UnityEngine;
 public class BulletTracerAnchor : MonoBehaviour
 {
 	bool achorActive = false;
+	public GameObject[] bulletTracers;
 	
 	public bool AnchorActive
 	{

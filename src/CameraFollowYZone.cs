@@ -15,6 +15,9 @@ public class CameraFollowYZone : MonoBehaviour
 
 	void Awake()
 	{
+		follower = CachedUniqueTagObjectMap.FindWithUniqueTag(followerObjectTag).GetComponent<FollowXYZ>();
+		hero = CachedUniqueTagObjectMap.FindWithUniqueTag(heroTag);
+		heroMovement = hero.GetComponent<PlayerMovement>();
 	}
 	
 	void Update()
@@ -29,9 +32,23 @@ public class CameraFollowYZone : MonoBehaviour
 
 	void OnTriggerEnter(Collider otherCollider)
 	{
+		if(otherCollider.tag != heroTag) return;
+		
+		delayedEndFollow = false;
+		follower.enabled = true;
 	}
 
 	void OnTriggerExit(Collider otherCollider)
 	{
+		if(otherCollider.tag != heroTag) return;
+		
+		if(followTillEndOfJump && heroMovement.isJumping)
+		{
+			delayedEndFollow = true;
+		}
+		else
+		{
+			follower.StopFollowing(CachedUniqueTagObjectMap.FindWithUniqueTag(followerObjectTag).transform.position);
+		}
 	}
 }

@@ -9,7 +9,7 @@ public class ChapterHighscoreDisplay : MonoBehaviour
 	PersistantLevelDataManager levelData;
 	void Start()
 	{
-		levelData = CachedUniqueTagObjectMap.FindWithUniqueTag("LevelDataManager").GetComponent<PersistantLevelDataManager>();
+		levelData = PersistantLevelDataManager.GetDataManager();
 	}
 	
 	void OnLevelDataLoaded()
@@ -31,7 +31,7 @@ public class ChapterHighscoreDisplay : MonoBehaviour
 		
 		for( int i = ((chapterIndex -1) * 6); i < (chapterIndex * 6); i++ )
 		{
-	        totalScore += Main.GetInstance().PersistantData.GetHighscore(i, modeType);
+	        totalScore += levelData.GetHighScore(levelData.sceneIndexStart + i, modeType);
 		}
 		
 		DisplayHighscore(totalScore);

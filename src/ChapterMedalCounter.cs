@@ -30,14 +30,14 @@ public class ChapterMedalCounter : MonoBehaviour
 	void RefreshMedalCount()
 	{
 		if(levelData == null)
-			levelData = CachedUniqueTagObjectMap.FindWithUniqueTag("LevelDataManager").GetComponent<PersistantLevelDataManager>();
+			levelData = PersistantLevelDataManager.GetDataManager();
 		
 		int count = 0;
 		int totalGold = 0;
 		
 		for(int i = ((chapterNumber -1) * 6); i < (chapterNumber * 6); i++)
 		{
-			count += Main.GetInstance().PersistantData.GetLevelMedalCount(i);
+			count += levelData.GetLevelMedalCount(levelData.sceneIndexStart + i);
 			
 			totalGold += 3;
 		}

@@ -113,6 +113,7 @@ public class CharlieAnimation : MonoBehaviour
 
 	void OnKill(bool gameOver)
 	{
+		enabled = false;
 	}
 
 	

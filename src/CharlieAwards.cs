@@ -142,6 +142,7 @@ public class CharlieAwards : MonoBehaviour
 	
 	void OverKill()
 	{
+		SetBestAward(overKillAward);
 	}
 	
 	void OnKill(bool gameOver)

@@ -269,3 +269,18 @@ public partial class CharlieBullet : Bullet {
 	}
 	#endregion
 }
+
+public partial class CharlieBullet
+{
+	public override float GetSpeed()
+	{
+		return speed;
+	}
+	
+	void Explode()
+	{
+		destroyed = true;
+		SpawnCollisionEffect();
+		DestroyBullet();
+	}
+}

@@ -104,6 +104,14 @@ public partial class CharlieSet : MonoBehaviour
 		}
 	}
 	
+	// Deals damage to one of the set's charlies through its Health, as a hit would.
+	void OnDamaged(Health health, Behaviour charlieScript, int damage, List<Health.Category> damageCategories, List<Health.DamageType> damageTypes)
+	{
+		Health.OnDamagedParameters parameters = new Health.OnDamagedParameters();
+		parameters.damage = damage;
+		health.Damage(parameters);
+	}
+	
 	void OnKill(bool gameOver)
 	{
 		if(gameOver) return; // GameOver to distinguish from killing on level completion, for example

@@ -110,7 +110,7 @@ public class CharlieZone : MonoBehaviour
 		else
 		{
 			// Refresh time for backup after charlies beat this if ArenaActivator
-			SaveGame.SaveProgress();
+			SaveGameManager.Trigger(SaveGameManager.onLevelEndedEvent, true);
 		}
 		
 		// Check for skippable sets

@@ -65,7 +65,7 @@ public class CharlieZoneArenaActivator : MonoBehaviour
 			else
 			{
 				// Refresh time for backup after charlies beat this if ArenaActivator
-				SaveGame.SaveProgress();
+				SaveGameManager.Trigger(SaveGameManager.onLevelEndedEvent, true);
 			}
 		}
 	}

@@ -53,6 +53,7 @@ public class ChickenAwards : MonoBehaviour
 	
 	void OverKill()
 	{
+		SetBestAward(overKillAward);
 	}
 	
 	void OnKill(bool gameOver)
@@ -91,6 +92,7 @@ public class ChickenAwards : MonoBehaviour
 	
 	void ChainKill()
 	{
+		++chainedKills;
 	}
 	
 	void SpawnAward(GameObject message, Vector3 worldPosition)

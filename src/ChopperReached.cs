@@ -66,6 +66,9 @@ public class ChopperReached : MonoBehaviour
 	
 	void Awake()
 	{
+		// A new level has not ended yet.
+		levelEnded = false;
+		
 		playerArmourController = GameObject.Find("Hero").GetComponent<PlayerArmourController>();
 		slowTimeController = GameObject.Find("player_camera").GetComponent<SlowTimeController>();
 		

@@ -34,6 +34,8 @@ public class ComboCounter : MonoBehaviour
 	private float blendedTimeoutAnimationTime;
 	private float timeOutBlendVelocity;
 	
+	public static ComboCounter instance;
+	
 	public int ComboCount
 	{
 		get;
@@ -70,6 +72,7 @@ public class ComboCounter : MonoBehaviour
 	
 	void Awake()
 	{
+		instance = this;
 	}
 	
 	public void Reset()
@@ -78,6 +81,9 @@ public class ComboCounter : MonoBehaviour
 	
 	public void BeginCombo()
 	{
+		comboGoing = true;
+		ComboCount = 0;
+		timeoutTimer = timeOut;
 	}
 	
 	public void AddMultiplier()
@@ -90,18 +96,27 @@ public class ComboCounter : MonoBehaviour
 	
 	public void ComboAddition(float addition)
 	{
+		comboCounter.AddCount(addition);
 	}
 	
 	public void AddComboTime(float additionComboTime)
 	{
+		timeoutTimer += additionComboTime;
 	}
 	
 	public void AddCombo(float addition)
 	{
+		if(!comboGoing)
+		{
+			BeginCombo();
+		}
+		++ComboCount;
+		ComboAddition(addition);
 	}
 	
 	public void AddMultiplier(int addition)
 	{
+		multiplyCounter.AddCount(addition);
 	}
 	
 	public void KillCombo()
@@ -110,9 +125,36 @@ public class ComboCounter : MonoBehaviour
 	
 	public void FinishCombo()
 	{
+		comboGoing = false;
+		ComboCount = 0;
+		comboCounter.SetCountIgnoreText(0f);
 	}
 	
 	public void Update()
+	{
+		if(comboGoing && useTimeOut)
+		{
+			timeoutTimer -= Time.deltaTime;
+			if(timeoutTimer <= 0f)
+			{
+				FinishCombo();
+			}
+		}
+	}
+	
+	public void OnShot(bool continued)
+	{
+	}
+	
+	public void OnAccuratelyHit()
+	{
+	}
+	
+	public void OnInaccuratelyHit()
+	{
+	}
+	
+	public void OnBonusShotHit()
 	{
 	}
 }

@@ -25,9 +25,20 @@ public class ConsumableItemHUDButton : MonoBehaviour
 	private bool stateChanged;
 	private int disableCount;
 	private float soundLastPlayed;
+	private bool quantityModifier;
+	private bool itemSelected;
+	private bool itemEquipped;
+	
+	public event System.Action OnConsumableItemActioned;
+	
+	public float CurrentTime
+	{
+		set { SetTimer(value); }
+	}
 	
 	void Awake()
 	{
+		state = ConsumableState.NotSet;
 	}
 	
 	public void ResetButton()
@@ -56,10 +67,19 @@ public class ConsumableItemHUDButton : MonoBehaviour
 	
 	public void UseItem()
 	{
+		state = ConsumableState.InUse;
+		SafeAudio.PlayOneShot(audioSource, usePowerUp, 1f);
+		if(OnConsumableItemActioned != null)
+		{
+			OnConsumableItemActioned();
+		}
+		SendMessage("OnUseItem", SendMessageOptions.DontRequireReceiver);
 	}
 	
 	public void OnItemUseOver()
 	{
+		state = ConsumableState.NotInUse;
+		SafeAudio.PlayOneShot(audioSource, powerupOver, 1f);
 	}
 	
 	public void Disable()
@@ -72,6 +92,11 @@ public class ConsumableItemHUDButton : MonoBehaviour
 	
 	public void SetTimer(float time)
 	{
+		timerDisplay.text = Mathf.RoundToInt(time).ToString();
+		if(time <= 0f && state == ConsumableState.InUse)
+		{
+			OnItemUseOver();
+		}
 	}
 	
 	private void PlaySoundUnderThreshold(float time, float threshold, float interval)
@@ -80,6 +105,46 @@ public class ConsumableItemHUDButton : MonoBehaviour
 	
 	public void Pressed()
 	{
+		if(state == ConsumableState.NotInUse || state == ConsumableState.NotSet)
+		{
+			UseItem();
+		}
+	}
+	
+	public void Activate(bool active)
+	{
+		state = active ? ConsumableState.NotInUse : ConsumableState.NoQuantity;
+	}
+	
+	public void SetAsQuantityModifier(bool modifier)
+	{
+		quantityModifier = modifier;
+	}
+	
+	public void SelectItem()
+	{
+		SetItemSelected(true);
+	}
+	
+	public void DeSelectItem()
+	{
+		SetItemSelected(false);
+	}
+	
+	public void SetItemSelected(bool selected)
+	{
+		itemSelected = selected;
+	}
+	
+	public void EquipItem()
+	{
+		itemEquipped = true;
+	}
+	
+	public void ResetItem()
+	{
+		itemEquipped = false;
+		state = ConsumableState.NotInUse;
 	}
 	
 	private enum ConsumableState

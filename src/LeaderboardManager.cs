@@ -3,7 +3,7 @@
  * helper objects, Leaderboards and Achievements, which Initialise creates from the inspector ID
  * maps. Static wrappers fetch the singleton through GetLeaderboardManager and call the matching
  * instance method, so callers need no reference. Submission, reporting and reset run only when the
- * leaderboards helper returns a non-empty player identifier and Application.isEditor is true.
+ * leaderboards helper returns a non-empty player identifier and Application.isEditor is false.
  * Scores that come back are kept in playerRankings keyed by leaderboard ID, and the object is
  * registered with PersistantGameCenterListener for as long as it is enabled.
  */
@@ -24,7 +24,7 @@ public partial class LeaderboardManager : MonoBehaviour
     /// One entry per leaderboard ID; the load callbacks below either rebuild it whole, replace one
     /// entry, or keep the higher of two scores.
     /// </summary>
-    private Dictionary<string, LeaderboardScore> playerRankings;
+    private Dictionary<string, LeaderboardScore> playerRankings = new Dictionary<string, LeaderboardScore>();
     public string rankingOfflineText;
     public string rankingNotRankedText;
 
@@ -36,6 +36,16 @@ public partial class LeaderboardManager : MonoBehaviour
     private bool debugAchievements;
 
     private bool initialised;
+
+    public static LeaderboardManager GetLeaderboardManager()
+    {
+        if (instance == null)
+        {
+            instance = (LeaderboardManager)FindObjectOfType(typeof(LeaderboardManager));
+        }
+
+        return instance;
+    }
 
     /// <summary>
     /// Static entry point that fetches the singleton and forwards to it, so the caller needs no
@@ -124,9 +134,9 @@ public partial class LeaderboardManager : MonoBehaviour
     {
         string currentPlayerIdentifier = leaderboards.GetCurrentPlayerIdentifier();
 
-        // Both checks must pass. With an empty identifier, or when not running in the editor, the
+        // Both checks must pass. With an empty identifier, or when running in the editor, the
         // method returns without submitting or logging anything.
-        if (currentPlayerIdentifier.Length > 0 && Application.isEditor)
+        if (currentPlayerIdentifier.Length > 0 && !Application.isEditor)
         {
             string leaderboardID = leaderboards.GetLeaderboardID(levelIndex, gameMode);
 
@@ -252,8 +262,8 @@ public partial class LeaderboardManager : MonoBehaviour
         string currentPlayerIdentifier = leaderboards.GetCurrentPlayerIdentifier();
 
         // Same guard as score submission: an achievement is reported only with a non-empty player
-        // identifier in the editor, and otherwise the call is dropped silently.
-        if (currentPlayerIdentifier.Length > 0 && Application.isEditor)
+        // identifier outside the editor, and otherwise the call is dropped silently.
+        if (currentPlayerIdentifier.Length > 0 && !Application.isEditor)
         {
             achievements.ReportAchievement(achievementID, completion, notification);
         }
@@ -270,7 +280,7 @@ public partial class LeaderboardManager : MonoBehaviour
 
         // Same identifier-and-editor guard as submission before asking the achievements helper to
         // reset.
-        if (currentPlayerIdentifier.Length > 0 && Application.isEditor)
+        if (currentPlayerIdentifier.Length > 0 && !Application.isEditor)
         {
             // Only used for debugging this is why theres no message, where there should be notification of achievement reporting.
             achievements.Reset(this);

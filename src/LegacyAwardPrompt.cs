@@ -11,7 +11,7 @@ public class LegacyAwardPrompt : MonoBehaviour
 	public UIMenu promptMenu;
 	private UIMenu returnMenu;
 
-	private int coinsReward;
+	public int coinsReward;
 	private string legacyAwardName;
 
     public static bool testLegacyLoadAward;
@@ -21,8 +21,7 @@ public class LegacyAwardPrompt : MonoBehaviour
 
     private void AwardCoins()
     {
-        CurrencyManager currencyManager = CurrencyManager.GetCurrencyManager();
-        currencyManager.IncrementCurrencyBalance(coinsReward);
+        Wallet.AddCoins(coinsReward);
     }
 
 	

@@ -143,10 +143,10 @@ public class LevelLauncher : MonoBehaviour
             if (levelData.IsLevelUnlocked(levelIndex) == false)
             {
                 // Turn off levels.
-                int chapterIndex = (levelIndex - levelData.sceneIndexStart) / 5;
-                // Worked through for sceneIndexStart 2 and levelIndex 13: chapterIndex is (13 - 2)
-                // / 5, which is 2 in integer division, so the store item named by entry 2 of
-                // chapterUnlockStoreItemIDs is fetched.
+                int chapterIndex = (levelIndex - levelData.sceneIndexStart) / levelData.chapterLevelCount;
+                // Worked through for sceneIndexStart 2, chapterLevelCount 5 and levelIndex 13:
+                // chapterIndex is (13 - 2) / 5, which is 2 in integer division, so the store item
+                // named by entry 2 of chapterUnlockStoreItemIDs is fetched.
                 storeItem = storeMenuGenerator.GetStoreItem(levelData.chapterUnlockStoreItemIDs[chapterIndex]);
 
                 UIRoundButton buttonComponent = gameObject.GetComponent<UIRoundButton>();

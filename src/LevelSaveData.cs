@@ -46,14 +46,14 @@ public class LevelSaveData
     private int precisionHighscore;
     private bool precisionHighscoreSet;
 
-    private static int arcadeHighscore = 0;
-    private static bool arcadeHighscoreSet;
+    private int arcadeHighscore = 0;
+    private bool arcadeHighscoreSet;
 
     private int survivalHighscore;
     private bool survivalHighscoreSet;
 
-    private static int timebombHighscore;
-    private static bool timebombHighscoreSet;
+    private int timebombHighscore;
+    private bool timebombHighscoreSet;
 
     public string levelID;
     public int sceneIndex;
@@ -142,6 +142,24 @@ public class LevelSaveData
                 }
                 break;
         }
+    }
+
+    public int GetHighscore(GameModes gameMode)
+    {
+        switch (gameMode)
+        {
+            case GameModes.Classic:
+                return classicHighscore;
+            case GameModes.Precision:
+                return precisionHighscore;
+            case GameModes.Arcade:
+                return arcadeHighscore;
+            case GameModes.Survival:
+                return survivalHighscore;
+            case GameModes.Timebomb:
+                return timebombHighscore;
+        }
+        return 0;
     }
 
     /// <summary>
@@ -295,18 +313,18 @@ public class LevelSaveData
             }
             if (reader.ReadString().Equals(ID_MODE_SCORE_SET))
             {
-                arcadeHighscoreSet = reader.ReadBoolean();
+                levelData.arcadeHighscoreSet = reader.ReadBoolean();
                 if (reader.ReadString().Equals(ID_MODE_SCORE))
                 {
-                    arcadeHighscore = reader.ReadInt32();
+                    levelData.arcadeHighscore = reader.ReadInt32();
                 }
             }
             if (reader.ReadString().Equals(ID_MODE_SCORE_SET))
             {
-                timebombHighscoreSet = reader.ReadBoolean();
+                levelData.timebombHighscoreSet = reader.ReadBoolean();
                 if (reader.ReadString().Equals(ID_MODE_SCORE))
                 {
-                    timebombHighscore = reader.ReadInt32();
+                    levelData.timebombHighscore = reader.ReadInt32();
                 }
             }
             if (reader.ReadString().Equals(ID_MODE_SCORE_SET))

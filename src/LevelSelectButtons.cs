@@ -46,7 +46,7 @@ public class LevelSelectButtons : MonoBehaviour {
 		int counter = 1;
 		for(int i = 0; i < levelData.persistantLevelDataList.Length; i++) {
 			//if we have unlocked the level, we need to generate the button.
-			if(PersistanceControl.levelData.GetPackLevelState(1, i + catalogs.Catalog.levelPackOffsetIndex) != catalogs.CatalogLevelState.Locked) {
+			if(levelData.IsLevelUnlocked(levelData.sceneIndexStart + i + catalogs.Catalog.levelPackOffsetIndex)) {
 				GenerateLevelButton(i,
 					new Vector3(0f, 0f, counter - 1));	
 				counter++;
@@ -54,7 +54,7 @@ public class LevelSelectButtons : MonoBehaviour {
 		}
 		
 		//Initialise scroller.
-		if(scroller != null && counter >= 7){
+		if(scroller != null && levelButtons.Count >= 7){
 			Debug.Log("LevelSelectButtons SetMoveable 3");
 			scroller.SetMoveable(true);	
 			scroller.enabled = true;	
@@ -91,7 +91,7 @@ public class LevelSelectButtons : MonoBehaviour {
 	
 	public void OnLevelDataLoaded(){
 		gameObject.SetActive(true);
-		if(levelButtons == null){
+		if(levelButtons.Count == 0){
 			GenerateLevelButtons();	
 		}
 	}

@@ -123,7 +123,7 @@ public class MedalDisplay : MonoBehaviour
 			}
 			else
 			{
-				GetComponent<AudioSource>().pitch = pitchIncrement * actuallyDisplayedFull;
+				GetComponent<AudioSource>().pitch = pitchIncrement * actuallyDisplayedFull + 1;
 			}
 		}
 	}

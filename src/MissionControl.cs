@@ -22,6 +22,14 @@ public partial class MissionControl : MonoBehaviour
     GameObject persistantDataObject;
     PersistantLevelDataManager levelData;
 
+    // Weapons and armour whose intro message the drop-off shows, highest priority first.
+    public bool lowestFirstArmour;
+    public bool lowestFirstMG42;
+    public bool lowestFirstRifle;
+    public bool lowestFirstRevolver;
+    public bool lowestFirstShotgun;
+    public bool lowestFirstShieldGun;
+
 
     void Awake()
     {
@@ -104,6 +112,11 @@ public partial class MissionControl : MonoBehaviour
 
     public void LoadLevelByIndex(int sceneIndex, float minLoadDelay) {
         this.StartLoadLevel(sceneIndex, minLoadDelay);
+    }
+
+    void StartLoadLevel(int sceneIndex, float minLoadDelay) {
+        Application.backgroundLoadingPriority = ThreadPriority.High;
+        StartCoroutine(Util.LoadLevelSingle(sceneIndex, minLoadDelay, false));
     }
 	
 	public void LoadLevelByName(string sceneName){

@@ -45,5 +45,6 @@ public class MultiPhaseBossController : MonoBehaviour
 	
 	void OnKill(bool gameOver)
     {
+        enabled = false;
     }
 }

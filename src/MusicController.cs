@@ -58,6 +58,36 @@ public class MusicController : MonoBehaviour
 	
 	private bool leaderboardsActivated;
 	
+	public enum TrackMode
+	{
+		PlayNormal,
+		PlayOne
+	};
+	
+	public TrackMode trackMode;
+	
+	public enum MusicMix
+	{
+		DEFAULT,
+		AFRICA
+	};
+	
+	private MusicMix currentMix;
+	public MusicMix CurrentMix
+	{
+		get { return currentMix; }
+	}
+	
+	public AudioSource MusicAudioSource
+	{
+		get { return musicSource; }
+	}
+	
+	public static MusicController GetMusicController()
+	{
+		return musicControllerInstance;
+	}
+	
 	//Standard Unity methods
 	
 	void OnEnable()
@@ -84,6 +114,9 @@ public class MusicController : MonoBehaviour
 		// Every Awake starts deactivated; within this class, the write-only Activated property is
 		// the only other way to change the flag.
 		activated = false;
+		
+		musicVolume = musicSource.volume;
+		fadeScale = 1.0f;
 	}
 	
 	void OniPodPlaybackStateChanged(bool iPodPlaying)
@@ -164,6 +197,7 @@ public class MusicController : MonoBehaviour
 	
 	public void LeaderboardsActivated(bool leaderboardsActive)
 	{
+		leaderboardsActivated = leaderboardsActive;
 	}
 	
 	public void AutoStartDefaultTrack(bool autoStart)
@@ -172,7 +206,15 @@ public class MusicController : MonoBehaviour
 	
 	public void FadeOut()
 	{
+		internalFadeOutLength = fadeOutLength;
+		fadeState = FadeState.FadeOut;
     }
+	
+	public void StopMusic()
+	{
+		fadeState = FadeState.None;
+		musicSource.Stop();
+	}
 	
     public void FadeInDefaultTrackEndOfLoop(float fadeLegnth)
     {
@@ -188,9 +230,20 @@ public class MusicController : MonoBehaviour
 	
 	void Update ()
 	{
+		if(fadeState == FadeState.FadeOut)
+		{
+			fadeScale = Mathf.Max(0.0f, fadeScale - Time.deltaTime / internalFadeOutLength);
+			SetMusicVolume();
+			
+			if(fadeScale == 0.0f)
+			{
+				StopMusic();
+			}
+		}
     }
 	
 	void SetMusicVolume()
     {
+		musicSource.volume = musicVolume * fadeScale;
     }
 }

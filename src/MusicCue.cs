@@ -14,6 +14,7 @@ public class MusicCue : MonoBehaviour
 	
 	void Start ()
 	{
+		musicController = MusicController.GetMusicController();
 	}
 	
 	void WorldCompleteMusic ()

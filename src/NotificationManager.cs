@@ -1,7 +1,7 @@
 /*
  * Holds queues of completed achievements, completed mini goals and affordable store items,
  * alongside three notification UIs. Start subscribes CoinsSpent to
- * CurrencyManager.OnBalanceChanged and OnStoreDataLoaded to StoreDataLoader.OnStoreDataLoaded, so
+ * Wallet.OnBalanceChanged and OnStoreDataLoaded to StoreDataLoader.OnStoreDataLoaded, so
  * balance changes and store loads reach this object from then on.
  */
 using UnityEngine;
@@ -22,7 +22,7 @@ public class NotificationManager : MonoBehaviour
 
     void Start()
     {
-        CurrencyManager.OnBalanceChanged += CoinsSpent;
+        Wallet.OnBalanceChanged += CoinsSpent;
         StoreDataLoader.OnStoreDataLoaded += OnStoreDataLoaded;
 
     }
@@ -42,10 +42,21 @@ public class NotificationManager : MonoBehaviour
 
     public void CoinsSpent(int coins)
     {
+        // Read first: loading the store data calls back in here.
+        StoreItem[] storeItems = StoreManager.storeItems;
+        affordableStoreItems = new Queue<StoreItem>();
+        foreach (StoreItem storeItem in storeItems)
+        {
+            if (storeItem.costInCoins > 0 && storeItem.costInCoins <= coins)
+            {
+                affordableStoreItems.Enqueue(storeItem);
+            }
+        }
     }
 
     private void OnStoreDataLoaded()
     {
+        CoinsSpent(Wallet.GetCoins());
     }
 
     public void ClearAffordableItems()

@@ -112,4 +112,9 @@ public class PCCustomCursor : MonoBehaviour
     public void SetCursorState(CursorState newState)
     {
     }
+
+    public void OffScreen()
+    {
+        cursorPosition.localPosition = new Vector3(-10000f, -10000f, zCursorWorldDepth);
+    }
 }

@@ -3,6 +3,11 @@ using UnityEngine;
 public class PauseGameControl : MonoBehaviour {
 	private int pauseCounter;
 	private float timeScaleWhenPaused;
+	
+	// The time scale, or 1 while the game is stopped, for things that must not scale to nothing.
+	public float GetNonZeroTimeScale {
+		get { return Time.timeScale != 0.0f ? Time.timeScale : 1.0f; }
+	}
 		
 	void Awake(){
 		Unpause();

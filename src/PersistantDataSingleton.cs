@@ -14,6 +14,8 @@ public class PersistantDataSingleton : MonoBehaviour
 	
 	private static PersistantDataSingleton persistantDataInstance;
 	
+	public int missionStartScore;
+	
 	void Awake () 
 	{
 		if(persistantDataInstance == null)

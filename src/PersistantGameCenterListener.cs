@@ -12,10 +12,17 @@ public class PersistantGameCenterListener : MonoBehaviour
 	
 	public static void AddListener(GameObject newListener)
     {
+		if(listeners == null)
+		{
+			listeners = new List<GameObject>();
+		}
+		
+		listeners.Add(newListener);
     }
 	
 	public static void RemoveListener(GameObject oldListener)
     {
+		listeners.Remove(oldListener);
     }
 	
 	private bool firstAuthentication;

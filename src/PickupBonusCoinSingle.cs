@@ -36,13 +36,13 @@ public class PickupBonusCoinSingle : PickupItem
 	
 	#region Private Methods
 	/// <summary>
-	/// Credits coinValue through CurrencyManager.BonusCoinsCollected each time the pickup flow
+	/// Credits coinValue through Wallet.AddCoins each time the pickup flow
 	/// calls it.
 	/// </summary>
 	protected override void PickedUpSpecific(GameObject effect1Instance, GameObject effect2Instance)
 	{
         // Set bonus value.
-        CurrencyManager.GetCurrencyManager().BonusCoinsCollected(coinValue);
+        Wallet.AddCoins(coinValue);
 	}
 	#endregion
 }

@@ -1,5 +1,5 @@
 /*
- * Coin pickup that hands its coins value to CurrencyManager.BonusCoinsCollected when picked up,
+ * Coin pickup that hands its coins value to Wallet.AddCoins when picked up,
  * and switches particle suction off when disabled.
  */
 using UnityEngine;
@@ -40,7 +40,7 @@ public class PickupBonusCoins : PickupItem
 	protected override void PickedUpSpecific(GameObject effect1Instance, GameObject effect2Instance)
 	{
         // Set bonus value.
-        CurrencyManager.GetCurrencyManager().BonusCoinsCollected(coins);
+        Wallet.AddCoins(coins);
 	}
 	#endregion
 }

@@ -280,6 +280,8 @@ public partial class PlayerShooting : MonoBehaviour, UISpawner.PostLoadMessage
 	
 	void Awake()
 	{
+		playerMovement = GetComponent<PlayerMovement>();
+		infoMessage = GetComponentInChildren<InfoMessage>();
 	}
 	
 	void OnDestroy()
@@ -724,6 +726,7 @@ public partial class PlayerShooting : MonoBehaviour, UISpawner.PostLoadMessage
 	
 	void Start()
 	{
+		comboCounter = ComboCounter.instance;
 	}
 	
 	void OnBlockingAnimationStart()
@@ -863,7 +866,7 @@ public partial class PlayerShooting : MonoBehaviour, UISpawner.PostLoadMessage
 
 		if(overrideRemoteMount)
 		{
-			cumulativeAngle = remoteMountAimAngle;
+			cumulativeAngle = remoteMountAimAngle.Value;
 			
 			// As we exit the remote mount we still want the reticle where the player left it
 			if(cumulativeAngleOnExitRemoteMode != null)
@@ -952,5 +955,126 @@ public partial class PlayerShooting : MonoBehaviour, UISpawner.PostLoadMessage
 		{
 			InitialiseGun(equippedGun);
 		}
+	}
+}
+
+public partial class PlayerShooting
+{
+	[System.Serializable]
+	public class AimJoystick
+	{
+		public Vector2 position;
+		public bool fingerDown;
+		public bool continued;
+		
+		public bool IsFingerDown()
+		{
+			return fingerDown;
+		}
+		
+		public bool IsContinued()
+		{
+			return continued;
+		}
+		
+		public void DoKillMovement()
+		{
+			fingerDown = false;
+			continued = false;
+		}
+	}
+	
+	public GameObject player;
+	public Shooter shooter;
+	public AimJoystick aimJoystick = new AimJoystick();
+	
+	/**Names of the children that InitialiseGun keeps*/
+	public string gunCrosshair;
+	public Transform pcCrosshair;
+	public Transform pcBarShells;
+	public GameObject gunIcon;
+	public Animation hudBarShellsAnimation;
+	public Animation hudCrosshairAnimation;
+	public AnimationClip bonusShoot1;
+	public AnimationClip bonusShoot2;
+	
+	/**Whether we auto aim at charlies*/
+	public bool charlie = true;
+	public bool isAutoPlatform;
+	public bool autoShots;
+	public bool overrideRemoteMount;
+	public Vector2? remoteMountAimAngle;
+	public bool rotatingBaseAttachmentParent;
+	public bool canFireWhileRotating;
+	public bool treatScreenTypePhysicalObjectsAsCharlieForAutoAim;
+	public float replenishStartingAtPercent;
+	
+	bool aiming;
+	bool secondaryAutoShotch;
+	RaycastHit charlieHit;
+	Vector2 cumulativeAngle = new Vector2(0.5f, 0.5f);
+	Vector2? cumulativeAngleOnExitRemoteMode;
+	
+	public bool IsBonusBulletsOn()
+	{
+		return bonusBulletsActive;
+	}
+	
+	public void TurnOnBonusBullets()
+	{
+		ActivateBonusBullets();
+	}
+	
+	public void TurnOffBonusBullets()
+	{
+		DeactivateBonusBullets();
+		bonusBulletsActive = false;
+	}
+	
+	Ray GetCorrectRay()
+	{
+		return cam.ScreenPointToRay(new Vector3(aimJoystick.position.x, aimJoystick.position.y));
+	}
+	
+	void PlaySound(AudioClip clip)
+	{
+		SafeAudio.PlayOneShot(audio, clip, 1f);
+	}
+	
+	void StartBlink(Animation blinkAnimation, AnimationClip blinkClip, bool queued)
+	{
+		blinkAnimation.AddClip(blinkClip, blinkClip.name);
+		if(queued)
+		{
+			blinkAnimation.PlayQueued(blinkClip.name);
+		}
+		else
+		{
+			blinkAnimation.Play(blinkClip.name);
+		}
+	}
+	
+	void ResetBlink(Animation blinkAnimation)
+	{
+		blinkAnimation.Stop();
+	}
+	
+	/**Calls the function after the delay, telling it whether the reload went on unpaused*/
+	System.Collections.IEnumerator RunFunctionAfter(float delay, System.Action<bool> function)
+	{
+		yield return new WaitForSeconds(delay);
+		function(!pauseReload);
+	}
+	
+	void UpdateAimState(bool force)
+	{
+		pitchTarget = cumulativeAngle.y;
+		yawTarget = cumulativeAngle.x;
+	}
+	
+	void UpdateAnimationState(bool force)
+	{
+		aimRotationPitchAnimationState.normalizedTime = pitchTarget;
+		recoilAnimationNode[aimRotationAnimation.name].normalizedTime = yawTarget;
 	}
 }

@@ -89,7 +89,7 @@ public class PlayersGrenade : MonoBehaviour
 			{
 				if(overlappingCollider.gameObject.layer == Layers.BulletCollisionLayer)
 				{
-					ballistic._transform.parent.GetComponent<Health>().OnKilled();
+					overlappingCollider.transform.parent.GetComponent<Health>().OnKilled();
 				}
 			}
 		};

@@ -41,5 +41,6 @@ public class FreeCoins : PromotionReward
 	
 	public override void Reward()
 	{
+		Wallet.AddCoins(freeCoins);
 	}
 }

@@ -16,14 +16,11 @@ public class PurchaseCoinMint : MonoBehaviour
 	
 	void GrantCoinMint()
 	{
-		LocalWallet.SaveData wallet = LocalWallet.GetWallet();
-		
-		if(wallet.coinMintEnabled >= level)
+		if(Wallet.GetCoinMintValue() >= level)
 		{
-			wallet.coinMintStock += 5;
+			Wallet.AddCoinMintStock(5);
 		}
 		
-		LocalWallet.SaveWallet(wallet);
-		SaveGameController.Save();
+		SaveGameManager.Trigger(SaveGameManager.onStoreItemPurchasedEvent, true);
 	}
 }

@@ -6,7 +6,7 @@ public class PurchaseCoins : MonoBehaviour
 	
 	void OnStoreItemPurchased(StoreItem storeItem)
 	{
-		LocalWallet.ModifyPremiumCurrency(coinNumber);
-		SaveGameController.Save();
+		Wallet.AddCoins(coinNumber);
+		SaveGameManager.Trigger(SaveGameManager.onStoreItemPurchasedEvent, true);
 	}
 }

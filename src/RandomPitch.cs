@@ -8,6 +8,7 @@ public class RandomPitch : MonoBehaviour
 	
 	void Awake()
 	{
+		audio.pitch = Random.Range(minPitch, maxPitch);
 	}
 	
 	void Start()

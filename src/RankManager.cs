@@ -55,7 +55,54 @@ public class RankManager : MonoBehaviour
 	{
 		PlayerPrefs.SetInt("ID_XP", PlayerPrefs.GetInt("ID_XP", cachedXP) + newXP);
 		
+		if(instance != null)
+		{
+			instance.SendMessageToListeners("OnXPChanged");
+		}
+		
 		SaveGameManager.Trigger(SaveGameManager.onRankIncreasedEvent, true);
+	}
+	
+	public static int GetXP()
+	{
+		return PlayerPrefs.GetInt("ID_XP", cachedXP);
+	}
+	
+	// The rank is the last threshold the XP has reached; rank 0 below the second threshold.
+	public static int GetRank()
+	{
+		int xp = GetXP();
+		int rank = 0;
+		
+		while(rank + 1 < instance.rankXPThresholds.Length && xp >= instance.rankXPThresholds[rank + 1])
+		{
+			rank++;
+		}
+		
+		return rank;
+	}
+	
+	public static int GetXPOfCurrentRank()
+	{
+		return (int)instance.rankXPThresholds[GetRank()];
+	}
+	
+	// XP between the current rank and the next one; 0 at the top rank.
+	public static int GetRequiredXP()
+	{
+		int rank = GetRank();
+		
+		if(rank + 1 < instance.rankXPThresholds.Length)
+		{
+			return (int)(instance.rankXPThresholds[rank + 1] - instance.rankXPThresholds[rank]);
+		}
+		
+		return 0;
+	}
+	
+	public static string GetRankDisplayName(int rank)
+	{
+		return instance.rankDisplayNames[rank];
 	}
 	
 	public void OnAchievementDataLoaded()
@@ -64,10 +111,14 @@ public class RankManager : MonoBehaviour
 		
 	void Awake()
 	{
+		instance = this;
+		
 		SaveGameManager.onAchievementCompletedEvent += (playerID, deviceID, writePlayerPrefs) =>
 		{
 			SaveGameManager.RegistrationHelper(ref SaveGameManager.onRankIncreasedEvent, (string arg3, string arg4, bool arg5) =>
 			{
+				// currentXP is never assigned, so the write is skipped rather than thrown on.
+				if(currentXP != null)
 				currentXP.Write(PlayerPrefs.GetInt("ID_XP", cachedXP));
 			});
 		};

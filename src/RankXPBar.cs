@@ -69,8 +69,15 @@ public class RankXPBar : MonoBehaviour
 	{
 		if(RankManager.GetRank() != rankTarget || (float)(RankManager.GetXP() - RankManager.GetXPOfCurrentRank())/(float)RankManager.GetRequiredXP() != rankProgressTarget)
 		{
-
+			Display();
 		}
+	}
+	
+	public void Display()
+	{
+		rankTarget = RankManager.GetRank();
+		rankProgressTarget = (float)(RankManager.GetXP() - RankManager.GetXPOfCurrentRank())/(float)RankManager.GetRequiredXP();
+		rankNameDisplay.text = RankManager.GetRankDisplayName(rankTarget);
 	}
 	
 	public void OnXPLoaded()

@@ -19,9 +19,30 @@ public class RealtimeAnimation : MonoBehaviour
 	
 	bool usingRealTime;
 	
+	float lastRealTime;
+	
 	void Start()
 	{
+		animationStateList = new List<AnimationState>();
 		
+		if(specificAnimations.Length > 0)
+		{
+			foreach(AnimationClip clip in specificAnimations)
+			{
+				animationStateList.Add(animationNode[clip.name]);
+			}
+		}
+		else
+		{
+			foreach(AnimationState state in animationNode)
+			{
+				animationStateList.Add(state);
+			}
+		}
+		
+		animationStates = animationStateList.ToArray();
+		
+		lastRealTime = Time.unscaledTime;
 	}
 	
 	void SetTimeState()
@@ -49,6 +70,14 @@ public class RealtimeAnimation : MonoBehaviour
 		{
 			return;
 		}
+		
+		// Stopped states are advanced by hand in LateUpdate.
+		usingRealTime = true;
+		
+		foreach(AnimationState state in animationStates)
+		{
+			state.speed = 0f;
+		}
 	}
 	
 	void UseGameTime()
@@ -57,9 +86,34 @@ public class RealtimeAnimation : MonoBehaviour
 		{
 			return;
 		}
+		
+		usingRealTime = false;
+		
+		foreach(AnimationState state in animationStates)
+		{
+			state.speed = 1f;
+		}
 	}
 	
 	void LateUpdate()
 	{
+		float realDeltaTime = Time.unscaledTime - lastRealTime;
+		
+		lastRealTime = Time.unscaledTime;
+		
+		if(!realTimeAnimation)
+		{
+			return;
+		}
+		
+		SetTimeState();
+		
+		if(usingRealTime)
+		{
+			foreach(AnimationState state in animationStates)
+			{
+				state.time += realDeltaTime;
+			}
+		}
 	}
 }

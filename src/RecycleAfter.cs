@@ -97,7 +97,7 @@ public class RecycleAfter : MonoBehaviour
 	{
 		if(pooled)
 		{
-			PoolController.Recycle(gameObject);
+			UnityPool.Destroy(gameObject);
 		} 
 		else
 		{

@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Xml.Serialization;
 using System.Collections.Generic;
-using IAP;
 
 public class ReviewApp : MonoBehaviour 
 {
@@ -101,6 +100,8 @@ public class ReviewApp : MonoBehaviour
 	
 	public void ShowRateItPrompt()
 	{
+		returnMenu = uiManager.currentMenu;
+		uiManager.TransitionToMenu(rateItMenu, UIMenuManager.TransitionOptions.None);
 	}
 	
 	public void ReturnToMenu()

@@ -166,6 +166,20 @@ public class SaveGameManager : MonoBehaviour
 	
 	public static void Trigger(Action<string, string, bool> action, bool writePlayerPrefs)
 	{
+		if(instance != null && instance.disableTrigger)
+		{
+			return;
+		}
+		
+		if(action != null)
+		{
+			action(playerID, deviceID, authenticated);
+		}
+		
+		if(writePlayerPrefs)
+		{
+			PlayerPrefs.Save();
+		}
 	}
 	
 	void OnApplicationQuit()
@@ -198,10 +212,12 @@ public class SaveGameManager : MonoBehaviour
 	
 	void OnEnable()
 	{
+		PersistantGameCenterListener.AddListener(gameObject);
 	}
 	
 	void OnDisable()
 	{
+		PersistantGameCenterListener.RemoveListener(gameObject);
 	}
 
 //*********************************************************************************************
@@ -224,5 +240,15 @@ public class SaveGameManager : MonoBehaviour
 
 	void OnAuthenticationChanged(string newPlayerIdentifier)
 	{
+		string oldPlayerID = playerID;
+		playerID = newPlayerIdentifier;
+		authenticated = !string.IsNullOrEmpty(newPlayerIdentifier);
+		
+		if(onPlayerIDChangedEvent != null)
+		{
+			onPlayerIDChangedEvent(playerID, oldPlayerID);
+		}
+		
+		Trigger(onAuthenticationChangedEvent, true);
 	}
 }

@@ -64,6 +64,7 @@ public class ScoreCounter : MonoBehaviour
 	
 	public void AddScore(int scoreAddition)
 	{
+		scoreCounter.Add(scoreAddition);
 	}
 	
 	public void AddScoreImmediate(int scoreAddition)

@@ -26,10 +26,21 @@ public class ScoreOnStart : MonoBehaviour
 
 	void Awake() 
 	{
-		
+		comboCounter = ComboCounter.instance;
+		scoreCounter = GameObject.Find("ScoreMasterCounter").GetComponent<ScoreCounter>();
 	}
 	public void Score()
 	{
+		if(comboCounter != null)
+		{
+			if(comboMultiplierAddition > 0) comboCounter.AddMultiplier(comboMultiplierAddition);
+			if(comboHitsAddition > 0) comboCounter.AddCombo((float)comboHitsAddition);
+			if(additionComboTime > 0) comboCounter.AddComboTime(additionComboTime);
+		}
+		
+		if(scoreAddition > 0) scoreCounter.AddScore(scoreAddition);
+		
+		if(coinsAddition > 0) Wallet.AddCoins(coinsAddition);
 	}
 	
 	void Start () 

@@ -111,6 +111,13 @@ public partial class ScoreTally : MonoBehaviour {
 		}
 	}
 
+	// Hands the level's total score (or the aggregate) to a network's sharing.
+	void ShareScoreOnSocialNetwork(SocialNetworkSharing.ScoreSharing sharing, bool shareAggregate)
+	{
+		PersistantLevelDataManager dataManager = PersistantLevelDataManager.GetDataManager();
+		sharing(shareAggregate ? aggregateScore : totalScore, PersistantGameModeManager.currentGameMode, dataManager.currentLevelIndex);
+	}
+
 	public void ShareScoreOnFacebook()
 	{
 		FTUEHintOverlay.forceHideAfterNumberOfPlayerDeaths.DisableForever(typeof(FTUEHintOverlay)); // stop showing overlay

@@ -34,6 +34,22 @@ public class SetPieceTrigger : MonoBehaviour
 		}
 	}
 	
+	// Shows the set pieces, or hides them again.
+	public void Activate(bool activate)
+	{
+		if(activate)
+		{
+			Trigger();
+		}
+		else
+		{
+			foreach(GameObject setPiece in setPieces)
+			{
+				setPiece.SetActive(false);
+			}
+		}
+	}
+	
 	void OnTriggerEnter()
 	{
 

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Collections.Generic;
 
 public class Shootable : MonoBehaviour {
 
@@ -30,6 +31,33 @@ public class Shootable : MonoBehaviour {
 		public bool running = false;
 		
 		public bool bonusBulletsActive = false;
+		
+		public ShotType shotType = ShotType.Instant;
+		public Shootable fireShootable;
+	}
+	
+	public enum ShotType {
+		Instant,
+		Projectile,
+		BarrelAward,
+		BarrelDynamic
+	}
+	
+	public enum ShootableType {
+		Alien,
+		Destructible,
+		Shield,
+		Unshootable
+	}
+	
+	public class ShootableParameters {
+		public float damagePoints;
+		public Vector3 impact;
+		public Vector3 impactPoint;
+		public Vector3 shotDirection;
+		public Collider sourceCollider;
+		public Health sourceHealth;
+		public Transform sourceTransform;
 	}
 	
 	// params
@@ -53,6 +81,15 @@ public class Shootable : MonoBehaviour {
 	public bool predictPositionOnShoot = false;
 	public bool seekable = true;
 	public bool immuneToPowerShots;
+	public ShootableType shootableType = ShootableType.Alien;
+	public GameObject screenBulletCollisionPrefab;
+	public Vector3 screenHitDirection;
+	public GameObject bulletRoot;
+	public bool isGrenade;
+	public bool isSecondary;
+	public string onShotInstantAnimationStateName;
+	public string onShotBallisticAnimationStateName;
+	public string onBulletCollisionAnimationStateName;
 
 	// internal vars
 	private int shootableDelayedLayer;
@@ -68,11 +105,23 @@ public class Shootable : MonoBehaviour {
 	// caching
 	protected bool initialised;
 	private bool firstEnable = true;
+	private List<GameObject> listeners = new List<GameObject>();
 	
 	public virtual void Initialise() { 
+		cachedHealth = GetComponent<Health>();
+		parentHealth = GetComponentInParent<Health>();
+		comboCounter = ComboCounter.instance;
+		initialised = true;
 	}
 	
 	private void Start() {
+		Initialise();
+	}
+	
+	public void AddListener(GameObject listener) {
+		if (!listeners.Contains(listener)) {
+			listeners.Add(listener);
+		}
 	}
 	
 	private void OnEnable() {
@@ -83,9 +132,32 @@ public class Shootable : MonoBehaviour {
 	}
 	
 	public void TallyCombo(float damage) {
+		if (countInCombo && comboCounter != null) {
+			comboCounter.AddCombo(damage);
+			comboCounter.AddComboTime(additionComboTime);
+		}
 	}
 
 	public virtual void Shot(OnShotParameters parameters) {
+		if (!initialised) {
+			Initialise();
+		}
+		
+		foreach (GameObject listener in listeners.ToArray()) {
+			if (listener != null) {
+				listener.SendMessage("OnShot", parameters, SendMessageOptions.DontRequireReceiver);
+			}
+		}
+		
+		damageParameters = new Health.OnDamagedParameters();
+		damageParameters.damage = parameters.damage * damageMultiplier;
+		damageParameters.inputValue = (int)parameters.damage;
+		damageParameters.damageCategory = parameters.chainReaction ? Health.Category.Explosive : Health.Category.Normal;
+		damageParameters.weaponType = parameters.shotPower > 1 ? Shooter.WeaponType.Power : (parameters.weaponType == PlayerGun.WeaponType.Shotgun ? Shooter.WeaponType.Spray : Shooter.WeaponType.Pistol);
+		damageParameters.shotType = parameters.shotType;
+		damageParameters.hitPart = name;
+		damageParameters.recentBulletSprayId = parameters.sprayID;
+		StartCoroutine(SendDamageMessage(damageParameters, parameters));
 	}
 	
 	private IEnumerator SendDamageMessage(Health.OnDamagedParameters parameters, OnShotParameters shotParameters) {

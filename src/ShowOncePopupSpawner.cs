@@ -49,4 +49,13 @@ public class ShowOncePopupSpawner : MonoBehaviour {
 
 	public void ShowMe() {
 	}
+
+	// Spawns a copy of prefab; with showOnce, the popup is recorded as shown.
+	public GameObject SpawnPopup(GameObject prefab, Vector3 position, Quaternion rotation, bool showOnce) {
+		GameObject popup = (GameObject)Instantiate(prefab, position, rotation);
+		if(showOnce) {
+			PersistentShowOncePopupData.PersistentDataSingleton.MarkPopupAsShown(prefab.name);
+		}
+		return popup;
+	}
 }

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class SlideOnOff : MonoBehaviour {
+public partial class SlideOnOff : UIElement {
 	
 	public AnimationClip slideOn;
 	public AnimationClip slideOff;
@@ -21,6 +21,9 @@ public partial class SlideOnOff : MonoBehaviour {
 	private string slideOffName;
 	
 	public bool ignoreDoubleSlides;
+	
+	// Played after the slide on (a medal animation, for instance).
+	public AnimationClip animationClip;
 
 	private void Awake() {
 		if (slideOn != null) {
@@ -68,5 +71,66 @@ public partial class SlideOnOff : MonoBehaviour {
 	}
 	
 	private void ResetAt(string animationName, float normalizedTime) {
+		if (animationName == null) {
+			return;
+		}
+		AnimationState state = animation[animationName];
+		state.enabled = true;
+		state.weight = 1f;
+		state.normalizedTime = normalizedTime;
+		animation.Sample();
+		state.enabled = false;
+	}
+	
+	public void ShowElement() {
+		if (ignoreDoubleSlides && animation.IsPlaying(slideOnName)) {
+			return;
+		}
+		isVisible = true;
+		if (forceSampleOnSlideOn) {
+			ResetAtStartOfOn();
+		}
+		animation.Play(slideOnName);
+		if (animationClip != null) {
+			animation.AddClip(animationClip, animationClip.name);
+			animation.PlayQueued(animationClip.name);
+		}
+		PlaySound(slideOnSound);
+		if (slideOnInvoke != null) {
+			slideOnInvoke.Invoke();
+		}
+		if (automaticSlideOff) {
+			float onTime = slideOn.length + additionalOnTime;
+			if (realTime) {
+				realTimeSlideOffTimer = onTime;
+			} else {
+				Invoke("SlideOff", onTime);
+			}
+		}
+	}
+	
+	// Back to the start of the slide on, off screen.
+	public void HideElement() {
+		isVisible = false;
+		ResetAtStartOfOn();
+	}
+	
+	public void SlideOff() {
+		isVisible = false;
+		if (crossfadeOff) {
+			animation.CrossFade(slideOffName);
+		} else {
+			animation.Play(slideOffName);
+		}
+		PlaySound(slideOffSound);
+		if (slideOffInvoke != null) {
+			slideOffInvoke.Invoke();
+		}
+	}
+	
+	private void PlaySound(AudioClip clip) {
+		if (clip != null) {
+			audio.PlayOneShot(clip);
+		}
 	}
 }

@@ -61,6 +61,17 @@ public class SlowTimeController : MonoBehaviour {
 	}
 
 	private void SetTimeScale(float newTimeScale) {
+		timeScale = newTimeScale;
+		Time.timeScale = newTimeScale;
+		
+		if(updateFixedDelta) {
+			Time.fixedDeltaTime = defaultFixedDeltaTime * newTimeScale;
+		}
+	}
+	
+	// Called each frame: moves the time scale a frame's share of blendTime toward target.
+	public void Blend(float target, float blendTime) {
+		SetTimeScale(Mathf.Lerp(Time.timeScale, target, Time.unscaledDeltaTime / blendTime));
 	}
 
 	private void SpeedTime(float target, float blendTime) {

@@ -52,6 +52,17 @@ public class SocialNetworkSharing : MonoBehaviour {
 	
 	private PersistantLevelDataManager levelData;
 	
+	// How a score goes out to one network: the Facebook share, or the score tweet menu for Twitter.
+	public delegate void ScoreSharing (int score, GameModes mode, int levelIndex);
+	
+	public ScoreSharing facebookSharing {
+		get { return ShareScoreOnFacebook; }
+	}
+	
+	public ScoreSharing twitterSharing {
+		get { return BeginScoreTweet; }
+	}
+	
 	public void Start() {
 	}
 	

@@ -20,6 +20,12 @@ public class StatCounter : MonoBehaviour {
 	}
 	
 	private void SetHudText() {
+		if (hudElement != null) {
+			hudElement.text = count.ToString();
+		}
+		if (fastDigits != null) {
+			fastDigits.SetDisplayDirty();
+		}
 	}
 	
 	public void SetCountIgnoreText(int value) {
@@ -32,18 +38,40 @@ public class StatCounter : MonoBehaviour {
 	
 	public int Count {
 		set {
+			count = value;
+			SetHudText();
 		}
 	}
 	
+	public int counter {
+		get { return count; }
+		set { Count = value; }
+	}
+	
 	public void Increment() {
+		Count = count + 1;
+	}
+	
+	public void IncrementCounter() {
+		Increment();
 	}
 	
 	public void Decrement() {
 	}
 	
 	public void AddCount(int addition) {
+		Count = count + addition;
+	}
+	
+	public void Add(int addition) {
+		AddCount(addition);
 	}
 	
 	public void SetCount (int newCount) {
+		Count = newCount;
+	}
+	
+	public void Write(int value) {
+		SetCount(value);
 	}
 }

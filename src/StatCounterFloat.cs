@@ -20,9 +20,13 @@ public class StatCounterFloat : MonoBehaviour {
 	}
 	
 	private void SetHudText() {
+		if (hudElement != null) {
+			hudElement.text = Mathf.RoundToInt(floatValue).ToString();
+		}
 	}
 	
 	public void SetCountIgnoreText(float value) {
+		floatValue = value;
 	}
 	
 	public bool Infinity {
@@ -47,5 +51,7 @@ public class StatCounterFloat : MonoBehaviour {
 	}
 	
 	public void AddCount(float addition) {
+		floatValue += addition;
+		SetHudText();
 	}
 }

@@ -27,4 +27,39 @@ public partial class StoreMenu : MonoBehaviour {
 	private bool showLoadingScreen;
 	private bool testLoadingScreen;
 	private bool testMenuDestroy;
+	
+	public const string PATRONS_CLUB = "PatronsClub";
+	
+	public StoreItem GetStoreItem(string itemID)
+	{
+		storeItems = StoreManager.storeItems;
+		foreach(StoreItem storeItem in storeItems)
+		{
+			if(storeItem.ItemID == itemID)
+			{
+				return storeItem;
+			}
+		}
+		return null;
+	}
+	
+	public StoreItem GetStoreItemByName(string itemName)
+	{
+		storeItems = StoreManager.storeItems;
+		foreach(StoreItem storeItem in storeItems)
+		{
+			if(storeItem.itemName == itemName)
+			{
+				return storeItem;
+			}
+		}
+		return null;
+	}
+	
+	// Shows the item's category and selects the item.
+	public void PreviewItem(StoreItem storeItem)
+	{
+		displayCategory = storeItem.category;
+		storeItem.gameObject.SendMessage("OnStoreItemSelected", storeItem, SendMessageOptions.DontRequireReceiver);
+	}
 }

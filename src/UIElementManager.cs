@@ -285,6 +285,14 @@ public class UIElementManager : MonoBehaviour {
 	
 	private static UIElementManager uiManagerInstance = null;
 
+	//the manager itself tells whether the pointer is over a ui element
+	UIElementManager dynamicInput { get { return this; } }
+
+	bool IsPointerOverUIObject()
+	{
+		return hoverElements.Count > 0;
+	}
+
 	void Disable()
 	{
 		foreach (UIElement element in FindObjectsOfType(typeof(UIElement)) as UIElement[])

@@ -6,6 +6,7 @@
  * callbacks leave the table alone.
  */
 using UnityEngine;
+using System.Collections;
 
 [AddComponentMenu("Vectrosity/VisibilityControl")]
 public class VisibilityControl : MonoBehaviour {
@@ -93,5 +94,13 @@ public partial class VisibilityControlStatic : MonoBehaviour {
 	void OnDestroy () {
 		destroyed = true;
 		m_objectNumber.Destroy();
+	}
+	
+	/// <summary>
+	/// Shows the line from the frame after the object comes into view.
+	/// </summary>
+	IEnumerator MakeVisible () {
+		yield return null;
+		vectorLine.active = true;
 	}
 }

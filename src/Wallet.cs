@@ -15,6 +15,7 @@ public class Wallet : MonoBehaviour {
 	const string ID_COINS ="ID_COINS" ;
 	const string ID_AWARDS ="ID_AWARDS" ;
 	const string ID_COIN_MINT ="ID_COIN_MINT" ;
+	const string ID_COIN_MINT_STOCK ="ID_COIN_MINT_STOCK" ;
 	const string ID_WALLET_END ="ID_WALLET_END" ;
 
 	public AudioClip coinsSound ;
@@ -24,6 +25,8 @@ public class Wallet : MonoBehaviour {
 
 	static int coins ;
 	static int coinMintValue ;
+	// Coin mints bought in advance (PurchaseCoinMint).
+	static int coinMintStock ;
 	static List<string> awards =new List<string>() ;
 	List<GameObject> walletListeners =new List<GameObject>() ;
 
@@ -32,6 +35,21 @@ public class Wallet : MonoBehaviour {
 	/// sound and notify nobody.
 	/// </summary>
 	static Wallet walletInstance =null ;
+
+	// Told the new total after each add that reaches the listeners.
+	public static event System.Action<int> OnBalanceChanged ;
+
+	public static int GetCoins() {
+		return coins ;
+	}
+
+	public static int GetCoinMintValue() {
+		return coinMintValue ;
+	}
+
+	public static void AddCoinMintStock( int stock ) {
+		coinMintStock +=stock ;
+	}
 
 	public static void SetClaimedAwards( List<string> newAwards ) {
 		awards =newAwards ?? new List<string>() ;
@@ -70,6 +88,7 @@ public class Wallet : MonoBehaviour {
 		if( clearWalletData ) {
 			coins =0 ;
 			coinMintValue =0 ;
+			coinMintStock =0 ;
 			awards =new List<string>() ;
 		}
 	}
@@ -118,6 +137,7 @@ public class Wallet : MonoBehaviour {
 				listener.SendMessage( "CoinsAdded", coins, SendMessageOptions.DontRequireReceiver ) ;
 			}
 		}
+		if( OnBalanceChanged !=null ) OnBalanceChanged( coins ) ;
 	}
 
 	public static void SaveWallet() {
@@ -133,6 +153,8 @@ public class Wallet : MonoBehaviour {
 		}
 		writer.Write( ID_COIN_MINT ) ;
 		writer.Write( coinMintValue ) ;
+		writer.Write( ID_COIN_MINT_STOCK ) ;
+		writer.Write( coinMintStock ) ;
 		writer.Write( ID_WALLET_END ) ;
 	}
 
@@ -158,6 +180,9 @@ public class Wallet : MonoBehaviour {
 				case ID_COIN_MINT:
 					coinMintValue =reader.ReadInt32() ;
 					break ;
+				case ID_COIN_MINT_STOCK:
+					coinMintStock =reader.ReadInt32() ;
+					break ;
 				default:
 					return ;
 			}
@@ -177,6 +202,8 @@ public class Wallet : MonoBehaviour {
 		}
 		saveList.Add( ID_COIN_MINT ) ;
 		saveList.Add( coinMintValue.ToString() ) ;
+		saveList.Add( ID_COIN_MINT_STOCK ) ;
+		saveList.Add( coinMintStock.ToString() ) ;
 		saveList.Add( ID_WALLET_END ) ;
 	}
 
@@ -200,6 +227,9 @@ public class Wallet : MonoBehaviour {
 					break ;
 				case ID_COIN_MINT:
 					coinMintValue =int.Parse( elements[index++] ) ;
+					break ;
+				case ID_COIN_MINT_STOCK:
+					coinMintStock =int.Parse( elements[index++] ) ;
 					break ;
 				default:
 					return ;

@@ -1,0 +1,6 @@
+/*
+ * Level data of a boss level.
+ */
+public class BossLevelData : LevelData
+{
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class CharlieController : MonoBehaviour
+{
+	public AnimatingObject animatingObject;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+// Marks a chopper whose reach does not end the level through ChopperReached.
+public class ChopperInstaReach : MonoBehaviour
+{
+}

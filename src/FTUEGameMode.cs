@@ -1,0 +1,5 @@
+// The first-time-user experience step the player is at.
+public enum FTUEGameMode {
+	None,
+	PlayLevelCore1
+}

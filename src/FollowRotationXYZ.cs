@@ -1,0 +1,6 @@
+using UnityEngine;
+
+// Rotation counterpart of FollowXYZ, set on a BikeRider.
+public class FollowRotationXYZ : MonoBehaviour
+{
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class GoAway : MonoBehaviour
+{
+	public static AudioClip beep;
+}

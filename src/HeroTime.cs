@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class HeroTime : MonoBehaviour
+{
+	public void Timesbomb()
+	{
+	}
+}

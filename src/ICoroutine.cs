@@ -1,0 +1,3 @@
+// A coroutine started on its own with IEnumerator.Start().
+public interface ICoroutine {
+}

@@ -1,0 +1,54 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+// Holds the game's achievements and mini goals (the list on this component, on the object tagged
+// "AchievementControl"). Once it has started, the scene hears OnAchievementDataLoaded; awards send
+// OnAchievementCompleted.
+public class InGameAchievementControl : MonoBehaviour {
+	public static InGameAchievementControl instance;
+	
+	public InGameAchievement[] achievements;
+	
+	[HideInInspector]
+	public bool dataLoaded;
+	[HideInInspector]
+	public InGameAchievement[] activeMiniGoals;
+	
+	void Awake() {
+		instance = this;
+	}
+	
+	void Start() {
+		dataLoaded = true;
+		MiniGoalManager.OnAchievementDataLoaded();
+		SendToScene("OnAchievementDataLoaded");
+	}
+	
+	public InGameAchievement[] GetAchievements(InGameAchievement.AchievementCategory category, InGameAchievement.AchievementType type) {
+		List<InGameAchievement> found = new List<InGameAchievement>();
+		foreach(InGameAchievement achievement in achievements) {
+			if(achievement.type == type && (category == InGameAchievement.AchievementCategory.All || achievement.category == category)) {
+				found.Add(achievement);
+			}
+		}
+		return found.ToArray();
+	}
+	
+	public InGameAchievement GetAchievement(string achievementID) {
+		foreach(InGameAchievement achievement in achievements) {
+			if(achievement.id == achievementID) {
+				return achievement;
+			}
+		}
+		return null;
+	}
+	
+	// Broadcast to every object of the scene.
+	public void SendToScene(string message) {
+		foreach(Transform sceneObject in FindObjectsOfType(typeof(Transform))) {
+			if(sceneObject.parent == null) {
+				sceneObject.gameObject.BroadcastMessage(message, SendMessageOptions.DontRequireReceiver);
+			}
+		}
+	}
+}

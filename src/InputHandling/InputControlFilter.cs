@@ -1,0 +1,13 @@
+namespace InputHandling
+{
+	// The players whose controls an input query listens to.
+	public class InputControlFilter
+	{
+		public int[] players;
+
+		public InputControlFilter(int[] _players)
+		{
+			players = _players;
+		}
+	}
+}

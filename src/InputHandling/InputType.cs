@@ -1,0 +1,9 @@
+namespace InputHandling
+{
+	public enum InputType
+	{
+		Mouse,
+		Touch,
+		All
+	}
+}

@@ -1,0 +1,4 @@
+// Where a level's mission takes place; LevelData carries one.
+public enum MissionLocation
+{
+}

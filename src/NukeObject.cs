@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class NukeObject : MonoBehaviour
+{
+	public GameObject nukeObject;
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class PathNodeManager : MonoBehaviour
+{
+	public Vector3 CachedPosition;
+	
+	void Awake()
+	{
+		CachedPosition = transform.position;
+	}
+}

@@ -1,0 +1,5 @@
+public static class PedometerAcheivements
+{
+	public static int kills;
+	public static int successfulDeflects;
+}

@@ -1,0 +1,8 @@
+/*
+ * A sound player component.
+ */
+using UnityEngine;
+
+public class PlaySound : MonoBehaviour
+{
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public static class PlayerControl
+{
+	public static GameObject GetInstance()
+	{
+		return GameObject.Find("Hero");
+	}
+}

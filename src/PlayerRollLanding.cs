@@ -1,0 +1,6 @@
+using UnityEngine;
+
+// The hero's roll on landing.
+public class PlayerRollLanding : MonoBehaviour
+{
+}

@@ -1,0 +1,4 @@
+// Scenes loaded by name.
+public enum Scenes {
+	LevelComplete
+}

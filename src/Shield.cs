@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class Shield : MonoBehaviour
+{
+	public GameObject shotEffect;
+	
+	public void ShotEffect()
+	{
+		Instantiate(shotEffect, transform.position, transform.rotation);
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class SpecialMessage : MonoBehaviour
+{
+	public int score;
+	public int multiplier = 1;
+}

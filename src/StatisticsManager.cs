@@ -1,0 +1,7 @@
+public class StatisticsManager
+{
+	public enum StatID
+	{
+		None
+	}
+}

@@ -1,0 +1,6 @@
+public enum TKAssetManager
+{
+	PrefabBarrelAward,
+	PrefabBarrelReward,
+	PrefabBonusBullets
+}

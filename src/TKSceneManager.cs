@@ -1,0 +1,6 @@
+public enum TKSceneManager
+{
+	BallisticShell,
+	BonusCoin,
+	Implosion
+}

@@ -1,0 +1,4 @@
+// The menu transition a ShowMenu component asks for.
+[System.Serializable]
+public class TransitionToMenuParameters {
+}

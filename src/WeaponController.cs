@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public static class WeaponController
+{
+	public static GameObject GetCurrentPlayerPositionObject()
+	{
+		return PlayerControl.GetInstance();
+	}
+}

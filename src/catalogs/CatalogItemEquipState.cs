@@ -1,0 +1,8 @@
+namespace catalogs
+{
+	public enum CatalogItemEquipState
+	{
+		Unequipped,
+		Equipped
+	}
+}

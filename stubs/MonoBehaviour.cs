@@ -1,0 +1,128 @@
+// Stand-in for the Unity engine's MonoBehaviour: script messages, coroutines and Invoke timers, plus the
+// yield instructions and script attributes the game uses.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace UnityEngine
+{
+	public class MonoBehaviour : Behaviour
+	{
+		[NonSerialized] internal bool started;
+		[NonSerialized] internal List<Coroutine> coroutines = new List<Coroutine>();
+		[NonSerialized] internal List<InvokeTimer> invokes = new List<InvokeTimer>();
+
+		internal class InvokeTimer { public string name; public float at, repeat; }
+
+		internal override void OnAwake() { Engine.Call(this, "Awake", null); }
+		internal override void OnEnabled() { Engine.Call(this, "OnEnable", null); }
+		internal override void OnDisabled() { Engine.Call(this, "OnDisable", null); }
+
+		public static void print(object message) { Debug.Log(message); }
+
+		public void Invoke(string methodName, float time) { InvokeRepeating(methodName, time, 0f); }
+		public void InvokeRepeating(string methodName, float time, float repeatRate)
+		{
+			invokes.Add(new InvokeTimer { name = methodName, at = Time.time + time, repeat = repeatRate });
+		}
+		public void CancelInvoke() { invokes.Clear(); }
+		public void CancelInvoke(string methodName) { invokes.RemoveAll(t => t.name == methodName); }
+		public bool IsInvoking() { return invokes.Count > 0; }
+		public bool IsInvoking(string methodName) { return invokes.Exists(t => t.name == methodName); }
+
+		public Coroutine StartCoroutine(IEnumerator routine) { return Begin(routine, null); }
+		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
+		public Coroutine StartCoroutine(string methodName, object value)
+		{
+			MethodInfo m = Engine.FindMethod(GetType(), methodName, value != null);
+			if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
+			return Begin((IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new object[] { value }), methodName);
+		}
+		Coroutine Begin(IEnumerator routine, string methodName)
+		{
+			Coroutine co = new Coroutine { routine = routine, owner = this, methodName = methodName };
+			if (!gameObject.activeInHierarchy)
+			{
+				Debug.LogError("Coroutine couldn't be started because the game object '" + name + "' is inactive!");
+				co.done = true;
+				return co;
+			}
+			coroutines.Add(co);
+			co.Step();
+			return co;
+		}
+		public void StopCoroutine(string methodName) { foreach (Coroutine c in coroutines) if (c.methodName == methodName) c.done = true; }
+		public void StopCoroutine(IEnumerator routine) { foreach (Coroutine c in coroutines) if (c.routine == routine) c.done = true; }
+		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
+		public void StopAllCoroutines() { foreach (Coroutine c in coroutines) c.done = true; coroutines.Clear(); }
+	}
+
+	public class YieldInstruction { }
+
+	public sealed class WaitForSeconds : YieldInstruction
+	{
+		internal float seconds;
+		public WaitForSeconds(float seconds) { this.seconds = seconds; }
+	}
+
+	public class AsyncOperation : YieldInstruction
+	{
+		public bool isDone = true;
+		public float progress = 1f;
+		public int priority;
+	}
+
+	public sealed class Coroutine : YieldInstruction
+	{
+		internal IEnumerator routine;
+		internal MonoBehaviour owner;
+		internal string methodName;
+		internal bool done;
+		internal object wait;
+		internal float resumeAt;
+		internal int frame = -1;
+
+		internal bool Ready
+		{
+			get
+			{
+				if (done || frame == Time.frameCount) return false;
+				if (wait is WaitForSeconds) return Time.time >= resumeAt;
+				if (wait is Coroutine) return ((Coroutine)wait).done;
+				if (wait is AsyncOperation) return ((AsyncOperation)wait).isDone;
+				return true;
+			}
+		}
+
+		internal void Step()
+		{
+			frame = Time.frameCount;
+			try
+			{
+				if (routine == null || !routine.MoveNext()) { done = true; return; }
+			}
+			catch (Exception e)
+			{
+				Debug.LogError(e.ToString());
+				done = true;
+				return;
+			}
+			wait = routine.Current;
+			if (wait is WaitForSeconds) resumeAt = Time.time + ((WaitForSeconds)wait).seconds;
+			else if (wait is IEnumerator) wait = owner.StartCoroutine((IEnumerator)wait);
+		}
+	}
+
+	[AttributeUsage(AttributeTargets.Class)] public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } }
+	[AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
+	// AddComponent adds the required components first.
+	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+	public sealed class RequireComponent : Attribute
+	{
+		internal Type type;
+		public RequireComponent(Type type) { this.type = type; }
+	}
+	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
+	[AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
+}

@@ -1,0 +1,510 @@
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+public class LevelTests
+{
+	public class Probe : MonoBehaviour
+	{
+		public int finished;
+		void OnSetFinished() { finished++; }
+	}
+
+	static GameObject Node(string name, Transform parent)
+	{
+		GameObject node = new GameObject(name);
+		node.transform.parent = parent;
+		return node;
+	}
+
+	static GameObject Inactive(string name, Transform parent)
+	{
+		GameObject node = Node(name, parent);
+		node.SetActive(false);
+		return node;
+	}
+
+	static Animation Animated(GameObject node, string clipName)
+	{
+		Animation animation = node.AddComponent<Animation>();
+		animation.playAutomatically = false;
+		animation.clip = new AnimationClip { name = clipName, length = 100f };
+		animation.AddClip(animation.clip, clipName);
+		return animation;
+	}
+
+	// A charlie set as a zone holds it: charlies with Health and CharlieAnimation, and its invokers.
+	static CharlieSet Set(Transform zone, int charlies, GameObject finishedTarget)
+	{
+		GameObject set = Node("Set", zone);
+		for (int i = 0; i < charlies; i++)
+		{
+			GameObject charlie = Node("Charlie" + i, set.transform);
+			charlie.AddComponent<Health>();
+			charlie.AddComponent<CharlieAnimation>();
+		}
+		InvokerComponent quiet = set.AddComponent<InvokerComponent>();
+		quiet.gameObjectTargets = new GameObject[0];
+		InvokerComponent finished = set.AddComponent<InvokerComponent>();
+		finished.gameObjectTargets = finishedTarget == null ? new GameObject[0] : new GameObject[] { finishedTarget };
+		finished.functionName = "OnSetFinished";
+		CharlieSet charlieSet = set.AddComponent<CharlieSet>();
+		charlieSet.onEnabledInvoker = quiet;
+		charlieSet.onDisabledInvoker = quiet;
+		charlieSet.onFinishedInvoker = finished;
+		return charlieSet;
+	}
+
+	static PersistantLevelDataManager LevelDataManager()
+	{
+		GameObject data = new GameObject("_PersistantDataManager");
+		Node("Level0", data.transform).AddComponent<LevelData>().levelID = "L0";
+		data.AddComponent<PersistantDataSingleton>();
+		PersistantLevelDataManager manager = data.AddComponent<PersistantLevelDataManager>();
+		manager.chapterLevelCount = 5;
+		manager.levelDataLoadedListeners = new GameObject[0];
+		return manager;
+	}
+
+	static InfoMessage InfoMessageBox(string boxName)
+	{
+		Transform box = Node(boxName, Node("InfoMessagePositionerCentreScreen", Node("InfoMessagePositionerCamera", new GameObject("UI_HUD").transform).transform).transform).transform;
+		return Node("InfoMessage", box).AddComponent<InfoMessage>();
+	}
+
+	[Fact]
+	public void ZoneNamesItsSetsEnablesOneAtATimeAndKillsAll()
+	{
+		Engine.Reset();
+		new GameObject("Hero").AddComponent<PlayerMovement>();
+		GameObject zone = new GameObject("Zone_Bridge");
+		Probe probe = new GameObject("Probe").AddComponent<Probe>();
+		CharlieSet first = Set(zone.transform, 2, probe.gameObject);
+		CharlieSet second = Set(zone.transform, 1, probe.gameObject);
+		CharlieZone charlieZone = zone.AddComponent<CharlieZone>();
+
+		Assert.Equal("Set_Zone_Bridge", first.name);
+		Assert.Equal("Set_Zone_Bridge_2", second.name);
+		CharlieAnimation firstLast = first.GetComponentsInChildren<CharlieAnimation>()[1];
+		CharlieAnimation secondLast = second.GetComponentInChildren<CharlieAnimation>();
+		Assert.True(firstLast.enabled);
+		Assert.False(secondLast.enabled);
+
+		second.EnableCharlies();
+		Assert.False(firstLast.enabled);
+		Assert.True(secondLast.enabled);
+
+		charlieZone.KillCharliesAndDeactivate();
+		foreach (Health health in zone.GetComponentsInChildren<Health>())
+		{
+			Assert.False(health.Alive);
+		}
+		Assert.Equal(2, probe.finished);
+	}
+
+	// A zone set of the arena: one zone with a set, and trigger points whose pieces sit outside it.
+	static void ArenaSet(Transform arena, string name, List<GameObject> pieces)
+	{
+		GameObject zoneSet = Node(name, arena);
+		GameObject zone = Node("Zone", zoneSet.transform);
+		Set(zone.transform, 1, null);
+		zone.AddComponent<CharlieZone>().actionMessage = "";
+		for (int i = 0; i < 3; i++)
+		{
+			GameObject piece = Inactive(name + "Piece" + i, null);
+			pieces.Add(piece);
+			Node("Trigger", zoneSet.transform).AddComponent<SetPieceTrigger>().setPieces = new GameObject[] { piece };
+		}
+		zoneSet.AddComponent<CharlieZoneSet>();
+	}
+
+	[Fact]
+	public void ArenaSpawnsAnotherRandomSetWithOneTriggerPointOnEasyAndTwoOtherwise()
+	{
+		Engine.Reset();
+		new GameObject("Hero").AddComponent<PlayerMovement>();
+		GameObject arena = new GameObject("Arena");
+		Collider trigger = arena.AddComponent<BoxCollider>();
+		List<GameObject> pieces = new List<GameObject>();
+		ArenaSet(arena.transform, "North", pieces);
+		ArenaSet(arena.transform, "South", pieces);
+		CharlieZoneArenaActivator activator = arena.AddComponent<CharlieZoneArenaActivator>();
+
+		DifficultySettings.Instance.currentDifficulty = DifficultyMode.Easy;
+		activator.OnTriggerExit(null);
+		List<GameObject> shown = pieces.FindAll(piece => piece.activeSelf);
+		Assert.Single(shown);
+		Assert.True(trigger.enabled);
+		Assert.NotNull(arena.transform.Find("North/Zone_North"));
+
+		DifficultySettings.Instance.currentDifficulty = DifficultyMode.Normal;
+		activator.OnTriggerExit(null);
+		List<GameObject> shownNext = pieces.FindAll(piece => piece.activeSelf);
+		Assert.Equal(2, shownNext.Count);
+		string otherSet = shown[0].name.StartsWith("North") ? "South" : "North";
+		Assert.True(shownNext.TrueForAll(piece => piece.name.StartsWith(otherSet)));
+		Assert.False(arena.transform.Find(otherSet == "North" ? "South" : "North").GetComponentsInChildren<Health>(true)[0].Alive);
+	}
+
+	[Fact]
+	public void SetPieceTriggerShowsItsPiecesAndABoulderRollsOnceTouched()
+	{
+		Engine.Reset();
+		GameObject piece = Inactive("Piece", null);
+		SetPieceTrigger setPiece = new GameObject("Trigger").AddComponent<SetPieceTrigger>();
+		setPiece.setPieces = new GameObject[] { piece };
+		setPiece.disableOnTrigger = true;
+		setPiece.SendMessage("OnTriggerEnter");
+		Assert.True(piece.activeSelf);
+		Assert.Equal(Layers.Disappearer, piece.layer);
+		setPiece.Activate(false);
+		Assert.False(piece.activeSelf);
+
+		BoulderRoll boulder = new GameObject("Boulder").AddComponent<BoulderRoll>();
+		boulder.boulderSpeed = 2f;
+		Engine.Run(0.5f);
+		Assert.Equal(0f, boulder.transform.position.x);
+		boulder.SendMessage("OnTriggerEnter");
+		Engine.Run(1f, 0.25f);
+		Assert.Equal(-2f, boulder.transform.position.x, 3);
+	}
+
+	[Fact]
+	public void DropOffShowsTheHudAndTheMessageOfTheDifficulty()
+	{
+		Engine.Reset();
+		GameObject hero = Inactive("Hero", null);
+		Animated(hero, "Run");
+		PlayerMovement movement = hero.AddComponent<PlayerMovement>();
+		hero.AddComponent<PlayerShooting>().enabled = false;
+		Node("YASUORIG", hero.transform);
+		hero.SetActive(true);
+		FollowXYZ cameraFollow = new GameObject("CameraRig").AddComponent<FollowXYZ>();
+		Animated(Node("player_camera", cameraFollow.transform), "CameraIntro");
+
+		GameObject ui = new GameObject("UI_ONGUI_HUD");
+		ui.AddComponent<UIMenuManager>();
+		UIMenu hud = Node("HUD", ui.transform).AddComponent<UIMenu>();
+		Node("HUDPauseOnly", ui.transform).AddComponent<UIMenu>();
+		ComboCounter combo = Node("Combo", ui.transform).AddComponent<ComboCounter>();
+		combo.enabled = false;
+		Node("Message", ui.transform).AddComponent<HUDMessage>();
+		MissionControl missionControl = new GameObject("_MissionControl").AddComponent<MissionControl>();
+		missionControl.enabled = false;
+		new GameObject("_PersistantDataManager");
+		InfoMessage message = InfoMessageBox("InfoMessagePositionerMessageBoxPlayArea");
+
+		GameObject chopper = Inactive("Chopper", Node("B", Node("A", hero.transform).transform).transform);
+		Animated(chopper, "FlyAway");
+		ChopperDropOff dropOff = chopper.AddComponent<ChopperDropOff>();
+		dropOff.heroModelAttachNodeName = "HeroAttach";
+		dropOff.cameraAttachNodeName = "CameraAttach";
+		Node("HeroAttach", chopper.transform);
+		dropOff.chopperFlyAwayAnimation = chopper.animation.clip;
+		dropOff.skipEnabler = new GameObject("SkipEnabler").AddComponent<UIElementEnabler>();
+		dropOff.skipEnabler.uiElement = Inactive("Skip", null).AddComponent<UIElement>();
+		chopper.SetActive(true);
+
+		dropOff.OnPostLoad();
+		Engine.Step(0.1f);
+		Assert.False(hud.gameObject.activeSelf);
+
+		DifficultySettings.Instance.currentDifficulty = DifficultyMode.Easy;
+		dropOff.SendMessage("TakeOffAnimationEvent");
+		Assert.True(hud.gameObject.activeSelf);
+		Assert.Equal("RESKIN_Easy_EasyLevels", message.messageID);
+		Assert.Equal(GameMode.Easy, message.gameMode);
+		Assert.Equal(chopper.transform.Find("HeroAttach"), GameObject.Find("YASUORIG").transform.parent);
+		Assert.False(movement.enabled);
+		Assert.True(combo.enabled);
+		Assert.False(cameraFollow.enabled);
+		Assert.True(dropOff.skipEnabler.uiElement.gameObject.activeSelf);
+
+		DifficultySettings.Instance.currentDifficulty = DifficultyMode.Veteran;
+		dropOff.SendMessage("TakeOffAnimationEvent");
+		Assert.Equal("RESKIN_Hard_HardLevels", message.messageID);
+		DifficultySettings.Instance.currentDifficulty = DifficultyMode.Normal;
+		missionControl.lowestFirstMG42 = true;
+		dropOff.SendMessage("TakeOffAnimationEvent");
+		Assert.Equal("RESKIN_SheeepIntro_MggMgg", message.messageID);
+	}
+
+	[Fact]
+	public void ReachingTheChopperEndsTheLevelOnceAndShowsTheTally()
+	{
+		Engine.Reset();
+		GameObject hero = Inactive("Hero", null);
+		hero.AddComponent<PlayerArmourController>().affectThirdPercent = 0.5f;
+		hero.AddComponent<PlayerAnimation>();
+		hero.AddComponent<PlayerShooting>().enabled = false;
+		PlayerMovement movement = hero.AddComponent<PlayerMovement>();
+		Rigidbody body = hero.AddComponent<Rigidbody>();
+		body.isKinematic = true;
+		hero.AddComponent<BoxCollider>();
+		hero.AddComponent<PlayerEffects>();
+		ChopperReached reached = Node("ChopperEnd", hero.transform).AddComponent<ChopperReached>();
+		reached.heroModelAttachNodeName = "HeroAttach";
+		reached.cameraAttachNodeName = "CameraAttach";
+		new GameObject("player_camera").AddComponent<SlowTimeController>();
+		Node("Manager", new GameObject("UI_ONGUI_HUD").transform).AddComponent<UIMenuManager>();
+		hero.SetActive(true);
+		FreeAim freeAim = Node("FreeAim", GameObject.Find("Manager").transform).AddComponent<FreeAim>();
+		ScoreCounter scoreCounter = new GameObject("ScoreMasterCounter").AddComponent<ScoreCounter>();
+		new GameObject("LevelTimerCounter").AddComponent<Timer>();
+		new GameObject("SpeedComboCounter").AddComponent<ComboCounter>();
+		GameObject audioSystem = Inactive("_AudioSystem", null);
+		MusicController music = audioSystem.AddComponent<MusicController>();
+		music.musicSource = audioSystem.AddComponent<AudioSource>();
+		music.ignoreActivatedClips = new AudioClip[0];
+		audioSystem.SetActive(true);
+		music.musicSource.Play();
+		PersistantLevelDataManager levelData = LevelDataManager();
+
+		GameObject endScreen = new GameObject("SceneTransitionEndScreenCentralManager");
+		Animation flash = Animated(endScreen, "Flash");
+		endScreen.AddComponent<EndScreenSceneTransition>();
+		SlideGUIControl slides = Node("Slides", endScreen.transform).AddComponent<SlideGUIControl>();
+		UIMenu tally = Inactive("Tally", null).AddComponent<UIMenu>();
+		slides.slides = new UIMenu[] { null, null, tally };
+		Engine.Step(0.1f);
+
+		reached.SendMessage("OnChopperTriggerEnter");
+		Assert.True(ChopperReached.levelEnded);
+		Assert.True(levelData.endReached);
+		Assert.Equal(0.5f, levelData.affectThirdPercent);
+		Assert.True(File.Exists(Application.persistentDataPath + "/LevelUnlocked.dat"));
+		Assert.False(movement.enabled);
+		Assert.False(freeAim.enabled);
+		Assert.False(body.isKinematic);
+		Assert.False(scoreCounter.enabled);
+		Assert.False(music.enabled);
+		Assert.False(music.musicSource.isPlaying);
+		Assert.True(flash.isPlaying);
+		Assert.True(tally.gameObject.activeSelf);
+
+		music.enabled = true;
+		reached.SendMessage("OnChopperTriggerEnter");
+		Assert.True(music.enabled);
+	}
+
+	[Fact]
+	public void CheckpointShowsItsMessageOncePerLevelAndFlaresEachTime()
+	{
+		Engine.Reset();
+		LevelDataManager();
+		InfoMessage message = InfoMessageBox("InfoMessagePositionerMessageBoxPlayAreaTopHalf");
+		float displayTime = message.displayTime;
+		GameObject effect = Engine.Prefab("Flare");
+		effect.AddComponent<Probe>();
+		GameObject node = new GameObject("Checkpoint");
+		Checkpoint checkpoint = node.AddComponent<Checkpoint>();
+		checkpoint.animationNode = Animated(node, "Spawn");
+		checkpoint.spawnAnimation = checkpoint.animationNode.clip;
+		checkpoint.checkPointEffect = effect;
+		checkpoint.checkpointMessage = "HalfWay";
+		checkpoint.messageDelay = 2f;
+		DifficultySettings.Instance.currentDifficulty = DifficultyMode.Hard;
+
+		node.SendMessage("OnTriggerEnter");
+		Assert.Equal("RESKIN_Hard_HalfWay", message.messageID);
+		Assert.Equal(displayTime + 2f, message.displayTime);
+		Assert.True(checkpoint.animationNode.IsPlaying("Spawn"));
+		Engine.Run(displayTime + 2.5f);
+		Assert.Null(message.messageID);
+
+		node.SendMessage("OnTriggerEnter");
+		Assert.Null(message.messageID);
+		Assert.Equal(2, Object.FindObjectsOfType(typeof(Probe)).Length);
+	}
+
+	[Fact]
+	public void ClimbHangsOnTheAttachPointThenResumes()
+	{
+		Engine.Reset();
+		GameObject hero = new GameObject("Hero");
+		CharacterController controller = hero.AddComponent<CharacterController>();
+		PlayerMovement movement = hero.AddComponent<PlayerMovement>();
+		hero.AddComponent<PlayerAnimation>();
+		Rigidbody cube = Node("HealthCube", hero.transform).AddComponent<Rigidbody>();
+		GameObject ledge = Inactive("Ledge", null);
+		ClimbTrigger climb = ledge.AddComponent<ClimbTrigger>();
+		climb.attachPoint = Node("Attach", ledge.transform).transform;
+		climb.attachPoint.position = new Vector3(0f, 5f, 0f);
+		ledge.SetActive(true);
+
+		ledge.SendMessage("OnTriggerEnter");
+		Assert.False(controller.enabled);
+		Assert.False(movement.enabled);
+		Assert.False(cube.detectCollisions);
+
+		Engine.Run(0.5f);
+		Assert.Equal(5f, hero.transform.position.y);
+		Assert.True(controller.enabled);
+		Assert.True(movement.enabled);
+		Assert.True(cube.detectCollisions);
+	}
+
+	[Fact]
+	public void CameraFollowsTheHerosHeightInTheZoneUntilTheJumpEnds()
+	{
+		Engine.Reset();
+		GameObject hero = new GameObject("Hero");
+		hero.tag = "Player";
+		PlayerMovement movement = hero.AddComponent<PlayerMovement>();
+		Collider heroCollider = hero.AddComponent<BoxCollider>();
+		GameObject rig = new GameObject("CameraRig");
+		rig.tag = "CameraRig";
+		rig.transform.position = new Vector3(0f, 2f, -10f);
+		FollowXYZ follow = rig.AddComponent<FollowXYZ>();
+		follow.target = hero;
+		follow.followX = false;
+		follow.followZ = false;
+		follow.enabled = false;
+		GameObject zoneNode = Inactive("Zone", null);
+		CameraFollowYZone zone = zoneNode.AddComponent<CameraFollowYZone>();
+		zone.followerObjectTag = "CameraRig";
+		zone.heroTag = "Player";
+		zone.followTillEndOfJump = true;
+		zoneNode.SetActive(true);
+
+		zone.SendMessage("OnTriggerEnter", heroCollider);
+		Engine.Step(0.1f);
+		hero.transform.position = new Vector3(3f, 3f, 0f);
+		Engine.Step(0.1f);
+		Assert.Equal(new Vector3(0f, 5f, -10f), rig.transform.position);
+
+		movement.isJumping = true;
+		zone.SendMessage("OnTriggerExit", heroCollider);
+		hero.transform.position = new Vector3(3f, 4f, 0f);
+		Engine.Step(0.1f);
+		Assert.Equal(6f, rig.transform.position.y);
+		movement.isJumping = false;
+		Engine.Step(0.1f);
+		hero.transform.position = new Vector3(3f, 10f, 0f);
+		Engine.Step(0.1f);
+		Assert.False(follow.enabled);
+		Assert.Equal(6f, rig.transform.position.y);
+	}
+
+	[Fact]
+	public void KilledBikeStopsFollowingAndDisablesItsBehaviours()
+	{
+		Engine.Reset();
+		GameObject rider = new GameObject("Rider");
+		Health health = rider.AddComponent<Health>();
+		GameObject bike = Inactive("Bike", null);
+		Rigidbody body = bike.AddComponent<Rigidbody>();
+		FollowXYZ follow = bike.AddComponent<FollowXYZ>();
+		BikeRider bikeRider = bike.AddComponent<BikeRider>();
+		bikeRider.rider = rider;
+		bike.AddComponent<BikeDeath>().disableBehaviours = new MonoBehaviour[] { bikeRider };
+		bike.SetActive(true);
+		bike.transform.position = new Vector3(1f, 2f, 3f);
+		Engine.Step(0.1f);
+		Assert.Equal(bike.transform.position, rider.transform.position);
+
+		health.AddListener(bike);
+		health.Damage(new Health.OnDamagedParameters { damage = 5f });
+		Assert.False(follow.enabled);
+		Assert.True(follow.outsideStopped);
+		Assert.True(body.isKinematic);
+		Assert.False(bikeRider.enabled);
+	}
+
+	[Fact]
+	public void TallyResetsTheLevelResultsThroughTheLevelDataManager()
+	{
+		Engine.Reset();
+		PersistantLevelDataManager levelData = LevelDataManager();
+		PersistantLevelData level = levelData.persistantLevelDataList[0];
+		level.scores = new int[] { 900, 15, 4 };
+		level.mayhemCoinsAwards[2] = 7;
+		UIMenu tally = Inactive("Tally", null).AddComponent<UIMenu>();
+		tally.gameObject.AddComponent<ScoreTally>();
+
+		tally.Show(true);
+		Assert.Equal(new int[] { 2000, 20, 0 }, level.targetScores);
+		Assert.Equal(new int[] { 0, 0, 0 }, level.scores);
+		Assert.Equal(new int[] { 0, 0, 0 }, level.lastScores);
+		Assert.Equal(7, level.mayhemCoinsAwards[2]);
+	}
+
+	[Fact]
+	public void MedalsRollToTheTargetWithThePitchRisingFromOne()
+	{
+		Engine.Reset();
+		GameObject node = Inactive("Medals", null);
+		MedalDisplay medals = node.AddComponent<MedalDisplay>();
+		AudioSource audio = node.AddComponent<AudioSource>();
+		medals.medalAniamtion = new Animation[3];
+		for (int i = 0; i < 3; i++)
+		{
+			medals.medalAniamtion[i] = Animated(Node("Medal" + i, node.transform), "Fill");
+		}
+		medals.pitchIncrement = 0.2f;
+		node.SetActive(true);
+
+		medals.DisplayMedals(2, 0.5f);
+		Engine.Step(1f);
+		Assert.Equal(1f, audio.pitch, 3);
+		Assert.False(medals.medalAniamtion[1].isPlaying);
+
+		Engine.Run(12f, 0.5f);
+		Assert.True(medals.medalAniamtion[0].isPlaying);
+		Assert.True(medals.medalAniamtion[1].isPlaying);
+		Assert.Equal(0.21f, medals.medalAniamtion[2].transform.localPosition.y, 3);
+		Assert.Equal(1.4f, audio.pitch, 3);
+	}
+
+	[Fact]
+	public void ScoreOnStartAddsItsScoreComboAndCoinsWhenItsMomentComes()
+	{
+		Engine.Reset();
+		GameObject master = new GameObject("ScoreMasterCounter");
+		ScoreCounter scoreCounter = master.AddComponent<ScoreCounter>();
+		scoreCounter.scoreCounter = master.AddComponent<StatCounter>();
+		GameObject comboNode = new GameObject("Combo");
+		ComboCounter combo = comboNode.AddComponent<ComboCounter>();
+		combo.comboCounter = comboNode.AddComponent<StatCounterFloat>();
+		combo.comboCounter.hudElement = comboNode.AddComponent<TextMesh>();
+		combo.multiplyCounter = comboNode.AddComponent<StatCounter>();
+		Wallet.SetCoins(0);
+		ScoreOnStart onStart = Inactive("Bonus", null).AddComponent<ScoreOnStart>();
+		onStart.scoreAddition = 500;
+		onStart.comboHitsAddition = 2;
+		onStart.comboMultiplierAddition = 1;
+		onStart.coinsAddition = 5;
+		ScoreOnStart onPickup = Object.Instantiate(onStart) as ScoreOnStart;
+		onPickup.scoreWhen = ScoreOnStart.ScoreWhen.OnPickedup;
+		onStart.gameObject.SetActive(true);
+		onPickup.gameObject.SetActive(true);
+
+		Engine.Step(0.1f);
+		Assert.Equal(500, scoreCounter.scoreCounter.counter);
+		Assert.Equal(1, combo.ComboCount);
+		Assert.Equal("2", combo.comboCounter.hudElement.text);
+		Assert.Equal(1, combo.multiplyCounter.counter);
+		Assert.Equal(5, Wallet.GetCoins());
+
+		onPickup.SendMessage("OnPickedUp");
+		Assert.Equal(1000, scoreCounter.scoreCounter.counter);
+		Assert.Equal(10, Wallet.GetCoins());
+	}
+
+	[Fact]
+	public void SharingTheScoreOnTwitterOpensTheScoreTweetAndEndsTheHint()
+	{
+		Engine.Reset();
+		LevelDataManager();
+		UIMenu tweet = Inactive("ScoreTweet", new GameObject("UI").AddComponent<UIMenuManager>().transform).AddComponent<UIMenu>();
+		SocialNetworkSharing sharing = new GameObject("Sharing").AddComponent<SocialNetworkSharing>();
+		sharing.scoreTweetMenu = tweet;
+		ScoreTally tally = new GameObject("Tally").AddComponent<ScoreTally>();
+		tally.socialNetworkSharing = sharing;
+
+		tally.ShareScoreOnTwitter();
+		Assert.True(tweet.gameObject.activeSelf);
+		Assert.Equal(1, PlayerPrefs.GetInt("FTUEHintOverlayDisabledForever"));
+	}
+}
