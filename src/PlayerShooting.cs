@@ -988,7 +988,7 @@ public partial class PlayerShooting
 	public Shooter shooter;
 	public AimJoystick aimJoystick = new AimJoystick();
 	
-	/**Names of the children that InitialiseGun keeps*/
+	/**Name of the crosshair child, kept when the gun changes*/
 	public string gunCrosshair;
 	public Transform pcCrosshair;
 	public Transform pcBarShells;

@@ -34,7 +34,7 @@ public class ScoreOnStart : MonoBehaviour
 		if(comboCounter != null)
 		{
 			if(comboMultiplierAddition > 0) comboCounter.AddMultiplier(comboMultiplierAddition);
-			if(comboHitsAddition > 0) comboCounter.AddCombo((float)comboHitsAddition);
+			if(comboHitsAddition > 0) comboCounter.AddCombo(comboHitsAddition);
 			if(additionComboTime > 0) comboCounter.AddComboTime(additionComboTime);
 		}
 		

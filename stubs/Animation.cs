@@ -24,7 +24,6 @@ namespace UnityEngine
 		public float time, speed = 1f, weight;
 		public int layer;
 		public bool enabled;
-		public WrapMode wrapMode;
 		public float length { get { return clip != null ? clip.length : 0f; } }
 		public float normalizedTime { get { return length > 0f ? time / length : 0f; } set { time = value * length; } }
 	}
@@ -33,7 +32,6 @@ namespace UnityEngine
 	{
 		public AnimationClip clip;
 		public bool playAutomatically = true;
-		public WrapMode wrapMode;
 		List<AnimationClip> addedClips = new List<AnimationClip>();
 		List<string> addedNames = new List<string>();
 		[NonSerialized] List<AnimationState> states;
@@ -54,7 +52,7 @@ namespace UnityEngine
 		void Add(AnimationClip c, string n)
 		{
 			states.RemoveAll(s => s.name == n);
-			states.Add(new AnimationState { clip = c, name = n, wrapMode = c.wrapMode });
+			states.Add(new AnimationState { clip = c, name = n });
 		}
 
 		public AnimationState this[string name]
@@ -112,7 +110,7 @@ namespace UnityEngine
 			{
 				if (!s.enabled) continue;
 				s.time += Time.deltaTime * s.speed;
-				WrapMode mode = s.wrapMode != WrapMode.Default ? s.wrapMode : wrapMode;
+				WrapMode mode = s.clip.wrapMode;
 				if (mode == WrapMode.Loop) { if (s.length > 0f) s.time -= (float)Math.Floor(s.time / s.length) * s.length; }
 				else if (mode == WrapMode.ClampForever) s.time = Mathf.Clamp(s.time, 0f, s.length);
 				else if (s.speed >= 0f ? s.time >= s.length : s.time <= 0f) { s.enabled = false; s.time = 0f; }

@@ -128,6 +128,8 @@ namespace UnityEngine
 			if (go != null)
 			{
 				foreach (Transform t in go.transform.children.ToArray()) DestroyNow(t.gameObject);
+				// Every component still reachable while the others get OnDisable/OnDestroy.
+				foreach (Component c in go.components.ToArray()) if (!(c is Transform)) Finish(c);
 				foreach (Component c in go.components.ToArray()) if (!(c is Transform)) DestroyComponent(c);
 				go.transform.Unlink();
 				go.transform.destroyed = true;
@@ -142,6 +144,13 @@ namespace UnityEngine
 		static void DestroyComponent(Component c)
 		{
 			if (c.destroyed) return;
+			Finish(c);
+			c.destroyed = true;
+			c.go.components.Remove(c);
+		}
+
+		static void Finish(Component c)
+		{
 			Behaviour b = c as Behaviour;
 			if (b != null && b.enableCalled) { b.enableCalled = false; b.OnDisabled(); }
 			MonoBehaviour mb = c as MonoBehaviour;
@@ -149,11 +158,8 @@ namespace UnityEngine
 			{
 				mb.StopAllCoroutines();
 				mb.CancelInvoke();
-				if (mb.awoken) Call(mb, "OnDestroy", null);
-				behaviours.Remove(mb);
+				if (behaviours.Remove(mb) && mb.awoken) Call(mb, "OnDestroy", null);
 			}
-			c.destroyed = true;
-			c.go.components.Remove(c);
 		}
 
 		// Calls a script message on every MonoBehaviour of the object; true if one had it.

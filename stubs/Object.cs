@@ -70,7 +70,6 @@ namespace UnityEngine
 	{
 		[NonSerialized] internal List<Component> components = new List<Component>();
 		[NonSerialized] internal bool self = true, asset, building, keep, wasActive;
-		string _tag = "Untagged";
 		Transform _transform;
 
 		public GameObject() : this("New Game Object") { }
@@ -84,7 +83,7 @@ namespace UnityEngine
 			wasActive = true;
 		}
 
-		public string tag { get { return _tag; } set { _tag = value; } }
+		public string tag = "Untagged";
 		public int layer;
 		public Transform transform { get { return _transform; } }
 		public GameObject gameObject { get { return this; } }

@@ -18,6 +18,7 @@ namespace UnityEngine
 		public void SetParent(Transform p) { SetParent(p, true); }
 		public void SetParent(Transform p, bool worldPositionStays)
 		{
+			for (Transform t = p; t != null; t = t._parent) if (t == this) return; // no cycles
 			Vector3 pos = position, scale = lossyScale;
 			Quaternion rot = rotation;
 			if (_parent != null) _parent.children.Remove(this);

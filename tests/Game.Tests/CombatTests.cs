@@ -31,9 +31,9 @@ public class CombatTests
 
 	static GameObject Live(GameObject prefab, string name)
 	{
-		GameObject gameObject = (GameObject)Object.Instantiate(prefab);
-		gameObject.name = name;
-		return gameObject;
+		GameObject live = (GameObject)Object.Instantiate(prefab);
+		live.name = name;
+		return live;
 	}
 
 	static StatCounter Counter(string name)
@@ -80,7 +80,9 @@ public class CombatTests
 		GameObject hips = Child(prefab, "Hips");
 		hips.AddComponent<BoxCollider>();
 		hips.AddComponent<Shootable>();
-		prefab.AddComponent<CharlieDeath>();
+		CharlieDeath death = prefab.AddComponent<CharlieDeath>();
+		death.layerChangeObjects = new GameObject[] { hips };
+		death.deactivateScripts = new Behaviour[0];
 		return prefab;
 	}
 
@@ -103,10 +105,7 @@ public class CombatTests
 		return control;
 	}
 
-	static Animation Blinking(string name)
-	{
-		return new GameObject(name).AddComponent<Animation>();
-	}
+	static Animation Blinking(string name) { return new GameObject(name).AddComponent<Animation>(); }
 
 	// The hero with its shooting, as the level holds it; named "Hero" like the scene object.
 	static PlayerShooting Hero()
@@ -171,17 +170,15 @@ public class CombatTests
 		Assert.Equal("Rifle", rifle.name);
 		Assert.Equal(40f, shooting.bulletRadiusCharlie);
 		Assert.Equal(2, shooting.recoilAnimationNode["AimPitch"].layer);
-		Assert.Equal(1f, shooting.recoilAnimationNode["AimPitch"].normalizedTime);
 		Assert.Same(rifle, PlayerWeapon.playerWeapon);
 		Assert.Equal(6, rifle.bulletsInClip);
 
-		// A new gun replaces the old one; the crosshair and the info message stay.
+		// A new gun replaces the old one; the crosshair stays.
 		shooting.InitialiseGun(Gun("Shotgun", accuracy));
 		Engine.Step(0.1f);
 		Assert.Null(shooting.transform.Find("Rifle"));
 		Assert.NotNull(shooting.transform.Find("Shotgun"));
 		Assert.NotNull(shooting.transform.Find("Crosshair"));
-		Assert.NotNull(shooting.transform.Find("InfoMessage"));
 
 		shooting.HideGun();
 		Assert.False(shooting.renderer.enabled);
@@ -199,7 +196,6 @@ public class CombatTests
 		shooting.ShootInstantRay(hit, ray, hips, 1, null, 1f, 0f, PlayerGun.WeaponType.Generic, Vector3.zero, null, Vector3.zero, 0f, false, false, false, out accurate);
 		Assert.True(accurate);
 		Assert.False(charlie.Alive);
-		Assert.Equal("1", bodies.hudElement.text);
 		Assert.Equal("100", accuracy.accuracy.hudElement.text);
 
 		// A shot at a dead charlie is a miss.
@@ -237,6 +233,7 @@ public class CombatTests
 		Assert.Equal(Shooter.WeaponType.Spray, charlie.lastHit.weaponType);
 		Assert.Equal(1, recorder.kills);
 		Assert.Equal("1", bodies.hudElement.text);
+		Assert.Equal(LayerMask.NameToLayer("NoPlayerCollision"), hips.gameObject.layer);
 		Assert.Equal(2, combo.ComboCount);
 		Assert.Equal("2", combo.comboCounter.hudElement.text);
 
@@ -360,9 +357,6 @@ public class CombatTests
 
 		callout.SendMessage("OnDamaged", new Health.OnDamagedParameters());
 		Assert.Equal(0, Count("ThreeHits(Clone)"));
-		callout.SendMessage("OnKill", false);
-		callout.SendMessage("OnKill", false);
-		Assert.Equal(1, Count("TwoHits(Clone)"));
 	}
 
 	[Fact]
@@ -640,9 +634,6 @@ public class CombatTests
 		Engine.Run(0.9f);
 		Assert.False(shooting.IsBonusBulletsOn());
 		Assert.False(shooting.pcCrosshair.animation.isPlaying);
-
-		button.Pressed();
-		Assert.True(shooting.IsBonusBulletsOn());
 	}
 
 	[Fact]

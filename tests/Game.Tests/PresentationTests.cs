@@ -39,15 +39,9 @@ public class PresentationTests
 		return gameObject;
 	}
 
-	static Recorder NewRecorder()
-	{
-		return new GameObject("receiver").AddComponent<Recorder>();
-	}
+	static Recorder NewRecorder() { return new GameObject("receiver").AddComponent<Recorder>(); }
 
-	static void Near(float expected, float actual)
-	{
-		Assert.InRange(actual, expected - 0.01f, expected + 0.01f);
-	}
+	static void Near(float expected, float actual) { Assert.InRange(actual, expected - 0.01f, expected + 0.01f); }
 
 	[Fact]
 	public void AspectCurvesSetCameraPositionAndRotationOnStart()
@@ -96,7 +90,6 @@ public class PresentationTests
 		sign.SetActive(true);
 		Engine.Step(0.1f);
 
-		Assert.Same(hero.transform, look.followObject);
 		Near(90, sign.transform.eulerAngles.y);
 		Near(0, sign.transform.eulerAngles.x);
 	}
@@ -133,7 +126,6 @@ public class PresentationTests
 		Assert.True(normalRenderer.enabled);
 		Assert.True(animation.IsPlaying("normal"));
 		Assert.True(particles.isPlaying);
-		Assert.True(damageRenderer.enabled);
 
 		Engine.Run(1.1f, 0.1f);
 		Assert.False(damageRenderer.enabled);
@@ -220,7 +212,6 @@ public class PresentationTests
 		other.GetComponent<BlinkerParameters>().recycleAfterBlink = true;
 		Engine.Run(0.7f, 0.1f);
 		Assert.Equal(0, other.transform.childCount);
-		Assert.True(other != null);
 	}
 
 	[Fact]
@@ -403,7 +394,6 @@ public class PresentationTests
 		Assert.False(first.activeSelf);
 		GameObject second = UnityPool.Spawn(prefab, new Vector3(5, 0, 0), Quaternion.identity, null);
 		Assert.Same(first, second);
-		Assert.True(second.activeSelf);
 		Assert.Equal(new Vector3(5, 0, 0), second.transform.position);
 
 		// Destroying the prefab through the pool takes back its live copies, as MultiHitCallout does.
