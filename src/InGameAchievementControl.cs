@@ -11,7 +11,7 @@ public class InGameAchievementControl : MonoBehaviour {
 	
 	[HideInInspector]
 	public bool dataLoaded;
-	[HideInInspector]
+	[System.NonSerialized]
 	public InGameAchievement[] activeMiniGoals;
 	
 	void Awake() {

@@ -276,6 +276,30 @@ namespace UnityEngine
 			return go;
 		}
 
+		// A script made in a scene has what the inspector gives it: empty strings, arrays and lists, and its
+		// serializable plain classes made.
+		internal static void InspectorDefaults(object o, int depth)
+		{
+			for (Type t = o.GetType(); t != null && t.Assembly != typeof(Object).Assembly && t != typeof(object); t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(AllInstance))
+				{
+					Type ft = f.FieldType;
+					if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false) || f.GetValue(o) != null
+						|| !f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) continue;
+					if (ft == typeof(string)) f.SetValue(o, "");
+					else if (ft.IsArray) f.SetValue(o, Array.CreateInstance(ft.GetElementType(), 0));
+					else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(o, Activator.CreateInstance(ft));
+					else if (depth < 3 && ft.IsClass && !ft.IsGenericType && ft.Assembly != typeof(object).Assembly
+						&& !typeof(Object).IsAssignableFrom(ft) && !typeof(Delegate).IsAssignableFrom(ft)
+						&& ft.IsDefined(typeof(SerializableAttribute), false) && ft.GetConstructor(Type.EmptyTypes) != null)
+					{
+						object v = Activator.CreateInstance(ft);
+						InspectorDefaults(v, depth + 1);
+						f.SetValue(o, v);
+					}
+				}
+		}
+
 		// Copies the fields Unity would serialize (all fields of engine types) from the original to the copy.
 		static void CopyFields(object from, object to, Type type, Dictionary<object, object> map, int depth)
 		{

@@ -113,6 +113,7 @@ namespace UnityEngine
 			foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
 				if (GetComponent(r.type) == null) AddComponent(r.type);
 			Component c = (Component)Activator.CreateInstance(type, true);
+			Engine.InspectorDefaults(c, 0);
 			c.gameObject = this;
 			components.Add(c);
 			if (c is MonoBehaviour) Engine.behaviours.Add((MonoBehaviour)c);

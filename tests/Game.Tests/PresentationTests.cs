@@ -98,6 +98,7 @@ public class PresentationTests
 	public void VignetteDamageFlashesThenReturnsToNormalByClipLengths()
 	{
 		Engine.Reset();
+		new GameObject("camera").AddComponent<Camera>().tag = "MainCamera";
 		GameObject root = Inactive("vignette");
 		GameObject normal = new GameObject("Normal");
 		normal.transform.parent = root.transform;
