@@ -52,6 +52,9 @@ static class Program
 				+ "  high score " + levels.GetHighScore(sceneIndex, GameModes.Classic));
 		}
 		Console.WriteLine("Coins: " + Wallet.GetCoins());
+		int done = 0;
+		foreach (InGameAchievement achievement in InGameAchievementControl.instance.achievements) if (achievement.complete) done++;
+		Console.WriteLine("Achievements: " + done + "/" + InGameAchievementControl.instance.achievements.Length);
 		Console.WriteLine("Menu shown: " + (menus.currentMenu != null ? menus.currentMenu.name : "none"));
 	}
 

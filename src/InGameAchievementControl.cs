@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 
 // Holds the game's achievements and mini goals (the list on this component, on the object tagged
-// "AchievementControl"). Once it has started, the scene hears OnAchievementDataLoaded; awards send
+// "AchievementControl"; the shipped achievements when the list is empty). Once it has started, the scene hears OnAchievementDataLoaded; awards send
 // OnAchievementCompleted.
 public class InGameAchievementControl : MonoBehaviour {
 	public static InGameAchievementControl instance;
@@ -14,8 +14,26 @@ public class InGameAchievementControl : MonoBehaviour {
 	[System.NonSerialized]
 	public InGameAchievement[] activeMiniGoals;
 	
+	// The achievements the game ships with: one per game mode for each award its scripts give.
+	static readonly string[] shippedAwards = { "BigBoomBoom", "InTheFuture", "TacticalNuke", "LiftedNoble" };
+	
 	void Awake() {
 		instance = this;
+		if(achievements.Length == 0) {
+			List<InGameAchievement> shipped = new List<InGameAchievement>();
+			// The categories are named as the game modes the ids take.
+			foreach(InGameAchievement.AchievementCategory category in new InGameAchievement.AchievementCategory[] {
+				InGameAchievement.AchievementCategory.Easy, InGameAchievement.AchievementCategory.Normal, InGameAchievement.AchievementCategory.Hard }) {
+				foreach(string award in shippedAwards) {
+					InGameAchievement achievement = new InGameAchievement();
+					achievement.id = "RESKIN_" + category + "_" + award;
+					achievement.category = category;
+					achievement.heading = award;
+					shipped.Add(achievement);
+				}
+			}
+			achievements = shipped.ToArray();
+		}
 	}
 	
 	void Start() {
