@@ -491,20 +491,4 @@ public class LevelTests
 		Assert.Equal(1000, scoreCounter.scoreCounter.counter);
 		Assert.Equal(10, Wallet.GetCoins());
 	}
-
-	[Fact]
-	public void SharingTheScoreOnTwitterOpensTheScoreTweetAndEndsTheHint()
-	{
-		Engine.Reset();
-		LevelDataManager();
-		UIMenu tweet = Inactive("ScoreTweet", new GameObject("UI").AddComponent<UIMenuManager>().transform).AddComponent<UIMenu>();
-		SocialNetworkSharing sharing = new GameObject("Sharing").AddComponent<SocialNetworkSharing>();
-		sharing.scoreTweetMenu = tweet;
-		ScoreTally tally = new GameObject("Tally").AddComponent<ScoreTally>();
-		tally.socialNetworkSharing = sharing;
-
-		tally.ShareScoreOnTwitter();
-		Assert.True(tweet.gameObject.activeSelf);
-		Assert.Equal(1, PlayerPrefs.GetInt("FTUEHintOverlayDisabledForever"));
-	}
 }

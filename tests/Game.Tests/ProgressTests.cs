@@ -74,6 +74,15 @@ public class ProgressTests
 		return display;
 	}
 
+	static MusicController Music()
+	{
+		GameObject gameObject = NewInactive("Music");
+		MusicController music = gameObject.AddComponent<MusicController>();
+		music.musicSource = gameObject.AddComponent<AudioSource>();
+		gameObject.SetActive(true);
+		return music;
+	}
+
 	[Fact]
 	public void KeptSingletonsSurviveLoadsAndDropDuplicates()
 	{
@@ -91,6 +100,10 @@ public class ProgressTests
 		AudioControllerSingleton newAudio = new GameObject("Audio").AddComponent<AudioControllerSingleton>();
 		AnalyticsManager analytics = new GameObject("Analytics").AddComponent<AnalyticsManager>();
 		AnalyticsManager analyticsDuplicate = new GameObject("Analytics").AddComponent<AnalyticsManager>();
+		AmbientSoundController oldAmbient = new GameObject("Ambient").AddComponent<AmbientSoundController>();
+		AmbientSoundController newAmbient = new GameObject("Ambient").AddComponent<AmbientSoundController>();
+		MusicController music = Music();
+		MusicController laterMusic = Music();
 		Engine.Step(0.1f);
 
 		Assert.True(duplicate == null);
@@ -98,11 +111,15 @@ public class ProgressTests
 		Assert.True(analyticsDuplicate == null);
 		Assert.True(oldAudio == null);
 		Assert.False(newAudio == null);
+		Assert.True(oldAmbient == null);
+		Assert.False(newAmbient == null);
 
 		Application.LoadLevel(1);
 		Assert.False(kept == null);
 		Assert.False(save == null);
 		Assert.False(analytics == null);
+		Assert.False(music == null);
+		Assert.True(laterMusic == null);
 
 		kept.RetainData();
 		kept.DoNotRetainData();

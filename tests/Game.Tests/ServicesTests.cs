@@ -292,5 +292,6 @@ public class ServicesTests
 		Assert.Null(menuManager.currentMenu);
 		scoreTally.ShareScoreOnTwitter();
 		Assert.Same(scoreTweetMenu, menuManager.currentMenu);
+		Assert.Equal(1, PlayerPrefs.GetInt("FTUEHintOverlayDisabledForever"));
 	}
 }
