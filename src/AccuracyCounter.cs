@@ -8,31 +8,31 @@ public class AccuracyCounter : MonoBehaviour {
 	
 	//Update accuracy stat.
 	private void UpdateAccuracy(){
-		if((totalShots.counter == 0 || totalHits.counter == 0) || (totalHits.counter > totalShots.counter && enableOver100PercentAccuracy == false)){
-			accuracy.counter = 0;
+		if((totalShots.Count == 0 || totalHits.Count == 0) || (totalHits.Count > totalShots.Count && enableOver100PercentAccuracy == false)){
+			accuracy.Count = 0;
 		}
 		else{
-			float totalShots = (float)this.totalShots.counter;
-			float totalHits = (float)this.totalHits.counter;
+			float totalShots = (float)this.totalShots.Count;
+			float totalHits = (float)this.totalHits.Count;
 			float percentage = 100 - (totalHits / totalShots * 100);
 			percentage = 100 - percentage;
 			//Only increment if there is a change.
 			//Otherwise causes issues with unlockables and in game display.
-			if(Mathf.RoundToInt(percentage) != accuracy.counter){
-				accuracy.counter = Mathf.RoundToInt(percentage);
+			if(Mathf.RoundToInt(percentage) != accuracy.Count){
+				accuracy.Count = Mathf.RoundToInt(percentage);
 			}
 		}
 	}
 	
 	//Add shot and update accuracy.
 	public void AddShot(){
-		totalShots.IncrementCounter();
+		totalShots.Increment();
 		UpdateAccuracy();
 	}
 	
 	//Add hit and update accuracy.
 	public void AddHit(){
-		totalHits.IncrementCounter();	
+		totalHits.Increment();	
 		UpdateAccuracy();
 	}
 	

@@ -45,7 +45,7 @@ public static class AchievementControl {
 		}
 	}
 	
-	static GameMode CurrentGameMode() {
+	public static GameMode CurrentGameMode() {
 		switch(DifficultySettings.Instance.GetCurrentMode()) {
 			case DifficultyMode.Easy:
 				return GameMode.Easy;

@@ -1,14 +1,11 @@
 /*
  * Achievement side of LeaderboardManager over the sign-in/leaderboard service (GameCenter):
- * reports progress under the service's achievement IDs, loads the player's achievements, resets
- * them and opens the service's achievements view.
+ * reports progress under the service's achievement IDs, resets them and opens the service's
+ * achievements view.
  */
-using System.Collections.Generic;
-
 public class Achievements
 {
 	private IDMapStringString achievementIDs;
-	private Dictionary<string, float> playerAchievements;
 
 	public void Initialise(ref IDMapStringString gameCenterAchievementIDs)
 	{
@@ -25,7 +22,6 @@ public class Achievements
 
 	public void RetrieveOnlineAchievementsForPlayer()
 	{
-		playerAchievements = GameCenter.LoadAchievements();
 	}
 
 	public void Reset(LeaderboardManager manager)

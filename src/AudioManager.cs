@@ -1,6 +1,6 @@
 /*
- * The audio source for interface sounds: the one on the audio controller (AudioControllerSingleton),
- * or on an object of its own when there is no controller.
+ * The audio source for interface and 2D effect sounds: the one on the audio controller
+ * (AudioControllerSingleton), or on an object of its own when there is no controller.
  */
 using UnityEngine;
 
@@ -12,8 +12,8 @@ public static class AudioManager
 	{
 		if(audioSource == null)
 		{
-			Object[] controllers = Object.FindObjectsOfType(typeof(AudioControllerSingleton));
-			GameObject audioObject = controllers.Length > 0 ? ((Component)controllers[0]).gameObject : new GameObject("AudioManager");
+			Component controller = (Component)Object.FindObjectOfType(typeof(AudioControllerSingleton));
+			GameObject audioObject = controller != null ? controller.gameObject : new GameObject("AudioManager");
 			audioSource = audioObject.GetComponent<AudioSource>();
 			if(audioSource == null)
 			{

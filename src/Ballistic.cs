@@ -111,8 +111,6 @@ public class Ballistic : MonoBehaviour
 	public float predefinedForce;
 	public float predefinedUp;
 	
-	protected Vector3 targetPosition;
-	
 	public Transform _transform
 	{
 		get { return transform; }
@@ -120,7 +118,6 @@ public class Ballistic : MonoBehaviour
 	
 	public void SetTargetPosition(Vector3 target)
 	{
-		targetPosition = target;
 		transform.rotation = Quaternion.LookRotation(target - transform.position);
 	}
 	

@@ -6,7 +6,6 @@ public class BallisticProjectile : MonoBehaviour
 	public float launchDelay = 1f;
 	public Transform spawnPoint;
 	
-	public Vector3 target;
 	float fireTime;
 	
 	public bool Fired { get; private set; }
@@ -29,7 +28,6 @@ public class BallisticProjectile : MonoBehaviour
 	
 	public void Fire(Vector3 target, bool instant)
 	{
-		this.target = target;
 		Fire();
 		if(instant)
 		{

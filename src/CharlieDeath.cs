@@ -52,7 +52,7 @@ public class CharlieDeath : MonoBehaviour
 	{
 		if(dead || Time.timeScale <0.01f) return;
 
-		bodyCounter.Add(1);
+		bodyCounter.AddCount(1);
 		PedometerAcheivements.kills ++;
 		dead = true;
 		foreach(GameObject layerChangeObject in layerChangeObjects)

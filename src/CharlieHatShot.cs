@@ -76,16 +76,6 @@ public partial class CharlieHatShot
 {
 	GameMode GetGameMode()
 	{
-		switch(DifficultySettings.Instance.GetCurrentMode())
-		{
-			case DifficultyMode.Easy:
-				return GameMode.Easy;
-			case DifficultyMode.Hard:
-			case DifficultyMode.Veteran:
-			case DifficultyMode.Elite:
-				return GameMode.Hard;
-			default:
-				return GameMode.Normal;
-		}
+		return AchievementControl.CurrentGameMode();
 	}
 }

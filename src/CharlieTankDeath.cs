@@ -86,7 +86,7 @@ public class CharlieTankDeath : MonoBehaviour {
 		PedometerAcheivements.kills ++;
 		if(Time.timeScale < 0.01f) return;
 		
-		bodyCounter.Add(1);
+		bodyCounter.AddCount(1);
 		
 		if(tankBody){
 			rigidbody.isKinematic = false;

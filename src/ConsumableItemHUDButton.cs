@@ -25,9 +25,6 @@ public class ConsumableItemHUDButton : MonoBehaviour
 	private bool stateChanged;
 	private int disableCount;
 	private float soundLastPlayed;
-	private bool quantityModifier;
-	private bool itemSelected;
-	private bool itemEquipped;
 	
 	public event System.Action OnConsumableItemActioned;
 	
@@ -118,32 +115,26 @@ public class ConsumableItemHUDButton : MonoBehaviour
 	
 	public void SetAsQuantityModifier(bool modifier)
 	{
-		quantityModifier = modifier;
 	}
 	
 	public void SelectItem()
 	{
-		SetItemSelected(true);
 	}
 	
 	public void DeSelectItem()
 	{
-		SetItemSelected(false);
 	}
 	
 	public void SetItemSelected(bool selected)
 	{
-		itemSelected = selected;
 	}
 	
 	public void EquipItem()
 	{
-		itemEquipped = true;
 	}
 	
 	public void ResetItem()
 	{
-		itemEquipped = false;
 		state = ConsumableState.NotInUse;
 	}
 	

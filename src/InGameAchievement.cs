@@ -29,7 +29,6 @@ public class InGameAchievement {
 	// The id, as in "RESKIN_Normal_BigBoomBoom".
 	public string id = "";
 	public AchievementCategory category;
-	public AchievementDifficulty difficulty;
 	public AchievementType type;
 	public string heading = "";
 	public string description1 = "";

@@ -2,8 +2,8 @@ using UnityEngine;
 using System.Collections.Generic;
 
 // Holds the game's achievements and mini goals (the list on this component, on the object tagged
-// "AchievementControl"; the shipped achievements when the list is empty). Once it has started, the scene hears OnAchievementDataLoaded; awards send
-// OnAchievementCompleted.
+// "AchievementControl"; the shipped achievements when the list is empty). Once it has started, the
+// scene hears OnAchievementDataLoaded; awards send OnAchievementCompleted.
 public class InGameAchievementControl : MonoBehaviour {
 	public static InGameAchievementControl instance;
 	

@@ -2,15 +2,8 @@ using UnityEngine;
 
 public static class InGameSFX
 {
-	static AudioSource source;
-	
 	public static void play2DEffect(AudioClip clip)
 	{
-		if(source == null)
-		{
-			source = new GameObject("InGameSFX").AddComponent<AudioSource>();
-			source.spatialBlend = 0f;
-		}
-		SafeAudio.PlayOneShot(source, clip, 1f);
+		SafeAudio.PlayOneShot(AudioManager.GetAudio(), clip, 1f);
 	}
 }

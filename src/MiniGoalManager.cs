@@ -61,7 +61,7 @@ public class MiniGoalManager {
 		InGameAchievementControl.instance.activeMiniGoals = goals.ToArray();
 	}
 	
-	// Every mini goal is done: the last three stay on show.
+	// Every mini goal is done.
 	public static bool ReadyToRating() {
 		foreach(InGameAchievement goal in GetMiniGoals()) {
 			if(!goal.complete) {
@@ -71,6 +71,7 @@ public class MiniGoalManager {
 		return true;
 	}
 	
+	// The last three mini goals stay on show.
 	public static void ActivateRating() {
 		InGameAchievement[] goals = GetMiniGoals();
 		int count = Math.Min(3, goals.Length);

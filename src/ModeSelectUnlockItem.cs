@@ -52,7 +52,7 @@ public class ModeSelectUnlockItem : MonoBehaviour {
     }
 	
 	private void UpdateButton(){
-		if(bodyCounter.counter >= (int)unlockKills){
+		if(bodyCounter.Count >= (int)unlockKills){
 			if(uiMenuManager) {
 				uiMenuManager.onBackButton -= PressedLocked;
 			}

@@ -19,8 +19,6 @@ public class RealtimeAnimation : MonoBehaviour
 	
 	bool usingRealTime;
 	
-	float lastRealTime;
-	
 	void Start()
 	{
 		animationStateList = new List<AnimationState>();
@@ -41,8 +39,6 @@ public class RealtimeAnimation : MonoBehaviour
 		}
 		
 		animationStates = animationStateList.ToArray();
-		
-		lastRealTime = Time.unscaledTime;
 	}
 	
 	void SetTimeState()
@@ -97,10 +93,6 @@ public class RealtimeAnimation : MonoBehaviour
 	
 	void LateUpdate()
 	{
-		float realDeltaTime = Time.unscaledTime - lastRealTime;
-		
-		lastRealTime = Time.unscaledTime;
-		
 		if(!realTimeAnimation)
 		{
 			return;
@@ -112,7 +104,7 @@ public class RealtimeAnimation : MonoBehaviour
 		{
 			foreach(AnimationState state in animationStates)
 			{
-				state.time += realDeltaTime;
+				state.time += Time.unscaledDeltaTime;
 			}
 		}
 	}

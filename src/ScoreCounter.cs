@@ -64,7 +64,7 @@ public class ScoreCounter : MonoBehaviour
 	
 	public void AddScore(int scoreAddition)
 	{
-		scoreCounter.Add(scoreAddition);
+		scoreCounter.AddCount(scoreAddition);
 	}
 	
 	public void AddScoreImmediate(int scoreAddition)

@@ -1,17 +1,13 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 public class ServicedGameObject
 {
-	static Dictionary<TKSceneManager, ServicedGameObject> services = new Dictionary<TKSceneManager, ServicedGameObject>();
+	// A service keeps no state, so one serves every id.
+	static ServicedGameObject instance = new ServicedGameObject();
 	
 	public static ServicedGameObject GetServicedGameObject(TKSceneManager id)
 	{
-		if(!services.ContainsKey(id))
-		{
-			services[id] = new ServicedGameObject();
-		}
-		return services[id];
+		return instance;
 	}
 	
 	public GameObject Spawn(GameObject prefab)

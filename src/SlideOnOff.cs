@@ -95,7 +95,7 @@ public partial class SlideOnOff : UIElement {
 			animation.AddClip(animationClip, animationClip.name);
 			animation.PlayQueued(animationClip.name);
 		}
-		PlaySound(slideOnSound);
+		SafeAudio.PlayOneShot(audio, slideOnSound, 1f);
 		if (slideOnInvoke != null) {
 			slideOnInvoke.Invoke();
 		}
@@ -122,15 +122,9 @@ public partial class SlideOnOff : UIElement {
 		} else {
 			animation.Play(slideOffName);
 		}
-		PlaySound(slideOffSound);
+		SafeAudio.PlayOneShot(audio, slideOffSound, 1f);
 		if (slideOffInvoke != null) {
 			slideOffInvoke.Invoke();
-		}
-	}
-	
-	private void PlaySound(AudioClip clip) {
-		if (clip != null) {
-			audio.PlayOneShot(clip);
 		}
 	}
 }

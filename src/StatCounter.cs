@@ -37,23 +37,15 @@ public class StatCounter : MonoBehaviour {
 	}
 	
 	public int Count {
+		get { return count; }
 		set {
 			count = value;
 			SetHudText();
 		}
 	}
 	
-	public int counter {
-		get { return count; }
-		set { Count = value; }
-	}
-	
 	public void Increment() {
 		Count = count + 1;
-	}
-	
-	public void IncrementCounter() {
-		Increment();
 	}
 	
 	public void Decrement() {
@@ -63,15 +55,7 @@ public class StatCounter : MonoBehaviour {
 		Count = count + addition;
 	}
 	
-	public void Add(int addition) {
-		AddCount(addition);
-	}
-	
 	public void SetCount (int newCount) {
 		Count = newCount;
-	}
-	
-	public void Write(int value) {
-		SetCount(value);
 	}
 }

@@ -39,7 +39,7 @@ public class UIElement : MonoBehaviour {
 		activeState = active;
 	}
 	
-	// The second argument of these is the instant-transition flag; the stand-in's UI has no transitions.
+	// The second argument of these is the instant-transition flag; elements have no transitions here.
 	public void Activate(bool active, bool instant) {
 		Activate(active);
 	}

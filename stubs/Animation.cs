@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's legacy animation, state only (nothing moves): Animation keeps named
-// AnimationStates whose time advances each frame by speed and stops at the end of a non-looping clip;
+// AnimationStates whose time advances each frame by speed and stops at the clip's end;
 // AnimationClip and AnimationCurve (linear between keys) are host-constructible.
 using System;
 using System.Collections;
@@ -7,19 +7,15 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum WrapMode { Default, Once, Loop, ClampForever }
-
 	public class AnimationClip : Object
 	{
 		public float length = 1f;
-		public WrapMode wrapMode;
-		float average = -1f;
-		public float averageDuration { get { return average >= 0f ? average : length; } set { average = value; } }
+		public float averageDuration { get { return length; } }
 	}
 
 	public class AnimationState
 	{
-		public AnimationClip clip { get; internal set; }
+		internal AnimationClip clip;
 		public string name;
 		public float time, speed = 1f, weight;
 		public int layer;
@@ -110,10 +106,7 @@ namespace UnityEngine
 			{
 				if (!s.enabled) continue;
 				s.time += Time.deltaTime * s.speed;
-				WrapMode mode = s.clip.wrapMode;
-				if (mode == WrapMode.Loop) { if (s.length > 0f) s.time -= (float)Math.Floor(s.time / s.length) * s.length; }
-				else if (mode == WrapMode.ClampForever) s.time = Mathf.Clamp(s.time, 0f, s.length);
-				else if (s.speed >= 0f ? s.time >= s.length : s.time <= 0f) { s.enabled = false; s.time = 0f; }
+				if (s.speed >= 0f ? s.time >= s.length : s.time <= 0f) { s.enabled = false; s.time = 0f; }
 			}
 			if (queued.Count > 0 && !isPlaying) { string next = queued[0]; queued.RemoveAt(0); Play(next); }
 		}
@@ -131,7 +124,6 @@ namespace UnityEngine
 		public Keyframe[] keys;
 		public AnimationCurve() { keys = new Keyframe[0]; }
 		public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
-		public int length { get { return keys.Length; } }
 
 		// Linear between keys, clamped outside them.
 		public float Evaluate(float time)

@@ -6,8 +6,8 @@ using System.IO;
 
 namespace UnityEngine
 {
-	public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, IPhonePlayer, Android, LinuxPlayer }
-	public enum ThreadPriority { Low, BelowNormal, Normal, High }
+	public enum RuntimePlatform { WindowsPlayer, Android }
+	public enum ThreadPriority { Normal, High }
 
 	public static class Application
 	{
@@ -50,7 +50,7 @@ namespace UnityEngine
 			return index;
 		}
 
-		public static void OpenURL(string url) { openedURLs.Add(url); Debug.Log("OpenURL " + url); }
+		public static void OpenURL(string url) { openedURLs.Add(url); }
 		public static void Quit() { quitRequested = true; }
 
 		public static void LoadLevel(int index) { Engine.LoadLevel(index, false); }
@@ -58,7 +58,6 @@ namespace UnityEngine
 		public static AsyncOperation LoadLevelAdditive(int index) { return Engine.LoadLevel(index, true); }
 		public static AsyncOperation LoadLevelAdditive(string name) { int i = Index(name); return i >= 0 ? Engine.LoadLevel(i, true) : new AsyncOperation(); }
 		public static bool CanStreamedLevelBeLoaded(string name) { return Array.IndexOf(Engine.levelNames, name) >= 0; }
-		public static bool CanStreamedLevelBeLoaded(int index) { return index >= 0 && index < Engine.levelNames.Length; }
 		public static void PreloadLevel(string name) { }
 		public static bool UnloadLevel(string name) { return CanStreamedLevelBeLoaded(name); }
 	}
@@ -107,7 +106,7 @@ namespace UnityEngine
 		public static void SetString(string key, string value) { values[key] = value; }
 		public static bool HasKey(string key) { return values.ContainsKey(key); }
 		public static void DeleteKey(string key) { values.Remove(key); }
-		public static void DeleteAll() { values.Clear(); }
+		internal static void DeleteAll() { values.Clear(); }
 		public static void Save() { }
 	}
 
@@ -123,12 +122,11 @@ namespace UnityEngine
 
 	public static class QualitySettings
 	{
-		public static string[] names = { "Fastest", "Fast", "Simple", "Good", "Beautiful", "Fantastic" };
 		public static int currentLevel = 3;
 
 		public static int GetQualityLevel() { return currentLevel; }
-		public static void SetQualityLevel(int index) { currentLevel = Mathf.Clamp(index, 0, names.Length - 1); }
-		public static void SetQualityLevel(int index, bool applyExpensiveChanges) { SetQualityLevel(index); }
+		// Unity's six default levels, Fastest (0) to Fantastic (5).
+		public static void SetQualityLevel(int index) { currentLevel = Mathf.Clamp(index, 0, 5); }
 		internal static void Reset() { currentLevel = 3; }
 	}
 
@@ -141,7 +139,7 @@ namespace UnityEngine
 		public static Vector3 mousePosition;
 		public static int touchCount { get { return touches.Length; } }
 
-		// Host side: presses or releases a mouse button; GetMouseButtonDown/Up report it during the next frame.
+		// Host side: presses or releases a mouse button; GetMouseButtonDown reports a press during the next frame.
 		public static void SetMouseButton(int button, bool down)
 		{
 			if (held[button] == down) return;
@@ -150,7 +148,6 @@ namespace UnityEngine
 		}
 		public static bool GetMouseButton(int button) { return held[button]; }
 		public static bool GetMouseButtonDown(int button) { return held[button] && changedFrame[button] == Time.frameCount; }
-		public static bool GetMouseButtonUp(int button) { return !held[button] && changedFrame[button] == Time.frameCount; }
 
 		internal static void Reset()
 		{
@@ -163,10 +160,8 @@ namespace UnityEngine
 
 	public static class Debug
 	{
-		public static bool verbose;
-
-		public static void Log(object message) { if (verbose) Console.Error.WriteLine("[Log] " + message); }
-		public static void LogWarning(object message) { if (verbose) Console.Error.WriteLine("[Warning] " + message); }
+		public static void Log(object message) { }
+		public static void LogWarning(object message) { }
 		public static void LogError(object message) { Console.Error.WriteLine("[Error] " + message); }
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
 	}
@@ -174,7 +169,6 @@ namespace UnityEngine
 	public static class Resources
 	{
 		public static Object Load(string path) { return null; }
-		public static Object Load(string path, Type type) { return null; }
 	}
 
 	public class UnityException : Exception
@@ -183,13 +177,12 @@ namespace UnityEngine
 		public UnityException(string message) : base(message) { }
 	}
 
-	public class AndroidJavaObject : IDisposable
+	public class AndroidJavaObject
 	{
 		public AndroidJavaObject(string className, params object[] args) { }
 		public void Call(string methodName, params object[] args) { }
 		public T Call<T>(string methodName, params object[] args) { return default(T); }
 		public T GetStatic<T>(string fieldName) { return default(T); }
-		public void Dispose() { }
 	}
 
 	public class AndroidJavaClass : AndroidJavaObject

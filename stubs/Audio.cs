@@ -14,7 +14,7 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public float volume = 1f, pitch = 1f, spatialBlend;
-		public bool loop, mute, playOnAwake = true;
+		public bool loop, mute;
 		[NonSerialized] public List<AudioClip> playedOneShots = new List<AudioClip>();
 		[NonSerialized] bool playing;
 		[NonSerialized] float played;
@@ -25,7 +25,7 @@ namespace UnityEngine
 		public void PlayOneShot(AudioClip clip) { playedOneShots.Add(clip); }
 		public void PlayOneShot(AudioClip clip, float volumeScale) { playedOneShots.Add(clip); }
 
-		internal override void OnAwake() { if (playOnAwake && clip != null) Play(); }
+		internal override void OnAwake() { if (clip != null) Play(); }
 		internal override void OnDisabled() { playing = false; }
 		internal override void OnCloned() { playedOneShots = new List<AudioClip>(); }
 		internal override void Tick()

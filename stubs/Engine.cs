@@ -65,8 +65,7 @@ namespace UnityEngine
 				if (!Live(mb)) continue;
 				foreach (MonoBehaviour.InvokeTimer t in mb.invokes.ToArray())
 				{
-					if (Time.time < t.at || !mb.invokes.Contains(t)) continue;
-					if (t.repeat > 0f) t.at += t.repeat; else mb.invokes.Remove(t);
+					if (Time.time < t.at || !mb.invokes.Remove(t)) continue;
 					Call(mb, t.name, null);
 				}
 			}
@@ -157,7 +156,7 @@ namespace UnityEngine
 			if (mb != null)
 			{
 				mb.StopAllCoroutines();
-				mb.CancelInvoke();
+				mb.invokes.Clear();
 				if (behaviours.Remove(mb) && mb.awoken) Call(mb, "OnDestroy", null);
 			}
 		}
@@ -222,13 +221,7 @@ namespace UnityEngine
 		internal static Object Clone(Object original, Vector3? position, Quaternion rotation)
 		{
 			if ((object)original == null) throw new ArgumentException("The Object you want to instantiate is null.");
-			GameObject src = original as GameObject ?? (original is Component ? ((Component)original).go : null);
-			if (src == null)
-			{
-				Object copy = original.CopyObject();
-				copy.name = original.name + "(Clone)";
-				return copy;
-			}
+			GameObject src = original as GameObject ?? ((Component)original).go;
 			Dictionary<object, object> map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
 			List<Component> made = new List<Component>();
 			GameObject root = CloneTree(src, map, made);

@@ -45,11 +45,6 @@ public static class GameCenter
 		achievements[achievementID] = percentComplete;
 	}
 
-	public static Dictionary<string, float> LoadAchievements()
-	{
-		return playerIdentifier.Length > 0 ? new Dictionary<string, float>(achievements) : null;
-	}
-
 	public static void ResetAchievements()
 	{
 		achievements.Clear();

@@ -11,20 +11,11 @@ namespace UnityEngine
 		public static Vector2 zero { get { return new Vector2(0, 0); } }
 		public static Vector2 one { get { return new Vector2(1, 1); } }
 		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y); } }
-		public float sqrMagnitude { get { return x * x + y * y; } }
 		public Vector2 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
-		public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
-		public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
-		public static Vector2 operator -(Vector2 a) { return new Vector2(-a.x, -a.y); }
 		public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
-		public static Vector2 operator *(float d, Vector2 a) { return a * d; }
 		public static Vector2 operator /(Vector2 a, float d) { return new Vector2(a.x / d, a.y / d); }
-		public static bool operator ==(Vector2 a, Vector2 b) { return (a - b).sqrMagnitude < 1e-10f; }
-		public static bool operator !=(Vector2 a, Vector2 b) { return !(a == b); }
 		public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
 		public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0); }
-		public override bool Equals(object o) { return o is Vector2 && this == (Vector2)o; }
-		public override int GetHashCode() { return x.GetHashCode() ^ y.GetHashCode() << 2; }
 		public override string ToString() { return "(" + x.ToString("F1") + ", " + y.ToString("F1") + ")"; }
 	}
 
@@ -52,7 +43,7 @@ namespace UnityEngine
 
 		public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
 		public static float Dot(Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
-		public static Vector3 Cross(Vector3 a, Vector3 b) { return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x); }
+		internal static Vector3 Cross(Vector3 a, Vector3 b) { return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x); }
 		internal static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
 		internal static float Angle(Vector3 a, Vector3 b) { return (float)Math.Acos(Mathf.Clamp(Dot(a.normalized, b.normalized), -1f, 1f)) * Mathf.Rad2Deg; }
@@ -98,7 +89,6 @@ namespace UnityEngine
 				else { ay = (float)Math.Atan2(-m20, m00); az = 0; }
 				return new Vector3(Wrap(ax * Mathf.Rad2Deg), Wrap(ay * Mathf.Rad2Deg), Wrap(az * Mathf.Rad2Deg));
 			}
-			set { this = Euler(value); }
 		}
 		static float Wrap(float a) { a %= 360f; return a < 0 ? a + 360f : a; }
 
@@ -145,8 +135,7 @@ namespace UnityEngine
 			}
 			return AngleAxis(angle, axis);
 		}
-		public static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
-		static float Dot(Quaternion a, Quaternion b) { return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w; }
+		internal static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
 
 		public static Quaternion operator *(Quaternion a, Quaternion b)
 		{
@@ -162,10 +151,6 @@ namespace UnityEngine
 			Vector3 t = Vector3.Cross(u, v) * 2f;
 			return v + t * q.w + Vector3.Cross(u, t);
 		}
-		public static bool operator ==(Quaternion a, Quaternion b) { return Dot(a, b) > 0.999999f; }
-		public static bool operator !=(Quaternion a, Quaternion b) { return !(a == b); }
-		public override bool Equals(object o) { return o is Quaternion && this == (Quaternion)o; }
-		public override int GetHashCode() { return x.GetHashCode() ^ y.GetHashCode() << 2 ^ z.GetHashCode() >> 2 ^ w.GetHashCode() >> 1; }
 		public override string ToString() { return "(" + x.ToString("F1") + ", " + y.ToString("F1") + ", " + z.ToString("F1") + ", " + w.ToString("F1") + ")"; }
 	}
 
@@ -181,12 +166,9 @@ namespace UnityEngine
 		public static float Clamp01(float v) { return Clamp(v, 0f, 1f); }
 		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
 		public static float Min(float a, float b) { return a < b ? a : b; }
-		public static int Min(int a, int b) { return a < b ? a : b; }
 		public static float Max(float a, float b) { return a > b ? a : b; }
-		public static int Max(int a, int b) { return a > b ? a : b; }
 		public static float Pow(float v, float p) { return (float)Math.Pow(v, p); }
 		public static float Log(float v, float b) { return (float)Math.Log(v, b); }
-		public static float Log(float v) { return (float)Math.Log(v); }
 		public static float Round(float v) { return (float)Math.Round(v); }
 		public static int RoundToInt(float v) { return (int)Math.Round(v); }
 	}
@@ -194,7 +176,7 @@ namespace UnityEngine
 	public static class Random
 	{
 		static System.Random rng = new System.Random(0);
-		public static void InitState(int seed) { rng = new System.Random(seed); }
+		internal static void InitState(int seed) { rng = new System.Random(seed); }
 		public static float value { get { return (float)(rng.Next(0, 16777217) / 16777216.0); } }
 		public static float Range(float min, float max) { return min + (max - min) * value; }
 		public static int Range(int min, int max) { return min >= max ? min : rng.Next(min, max); }
@@ -223,24 +205,17 @@ namespace UnityEngine
 	{
 		public float r, g, b, a;
 		public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-		public Color(float r, float g, float b) : this(r, g, b, 1f) { }
 		public static Color white { get { return new Color(1, 1, 1, 1); } }
 		public static Color red { get { return new Color(1, 0, 0, 1); } }
 		public static Color blue { get { return new Color(0, 0, 1, 1); } }
-		public static bool operator ==(Color x, Color y) { return x.r == y.r && x.g == y.g && x.b == y.b && x.a == y.a; }
-		public static bool operator !=(Color x, Color y) { return !(x == y); }
-		public override bool Equals(object o) { return o is Color && this == (Color)o; }
-		public override int GetHashCode() { return r.GetHashCode() ^ g.GetHashCode() << 2 ^ b.GetHashCode() >> 2 ^ a.GetHashCode() >> 1; }
 		public override string ToString() { return "RGBA(" + r.ToString("F3") + ", " + g.ToString("F3") + ", " + b.ToString("F3") + ", " + a.ToString("F3") + ")"; }
 	}
 
 	public struct Ray
 	{
-		Vector3 _direction;
-		public Vector3 origin;
-		public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; _direction = direction.normalized; }
-		public Vector3 direction { get { return _direction; } set { _direction = value.normalized; } }
-		public Vector3 GetPoint(float distance) { return origin + _direction * distance; }
+		public Vector3 origin, direction;
+		public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
+		public Vector3 GetPoint(float distance) { return origin + direction * distance; }
 	}
 
 	public struct Resolution

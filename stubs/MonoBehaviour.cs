@@ -13,7 +13,7 @@ namespace UnityEngine
 		[NonSerialized] internal List<Coroutine> coroutines = new List<Coroutine>();
 		[NonSerialized] internal List<InvokeTimer> invokes = new List<InvokeTimer>();
 
-		internal class InvokeTimer { public string name; public float at, repeat; }
+		internal class InvokeTimer { public string name; public float at; }
 
 		internal override void OnAwake() { Engine.Call(this, "Awake", null); }
 		internal override void OnEnabled() { Engine.Call(this, "OnEnable", null); }
@@ -21,27 +21,19 @@ namespace UnityEngine
 
 		public static void print(object message) { Debug.Log(message); }
 
-		public void Invoke(string methodName, float time) { InvokeRepeating(methodName, time, 0f); }
-		public void InvokeRepeating(string methodName, float time, float repeatRate)
-		{
-			invokes.Add(new InvokeTimer { name = methodName, at = Time.time + time, repeat = repeatRate });
-		}
-		public void CancelInvoke() { invokes.Clear(); }
-		public void CancelInvoke(string methodName) { invokes.RemoveAll(t => t.name == methodName); }
-		public bool IsInvoking() { return invokes.Count > 0; }
-		public bool IsInvoking(string methodName) { return invokes.Exists(t => t.name == methodName); }
+		public void Invoke(string methodName, float time) { invokes.Add(new InvokeTimer { name = methodName, at = Time.time + time }); }
 
-		public Coroutine StartCoroutine(IEnumerator routine) { return Begin(routine, null); }
+		public Coroutine StartCoroutine(IEnumerator routine) { return Begin(routine); }
 		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
 		public Coroutine StartCoroutine(string methodName, object value)
 		{
 			MethodInfo m = Engine.FindMethod(GetType(), methodName, value != null);
 			if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
-			return Begin((IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new object[] { value }), methodName);
+			return Begin((IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new object[] { value }));
 		}
-		Coroutine Begin(IEnumerator routine, string methodName)
+		Coroutine Begin(IEnumerator routine)
 		{
-			Coroutine co = new Coroutine { routine = routine, owner = this, methodName = methodName };
+			Coroutine co = new Coroutine { routine = routine, owner = this };
 			if (!gameObject.activeInHierarchy)
 			{
 				Debug.LogError("Coroutine couldn't be started because the game object '" + name + "' is inactive!");
@@ -52,32 +44,22 @@ namespace UnityEngine
 			co.Step();
 			return co;
 		}
-		public void StopCoroutine(string methodName) { foreach (Coroutine c in coroutines) if (c.methodName == methodName) c.done = true; }
-		public void StopCoroutine(IEnumerator routine) { foreach (Coroutine c in coroutines) if (c.routine == routine) c.done = true; }
-		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
-		public void StopAllCoroutines() { foreach (Coroutine c in coroutines) c.done = true; coroutines.Clear(); }
+		internal void StopAllCoroutines() { foreach (Coroutine c in coroutines) c.done = true; coroutines.Clear(); }
 	}
 
-	public class YieldInstruction { }
-
-	public sealed class WaitForSeconds : YieldInstruction
+	public sealed class WaitForSeconds
 	{
 		internal float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
-	public class AsyncOperation : YieldInstruction
-	{
-		public bool isDone = true;
-		public float progress = 1f;
-		public int priority;
-	}
+	// Level loads are immediate: always done.
+	public class AsyncOperation { }
 
-	public sealed class Coroutine : YieldInstruction
+	public sealed class Coroutine
 	{
 		internal IEnumerator routine;
 		internal MonoBehaviour owner;
-		internal string methodName;
 		internal bool done;
 		internal object wait;
 		internal float resumeAt;
@@ -90,7 +72,6 @@ namespace UnityEngine
 				if (done || frame == Time.frameCount) return false;
 				if (wait is WaitForSeconds) return Time.time >= resumeAt;
 				if (wait is Coroutine) return ((Coroutine)wait).done;
-				if (wait is AsyncOperation) return ((AsyncOperation)wait).isDone;
 				return true;
 			}
 		}

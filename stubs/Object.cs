@@ -18,7 +18,6 @@ namespace UnityEngine
 			set { Component c = this as Component; if (c != null) c.gameObject.objectName = value; else objectName = value; }
 		}
 
-		public int GetInstanceID() { return id; }
 		public override string ToString() { return name + " (" + GetType().Name + ")"; }
 		public override bool Equals(object other) { return other is Object ? this == (Object)other : other == null && destroyed; }
 		public override int GetHashCode() { return id; }
@@ -60,8 +59,6 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original) { return Engine.Clone(original, null, Quaternion.identity); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Engine.Clone(original, position, rotation); }
-
-		internal virtual Object CopyObject() { Object copy = (Object)MemberwiseClone(); copy.id = ++lastId; return copy; }
 	}
 
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
@@ -72,7 +69,6 @@ namespace UnityEngine
 		[NonSerialized] internal bool self = true, asset, building, keep, wasActive;
 		Transform _transform;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -91,7 +87,7 @@ namespace UnityEngine
 		public bool activeInHierarchy { get { return IsLive && wasActive; } }
 		internal bool IsLive { get { GameObject r = _transform.root.gameObject; return !destroyed && !r.asset && !r.building; } }
 		internal bool ShouldBeActive { get { return self && IsLive && (_transform.parent == null || _transform.parent.gameObject.ShouldBeActive); } }
-		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
+		public bool active { get { return activeInHierarchy; } }
 
 		public void SetActive(bool value) { self = value; Engine.Sync(this); }
 		public void SetActiveRecursively(bool value)
@@ -103,7 +99,6 @@ namespace UnityEngine
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
-		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
 
@@ -193,16 +188,13 @@ namespace UnityEngine
 
 		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
 			if (!activeInHierarchy) return;
 			if (!Engine.Send(this, methodName, value) && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
-		public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
 		public void BroadcastMessage(string methodName, object value) { BroadcastMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-		public void BroadcastMessage(string methodName, SendMessageOptions options) { BroadcastMessage(methodName, null, options); }
 		public void BroadcastMessage(string methodName, object value, SendMessageOptions options)
 		{
 			if (!activeInHierarchy) return;
@@ -223,13 +215,12 @@ namespace UnityEngine
 		public Renderer renderer { get { return go.renderer; } }
 		public Rigidbody rigidbody { get { return go.rigidbody; } }
 		public Collider collider { get { return go.collider; } }
-		public AudioSource audio { get { return go.audio; } }
+		public AudioSource audio { get { return go.GetComponent<AudioSource>(); } }
 		public Camera camera { get { return go.camera; } }
 		public Animation animation { get { return go.animation; } }
 
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return go.GetComponent(type); }
-		public Component GetComponent(string type) { return go.GetComponent(type); }
 		public T[] GetComponents<T>() { return go.GetComponents<T>(); }
 		public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren<T>(false); }
@@ -238,10 +229,7 @@ namespace UnityEngine
 
 		public void SendMessage(string methodName) { go.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
-		public void SendMessage(string methodName, SendMessageOptions options) { go.SendMessage(methodName, options); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options) { go.SendMessage(methodName, value, options); }
-		public void BroadcastMessage(string methodName) { go.BroadcastMessage(methodName); }
-		public void BroadcastMessage(string methodName, object value) { go.BroadcastMessage(methodName, value); }
 		public void BroadcastMessage(string methodName, object value, SendMessageOptions options) { go.BroadcastMessage(methodName, value, options); }
 
 		// Engine components that keep time-dependent state (animation, audio) advance here once a frame.

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+	public enum ForceMode { Force, Impulse }
 
 	public struct LayerMask
 	{
@@ -17,7 +17,7 @@ namespace UnityEngine
 			null, null, null, null, null, null, null, null };
 		int mask;
 
-		public int value { get { return mask; } set { mask = value; } }
+		public int value { get { return mask; } }
 		public static implicit operator int(LayerMask m) { return m.mask; }
 		public static implicit operator LayerMask(int v) { return new LayerMask { mask = v }; }
 		public static int NameToLayer(string layerName) { return layerName == null ? -1 : Array.IndexOf(layerNames, layerName); }
@@ -28,17 +28,12 @@ namespace UnityEngine
 		public Collider collider;
 		public Vector3 point, normal;
 		public float distance;
-		public Transform transform { get { return collider != null ? collider.transform : null; } }
-		public Rigidbody rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
 	}
 
 	public struct RaycastHit2D
 	{
 		public Collider2D collider;
-		public Vector2 point, normal;
 		public float distance;
-		public Transform transform { get { return collider != null ? collider.transform : null; } }
-		public static implicit operator bool(RaycastHit2D hit) { return hit.collider != null; }
 	}
 
 	public class Collider : Component
@@ -57,25 +52,20 @@ namespace UnityEngine
 
 	public class BoxCollider : Collider
 	{
-		public Vector3 center;
 		public Vector3 size = Vector3.one;
-		public override Bounds bounds { get { return Box(center, size); } }
+		public override Bounds bounds { get { return Box(Vector3.zero, size); } }
 	}
 
+	// Unity's default capsule: 1 wide, 2 high.
 	public class CharacterController : Collider
 	{
-		public float height = 2f, radius = 0.5f;
 		public bool detectCollisions = true;
-		public Vector3 center;
-		public Vector3 velocity;
-		public override Bounds bounds { get { return Box(center, new Vector3(radius * 2f, height, radius * 2f)); } }
+		public override Bounds bounds { get { return Box(Vector3.zero, new Vector3(1f, 2f, 1f)); } }
 	}
 
 	public class Collider2D : Component
 	{
 		public bool enabled = true;
-		public bool isTrigger;
-		public Vector2 offset;
 		internal virtual Vector2 Size { get { return Vector2.one; } }
 	}
 
@@ -91,17 +81,13 @@ namespace UnityEngine
 		public float mass = 1f;
 		public bool isKinematic, useGravity = true, detectCollisions = true;
 
-		public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
-		public void AddForce(Vector3 force, ForceMode mode)
+		void AddForce(Vector3 force, ForceMode mode)
 		{
 			if (isKinematic) return;
 			if (mode == ForceMode.Force) velocity += force * (Time.fixedDeltaTime / mass);
-			else if (mode == ForceMode.Acceleration) velocity += force * Time.fixedDeltaTime;
-			else if (mode == ForceMode.Impulse) velocity += force / mass;
-			else velocity += force;
+			else velocity += force / mass;
 		}
 		public void AddRelativeForce(Vector3 force) { AddForce(transform.TransformDirection(force), ForceMode.Force); }
-		public void AddRelativeForce(Vector3 force, ForceMode mode) { AddForce(transform.TransformDirection(force), mode); }
 		public void AddExplosionForce(float force, Vector3 position, float radius, float upwardsModifier, ForceMode mode)
 		{
 			Vector3 d = transform.position - position;
@@ -114,7 +100,6 @@ namespace UnityEngine
 	public struct ContactPoint
 	{
 		public Vector3 point, normal;
-		public Collider thisCollider, otherCollider;
 	}
 
 	// Built by the host to send collision messages.
@@ -122,10 +107,8 @@ namespace UnityEngine
 	{
 		public Collider collider;
 		public ContactPoint[] contacts = new ContactPoint[0];
-		public Vector3 relativeVelocity, impactForceSum;
+		public Vector3 impactForceSum;
 		public GameObject gameObject { get { return collider != null ? collider.gameObject : null; } }
-		public Transform transform { get { return collider != null ? collider.transform : null; } }
-		public Rigidbody rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
 	}
 
 	public static class Physics
@@ -135,11 +118,6 @@ namespace UnityEngine
 
 		public static void Simulate(float step) { }
 
-		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
-		{
-			RaycastHit hit;
-			return Raycast(new Ray(origin, direction), out hit, maxDistance, layerMask);
-		}
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
 		{
 			return Raycast(new Ray(origin, direction), out hitInfo, maxDistance, layerMask);
@@ -156,10 +134,6 @@ namespace UnityEngine
 		public static RaycastHit[] RaycastAll(Ray ray, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
 		{
 			return Cast(ray, 0f, maxDistance, layerMask).ToArray();
-		}
-		public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
-		{
-			return RaycastAll(new Ray(origin, direction), maxDistance, layerMask);
 		}
 		public static bool SphereCast(Ray ray, float radius, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
 		{
@@ -241,7 +215,7 @@ namespace UnityEngine
 					Collider2D c = comp as Collider2D;
 					if (c == null || !c.enabled) continue;
 					Vector3 scale = c.transform.lossyScale;
-					Vector2 center = (Vector2)c.transform.position + new Vector2(c.offset.x * scale.x, c.offset.y * scale.y);
+					Vector2 center = c.transform.position;
 					Vector2 half = new Vector2(Math.Abs(c.Size.x * scale.x), Math.Abs(c.Size.y * scale.y)) * 0.5f;
 					float tmin = 0f, tmax = distance;
 					for (int i = 0; i < 2 && tmin <= tmax; i++)
@@ -254,7 +228,7 @@ namespace UnityEngine
 						tmax = Math.Min(tmax, Math.Max(t1, t2));
 					}
 					if (tmin > tmax || best.collider != null && best.distance <= tmin) continue;
-					best = new RaycastHit2D { collider = c, distance = tmin, point = origin + dir * tmin, normal = -dir };
+					best = new RaycastHit2D { collider = c, distance = tmin };
 				}
 			}
 			return best;

@@ -9,11 +9,9 @@ namespace UnityEngine
 	public class Renderer : Component
 	{
 		public bool enabled = true, castShadows = true, receiveShadows = true;
-		public bool isVisible = true;
 		[NonSerialized] bool ownsMaterial;
 		Material shared;
 
-		public Material sharedMaterial { get { return shared; } set { shared = value; ownsMaterial = false; } }
 		// Like Unity, the first read gives this renderer its own copy of the material.
 		public Material material
 		{
@@ -27,7 +25,6 @@ namespace UnityEngine
 				}
 				return shared;
 			}
-			set { shared = value; ownsMaterial = true; }
 		}
 		public Bounds bounds
 		{
@@ -36,17 +33,15 @@ namespace UnityEngine
 	}
 
 	public class MeshRenderer : Renderer { }
-	public class SkinnedMeshRenderer : Renderer { public Mesh sharedMesh; }
-	public class TrailRenderer : Renderer { public float time = 5f; }
+	public class SkinnedMeshRenderer : Renderer { }
+	public class TrailRenderer : Renderer { }
 
 	public class Material : Object
 	{
 		[NonSerialized] Dictionary<string, object> properties = new Dictionary<string, object>();
 
 		public Material() { name = "Material"; }
-		public Material(string shaderName) { name = shaderName; }
-		public Material(Material source) { name = source.name; properties = new Dictionary<string, object>(source.properties); }
-		internal override Object CopyObject() { return new Material(this); }
+		internal Material(Material source) { name = source.name; properties = new Dictionary<string, object>(source.properties); }
 
 		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
 		public bool HasProperty(string propertyName) { return properties.ContainsKey(propertyName) || propertyName == "_Color" || propertyName == "_MainTex"; }
@@ -55,7 +50,6 @@ namespace UnityEngine
 		void SetColor(string propertyName, Color value) { properties[propertyName] = value; }
 		Color GetColor(string propertyName) { object v; return properties.TryGetValue(propertyName, out v) && v is Color ? (Color)v : Color.white; }
 		public void SetTexture(string propertyName, Texture value) { properties[propertyName] = value; }
-		public Texture GetTexture(string propertyName) { object v; properties.TryGetValue(propertyName, out v); return v as Texture; }
 	}
 
 	public class Texture : Object { }
@@ -70,7 +64,8 @@ namespace UnityEngine
 
 	public class Camera : Behaviour
 	{
-		public float fieldOfView = 60f, nearClipPlane = 0.3f, orthographicSize = 5f, depth;
+		const float nearClipPlane = 0.3f;
+		public float fieldOfView = 60f, orthographicSize = 5f;
 		public bool orthographic;
 		public int cullingMask = -1;
 
@@ -145,7 +140,6 @@ namespace UnityEngine
 
 	public class ParticleEmitter : Component
 	{
-		public bool emit = true;
-		public float minEmission, maxEmission, minEnergy, maxEnergy;
+		public float maxEmission, maxEnergy;
 	}
 }

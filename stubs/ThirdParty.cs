@@ -14,21 +14,15 @@ public static class iTween
 		return table;
 	}
 
-	public static void ScaleFrom(GameObject target, float time, Hashtable args)
-	{
-		args["time"] = time;
-		ScaleFrom(target, args);
-	}
-
-	// Sets the scale to args["scale"] at once, then tweens it back to the object's own scale over "time"
+	// Sets the scale to args["scale"] at once, then tweens it back to the object's own scale over time
 	// seconds after "delay", and then sends "oncomplete" with "oncompleteparams" to "oncompletetarget".
-	public static void ScaleFrom(GameObject target, Hashtable args)
+	public static void ScaleFrom(GameObject target, float time, Hashtable args)
 	{
 		if (target == null) { Debug.LogError("iTween: no target to tween"); return; }
 		ScaleTween tween = target.AddComponent<ScaleTween>();
 		tween.to = target.transform.localScale;
 		tween.from = args["scale"] is Vector3 ? (Vector3)args["scale"] : tween.to;
-		tween.time = args["time"] != null ? System.Convert.ToSingle(args["time"]) : 1f;
+		tween.time = time;
 		tween.delay = args["delay"] != null ? System.Convert.ToSingle(args["delay"]) : 0f;
 		tween.oncomplete = args["oncomplete"] as string;
 		tween.oncompleteparams = args["oncompleteparams"];
@@ -67,11 +61,10 @@ public static class iTween
 
 public class VectorLine
 {
-	public string name;
-	public Vector3[] points3;
+	Vector3[] points3;
 	public bool active = true;
 
-	public VectorLine(string name, Vector3[] points3) { this.name = name; this.points3 = points3; }
+	public VectorLine(Vector3[] points3) { this.points3 = points3; }
 
 	// The size of the box around the line's points.
 	public Vector3 GetBounds()

@@ -15,8 +15,7 @@ namespace UnityEngine
 		public Vector3 localScale = Vector3.one;
 
 		public Transform parent { get { return _parent; } set { SetParent(value, true); } }
-		public void SetParent(Transform p) { SetParent(p, true); }
-		public void SetParent(Transform p, bool worldPositionStays)
+		internal void SetParent(Transform p, bool worldPositionStays)
 		{
 			for (Transform t = p; t != null; t = t._parent) if (t == this) return; // no cycles
 			Vector3 pos = position, scale = lossyScale;
@@ -67,33 +66,25 @@ namespace UnityEngine
 		}
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
-		public Vector3 lossyScale { get { return _parent != null ? Vector3.Scale(_parent.lossyScale, localScale) : localScale; } }
+		internal Vector3 lossyScale { get { return _parent != null ? Vector3.Scale(_parent.lossyScale, localScale) : localScale; } }
 
-		public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
+		public Vector3 forward { get { return rotation * Vector3.forward; } }
 		public Vector3 right { get { return rotation * Vector3.right; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
 
-		public Vector3 TransformPoint(Vector3 p)
+		internal Vector3 TransformPoint(Vector3 p)
 		{
 			Vector3 local = localPosition + localRotation * Vector3.Scale(localScale, p);
 			return _parent != null ? _parent.TransformPoint(local) : local;
 		}
-		public Vector3 InverseTransformPoint(Vector3 p)
+		internal Vector3 InverseTransformPoint(Vector3 p)
 		{
 			Vector3 q = Quaternion.Inverse(localRotation) * ((_parent != null ? _parent.InverseTransformPoint(p) : p) - localPosition);
 			return new Vector3(Div(q.x, localScale.x), Div(q.y, localScale.y), Div(q.z, localScale.z));
 		}
-		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
+		internal Vector3 TransformDirection(Vector3 d) { return rotation * d; }
 		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
 		// In the transform's own space, as Unity does by default.
 		public void Translate(Vector3 translation) { position += TransformDirection(translation); }
-		public void Rotate(Vector3 eulers) { localRotation = localRotation * Quaternion.Euler(eulers); }
-		public void LookAt(Transform target) { LookAt(target.position); }
-		public void LookAt(Vector3 worldPosition)
-		{
-			Vector3 dir = worldPosition - position;
-			if (dir != Vector3.zero) rotation = Quaternion.LookRotation(dir);
-		}
 	}
 }

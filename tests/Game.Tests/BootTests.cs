@@ -1,6 +1,7 @@
 using System.Reflection;
 using UnityEngine;
 using Xunit;
+using static Scene;
 
 public class BootTests
 {
@@ -13,8 +14,7 @@ public class BootTests
 
 	static UISpawner Spawner(GameObject saveGame, GameObject data)
 	{
-		GameObject gameObject = new GameObject("UISpawner");
-		gameObject.SetActive(false);
+		GameObject gameObject = Inactive("UISpawner");
 		UISpawner spawner = gameObject.AddComponent<UISpawner>();
 		spawner.spawnScene = true;
 		spawner.saveGameManager = saveGame;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using Xunit;
+using static Scene;
 
 public class CoinTests
 {
@@ -140,9 +141,7 @@ public class CoinTests
 
 		GameObject menus = new GameObject("Menus");
 		UIMenuManager manager = menus.AddComponent<UIMenuManager>();
-		GameObject promptObject = new GameObject("Prompt");
-		promptObject.transform.parent = menus.transform;
-		UIMenu prompt = promptObject.AddComponent<UIMenu>();
+		UIMenu prompt = Child<UIMenu>(menus, "Prompt");
 		LegacyAwardPrompt legacy = new GameObject("Legacy").AddComponent<LegacyAwardPrompt>();
 		legacy.uiManager = manager;
 		legacy.promptMenu = prompt;

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
+using static Scene;
 
 public class CombatTests
 {
@@ -11,22 +12,6 @@ public class CombatTests
 		public int kills;
 		void OnDamaged(Health.OnDamagedParameters parameters) { damaged.Add(parameters); }
 		void OnKill(bool gameOver) { kills++; }
-	}
-
-	static AnimationClip Clip(string name, float length = 1f)
-	{
-		AnimationClip clip = new AnimationClip();
-		clip.name = name;
-		clip.length = length;
-		return clip;
-	}
-
-	static GameObject Child(GameObject parent, string name)
-	{
-		GameObject child = new GameObject(name);
-		child.transform.parent = parent.transform;
-		child.transform.localPosition = Vector3.zero;
-		return child;
 	}
 
 	static GameObject Live(GameObject prefab, string name)
@@ -201,8 +186,8 @@ public class CombatTests
 		// A shot at a dead charlie is a miss.
 		shooting.ShootInstantRay(hit, ray, hips, 2, null, 1f, 0f, PlayerGun.WeaponType.Generic, Vector3.zero, null, Vector3.zero, 0f, false, false, false, out accurate);
 		Assert.False(accurate);
-		Assert.Equal(50, accuracy.accuracy.counter);
-		Assert.Equal(1, bodies.counter);
+		Assert.Equal(50, accuracy.accuracy.Count);
+		Assert.Equal(1, bodies.Count);
 	}
 
 	[Fact]
@@ -273,7 +258,7 @@ public class CombatTests
 		tank.Damage(hit);
 
 		Assert.True(control.GetAchievement("RESKIN_Normal_BigBoomBoom").complete);
-		Assert.Equal(1, bodies.counter);
+		Assert.Equal(1, bodies.Count);
 		Assert.Equal(kills + 1, PedometerAcheivements.kills);
 		Assert.Equal(1, Count("Boom(Clone)"));
 	}

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using Xunit;
+using static Scene;
 
 public class LevelTests
 {
@@ -9,20 +10,6 @@ public class LevelTests
 	{
 		public int finished;
 		void OnSetFinished() { finished++; }
-	}
-
-	static GameObject Node(string name, Transform parent)
-	{
-		GameObject node = new GameObject(name);
-		node.transform.parent = parent;
-		return node;
-	}
-
-	static GameObject Inactive(string name, Transform parent)
-	{
-		GameObject node = Node(name, parent);
-		node.SetActive(false);
-		return node;
 	}
 
 	static Animation Animated(GameObject node, string clipName)
@@ -35,12 +22,12 @@ public class LevelTests
 	}
 
 	// A charlie set as a zone holds it: charlies with Health and CharlieAnimation, and its invokers.
-	static CharlieSet Set(Transform zone, int charlies, GameObject finishedTarget)
+	static CharlieSet Set(GameObject zone, int charlies, GameObject finishedTarget)
 	{
-		GameObject set = Node("Set", zone);
+		GameObject set = Child(zone, "Set");
 		for (int i = 0; i < charlies; i++)
 		{
-			GameObject charlie = Node("Charlie" + i, set.transform);
+			GameObject charlie = Child(set, "Charlie" + i);
 			charlie.AddComponent<Health>();
 			charlie.AddComponent<CharlieAnimation>();
 		}
@@ -59,7 +46,7 @@ public class LevelTests
 	static PersistantLevelDataManager LevelDataManager()
 	{
 		GameObject data = new GameObject("_PersistantDataManager");
-		Node("Level0", data.transform).AddComponent<LevelData>().levelID = "L0";
+		Child<LevelData>(data, "Level0").levelID = "L0";
 		data.AddComponent<PersistantDataSingleton>();
 		PersistantLevelDataManager manager = data.AddComponent<PersistantLevelDataManager>();
 		manager.chapterLevelCount = 5;
@@ -69,8 +56,8 @@ public class LevelTests
 
 	static InfoMessage InfoMessageBox(string boxName)
 	{
-		Transform box = Node(boxName, Node("InfoMessagePositionerCentreScreen", Node("InfoMessagePositionerCamera", new GameObject("UI_HUD").transform).transform).transform).transform;
-		return Node("InfoMessage", box).AddComponent<InfoMessage>();
+		GameObject box = Child(Child(Child(new GameObject("UI_HUD"), "InfoMessagePositionerCamera"), "InfoMessagePositionerCentreScreen"), boxName);
+		return Child<InfoMessage>(box, "InfoMessage");
 	}
 
 	[Fact]
@@ -80,8 +67,8 @@ public class LevelTests
 		new GameObject("Hero").AddComponent<PlayerMovement>();
 		GameObject zone = new GameObject("Zone_Bridge");
 		Probe probe = new GameObject("Probe").AddComponent<Probe>();
-		CharlieSet first = Set(zone.transform, 2, probe.gameObject);
-		CharlieSet second = Set(zone.transform, 1, probe.gameObject);
+		CharlieSet first = Set(zone, 2, probe.gameObject);
+		CharlieSet second = Set(zone, 1, probe.gameObject);
 		CharlieZone charlieZone = zone.AddComponent<CharlieZone>();
 
 		Assert.Equal("Set_Zone_Bridge", first.name);
@@ -104,17 +91,17 @@ public class LevelTests
 	}
 
 	// A zone set of the arena: one zone with a set, and trigger points whose pieces sit outside it.
-	static void ArenaSet(Transform arena, string name, List<GameObject> pieces)
+	static void ArenaSet(GameObject arena, string name, List<GameObject> pieces)
 	{
-		GameObject zoneSet = Node(name, arena);
-		GameObject zone = Node("Zone", zoneSet.transform);
-		Set(zone.transform, 1, null);
+		GameObject zoneSet = Child(arena, name);
+		GameObject zone = Child(zoneSet, "Zone");
+		Set(zone, 1, null);
 		zone.AddComponent<CharlieZone>().actionMessage = "";
 		for (int i = 0; i < 3; i++)
 		{
-			GameObject piece = Inactive(name + "Piece" + i, null);
+			GameObject piece = Inactive(name + "Piece" + i);
 			pieces.Add(piece);
-			Node("Trigger", zoneSet.transform).AddComponent<SetPieceTrigger>().setPieces = new GameObject[] { piece };
+			Child<SetPieceTrigger>(zoneSet, "Trigger").setPieces = new GameObject[] { piece };
 		}
 		zoneSet.AddComponent<CharlieZoneSet>();
 	}
@@ -127,8 +114,8 @@ public class LevelTests
 		GameObject arena = new GameObject("Arena");
 		Collider trigger = arena.AddComponent<BoxCollider>();
 		List<GameObject> pieces = new List<GameObject>();
-		ArenaSet(arena.transform, "North", pieces);
-		ArenaSet(arena.transform, "South", pieces);
+		ArenaSet(arena, "North", pieces);
+		ArenaSet(arena, "South", pieces);
 		CharlieZoneArenaActivator activator = arena.AddComponent<CharlieZoneArenaActivator>();
 
 		DifficultySettings.Instance.currentDifficulty = DifficultyMode.Easy;
@@ -151,7 +138,7 @@ public class LevelTests
 	public void SetPieceTriggerShowsItsPiecesAndABoulderRollsOnceTouched()
 	{
 		Engine.Reset();
-		GameObject piece = Inactive("Piece", null);
+		GameObject piece = Inactive("Piece");
 		SetPieceTrigger setPiece = new GameObject("Trigger").AddComponent<SetPieceTrigger>();
 		setPiece.setPieces = new GameObject[] { piece };
 		setPiece.disableOnTrigger = true;
@@ -174,36 +161,36 @@ public class LevelTests
 	public void DropOffShowsTheHudAndTheMessageOfTheDifficulty()
 	{
 		Engine.Reset();
-		GameObject hero = Inactive("Hero", null);
+		GameObject hero = Inactive("Hero");
 		Animated(hero, "Run");
 		PlayerMovement movement = hero.AddComponent<PlayerMovement>();
 		hero.AddComponent<PlayerShooting>().enabled = false;
-		Node("YASUORIG", hero.transform);
+		Child(hero, "YASUORIG");
 		hero.SetActive(true);
 		FollowXYZ cameraFollow = new GameObject("CameraRig").AddComponent<FollowXYZ>();
-		Animated(Node("player_camera", cameraFollow.transform), "CameraIntro");
+		Animated(Child(cameraFollow.gameObject, "player_camera"), "CameraIntro");
 
 		GameObject ui = new GameObject("UI_ONGUI_HUD");
 		ui.AddComponent<UIMenuManager>();
-		UIMenu hud = Node("HUD", ui.transform).AddComponent<UIMenu>();
-		Node("HUDPauseOnly", ui.transform).AddComponent<UIMenu>();
-		ComboCounter combo = Node("Combo", ui.transform).AddComponent<ComboCounter>();
+		UIMenu hud = Child<UIMenu>(ui, "HUD");
+		Child<UIMenu>(ui, "HUDPauseOnly");
+		ComboCounter combo = Child<ComboCounter>(ui, "Combo");
 		combo.enabled = false;
-		Node("Message", ui.transform).AddComponent<HUDMessage>();
+		Child<HUDMessage>(ui, "Message");
 		MissionControl missionControl = new GameObject("_MissionControl").AddComponent<MissionControl>();
 		missionControl.enabled = false;
 		new GameObject("_PersistantDataManager");
 		InfoMessage message = InfoMessageBox("InfoMessagePositionerMessageBoxPlayArea");
 
-		GameObject chopper = Inactive("Chopper", Node("B", Node("A", hero.transform).transform).transform);
+		GameObject chopper = Inactive("Chopper", Child(Child(hero, "A"), "B"));
 		Animated(chopper, "FlyAway");
 		ChopperDropOff dropOff = chopper.AddComponent<ChopperDropOff>();
 		dropOff.heroModelAttachNodeName = "HeroAttach";
 		dropOff.cameraAttachNodeName = "CameraAttach";
-		Node("HeroAttach", chopper.transform);
+		Child(chopper, "HeroAttach");
 		dropOff.chopperFlyAwayAnimation = chopper.animation.clip;
 		dropOff.skipEnabler = new GameObject("SkipEnabler").AddComponent<UIElementEnabler>();
-		dropOff.skipEnabler.uiElement = Inactive("Skip", null).AddComponent<UIElement>();
+		dropOff.skipEnabler.uiElement = Inactive("Skip").AddComponent<UIElement>();
 		chopper.SetActive(true);
 
 		dropOff.OnPostLoad();
@@ -234,7 +221,7 @@ public class LevelTests
 	public void ReachingTheChopperEndsTheLevelOnceAndShowsTheTally()
 	{
 		Engine.Reset();
-		GameObject hero = Inactive("Hero", null);
+		GameObject hero = Inactive("Hero");
 		hero.AddComponent<PlayerArmourController>().affectThirdPercent = 0.5f;
 		hero.AddComponent<PlayerAnimation>();
 		hero.AddComponent<PlayerShooting>().enabled = false;
@@ -243,17 +230,17 @@ public class LevelTests
 		body.isKinematic = true;
 		hero.AddComponent<BoxCollider>();
 		hero.AddComponent<PlayerEffects>();
-		ChopperReached reached = Node("ChopperEnd", hero.transform).AddComponent<ChopperReached>();
+		ChopperReached reached = Child<ChopperReached>(hero, "ChopperEnd");
 		reached.heroModelAttachNodeName = "HeroAttach";
 		reached.cameraAttachNodeName = "CameraAttach";
 		new GameObject("player_camera").AddComponent<SlowTimeController>();
-		Node("Manager", new GameObject("UI_ONGUI_HUD").transform).AddComponent<UIMenuManager>();
+		Child<UIMenuManager>(new GameObject("UI_ONGUI_HUD"), "Manager");
 		hero.SetActive(true);
-		FreeAim freeAim = Node("FreeAim", GameObject.Find("Manager").transform).AddComponent<FreeAim>();
+		FreeAim freeAim = Child<FreeAim>(GameObject.Find("Manager"), "FreeAim");
 		ScoreCounter scoreCounter = new GameObject("ScoreMasterCounter").AddComponent<ScoreCounter>();
 		new GameObject("LevelTimerCounter").AddComponent<Timer>();
 		new GameObject("SpeedComboCounter").AddComponent<ComboCounter>();
-		GameObject audioSystem = Inactive("_AudioSystem", null);
+		GameObject audioSystem = Inactive("_AudioSystem");
 		MusicController music = audioSystem.AddComponent<MusicController>();
 		music.musicSource = audioSystem.AddComponent<AudioSource>();
 		music.ignoreActivatedClips = new AudioClip[0];
@@ -264,8 +251,8 @@ public class LevelTests
 		GameObject endScreen = new GameObject("SceneTransitionEndScreenCentralManager");
 		Animation flash = Animated(endScreen, "Flash");
 		endScreen.AddComponent<EndScreenSceneTransition>();
-		SlideGUIControl slides = Node("Slides", endScreen.transform).AddComponent<SlideGUIControl>();
-		UIMenu tally = Inactive("Tally", null).AddComponent<UIMenu>();
+		SlideGUIControl slides = Child<SlideGUIControl>(endScreen, "Slides");
+		UIMenu tally = Inactive("Tally").AddComponent<UIMenu>();
 		slides.slides = new UIMenu[] { null, null, tally };
 		Engine.Step(0.1f);
 
@@ -326,10 +313,10 @@ public class LevelTests
 		CharacterController controller = hero.AddComponent<CharacterController>();
 		PlayerMovement movement = hero.AddComponent<PlayerMovement>();
 		hero.AddComponent<PlayerAnimation>();
-		Rigidbody cube = Node("HealthCube", hero.transform).AddComponent<Rigidbody>();
-		GameObject ledge = Inactive("Ledge", null);
+		Rigidbody cube = Child<Rigidbody>(hero, "HealthCube");
+		GameObject ledge = Inactive("Ledge");
 		ClimbTrigger climb = ledge.AddComponent<ClimbTrigger>();
-		climb.attachPoint = Node("Attach", ledge.transform).transform;
+		climb.attachPoint = Child(ledge, "Attach").transform;
 		climb.attachPoint.position = new Vector3(0f, 5f, 0f);
 		ledge.SetActive(true);
 
@@ -361,7 +348,7 @@ public class LevelTests
 		follow.followX = false;
 		follow.followZ = false;
 		follow.enabled = false;
-		GameObject zoneNode = Inactive("Zone", null);
+		GameObject zoneNode = Inactive("Zone");
 		CameraFollowYZone zone = zoneNode.AddComponent<CameraFollowYZone>();
 		zone.followerObjectTag = "CameraRig";
 		zone.heroTag = "Player";
@@ -393,7 +380,7 @@ public class LevelTests
 		Engine.Reset();
 		GameObject rider = new GameObject("Rider");
 		Health health = rider.AddComponent<Health>();
-		GameObject bike = Inactive("Bike", null);
+		GameObject bike = Inactive("Bike");
 		Rigidbody body = bike.AddComponent<Rigidbody>();
 		FollowXYZ follow = bike.AddComponent<FollowXYZ>();
 		BikeRider bikeRider = bike.AddComponent<BikeRider>();
@@ -420,7 +407,7 @@ public class LevelTests
 		PersistantLevelData level = levelData.persistantLevelDataList[0];
 		level.scores = new int[] { 900, 15, 4 };
 		level.mayhemCoinsAwards[2] = 7;
-		UIMenu tally = Inactive("Tally", null).AddComponent<UIMenu>();
+		UIMenu tally = Inactive("Tally").AddComponent<UIMenu>();
 		tally.gameObject.AddComponent<ScoreTally>();
 
 		tally.Show(true);
@@ -434,13 +421,13 @@ public class LevelTests
 	public void MedalsRollToTheTargetWithThePitchRisingFromOne()
 	{
 		Engine.Reset();
-		GameObject node = Inactive("Medals", null);
+		GameObject node = Inactive("Medals");
 		MedalDisplay medals = node.AddComponent<MedalDisplay>();
 		AudioSource audio = node.AddComponent<AudioSource>();
 		medals.medalAniamtion = new Animation[3];
 		for (int i = 0; i < 3; i++)
 		{
-			medals.medalAniamtion[i] = Animated(Node("Medal" + i, node.transform), "Fill");
+			medals.medalAniamtion[i] = Animated(Child(node, "Medal" + i), "Fill");
 		}
 		medals.pitchIncrement = 0.2f;
 		node.SetActive(true);
@@ -470,7 +457,7 @@ public class LevelTests
 		combo.comboCounter.hudElement = comboNode.AddComponent<TextMesh>();
 		combo.multiplyCounter = comboNode.AddComponent<StatCounter>();
 		Wallet.SetCoins(0);
-		ScoreOnStart onStart = Inactive("Bonus", null).AddComponent<ScoreOnStart>();
+		ScoreOnStart onStart = Inactive("Bonus").AddComponent<ScoreOnStart>();
 		onStart.scoreAddition = 500;
 		onStart.comboHitsAddition = 2;
 		onStart.comboMultiplierAddition = 1;
@@ -481,14 +468,14 @@ public class LevelTests
 		onPickup.gameObject.SetActive(true);
 
 		Engine.Step(0.1f);
-		Assert.Equal(500, scoreCounter.scoreCounter.counter);
+		Assert.Equal(500, scoreCounter.scoreCounter.Count);
 		Assert.Equal(1, combo.ComboCount);
 		Assert.Equal("2", combo.comboCounter.hudElement.text);
-		Assert.Equal(1, combo.multiplyCounter.counter);
+		Assert.Equal(1, combo.multiplyCounter.Count);
 		Assert.Equal(5, Wallet.GetCoins());
 
 		onPickup.SendMessage("OnPickedUp");
-		Assert.Equal(1000, scoreCounter.scoreCounter.counter);
+		Assert.Equal(1000, scoreCounter.scoreCounter.Count);
 		Assert.Equal(10, Wallet.GetCoins());
 	}
 }

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
+using static Scene;
 
 public class MenuTests
 {
@@ -15,25 +16,6 @@ public class MenuTests
 		void Ping() { log.Add("Ping"); }
 	}
 
-	static GameObject NewInactive(string name)
-	{
-		GameObject gameObject = new GameObject(name);
-		gameObject.SetActive(false);
-		return gameObject;
-	}
-
-	static GameObject Child(GameObject parent, string name)
-	{
-		GameObject child = new GameObject(name);
-		child.transform.parent = parent.transform;
-		return child;
-	}
-
-	static T Child<T>(GameObject parent, string name) where T : Component
-	{
-		return Child(parent, name).AddComponent<T>();
-	}
-
 	static UIMenu Menu(GameObject manager, string name)
 	{
 		UIMenu menu = Child<UIMenu>(manager, name);
@@ -46,18 +28,11 @@ public class MenuTests
 		return component.GetComponent<Recorder>().log;
 	}
 
-	static AnimationClip Clip(string name)
-	{
-		AnimationClip clip = new AnimationClip();
-		clip.name = name;
-		return clip;
-	}
-
 	// The persistent level data as a scene gives it: levels "Level i" on scenes 2 on, chapters of
 	// chapterLevelCount levels, only the first unlocked until the saved unlocks load.
 	static PersistantLevelDataManager LevelManager(int levelCount, int chapterLevelCount)
 	{
-		GameObject gameObject = NewInactive("_PersistantDataManager");
+		GameObject gameObject = Inactive("_PersistantDataManager");
 		gameObject.tag = "PersistantLevelDataManager";
 		for (int i = 0; i < levelCount; i++)
 		{
@@ -93,7 +68,7 @@ public class MenuTests
 
 	static InGameAchievementControl AchievementList(params InGameAchievement[] achievements)
 	{
-		GameObject gameObject = NewInactive("Achievements");
+		GameObject gameObject = Inactive("Achievements");
 		gameObject.tag = "AchievementControl";
 		gameObject.AddComponent<InGameAchievementControl>().achievements = achievements;
 		gameObject.SetActive(true);
@@ -114,7 +89,7 @@ public class MenuTests
 	{
 		Engine.Reset();
 		int uiLayer = LayerMask.NameToLayer("UI");
-		GameObject cameraObject = NewInactive("UICamera");
+		GameObject cameraObject = Inactive("UICamera");
 		Camera camera = cameraObject.AddComponent<Camera>();
 		camera.orthographic = true;
 		camera.cullingMask = 1 << uiLayer;
@@ -156,7 +131,7 @@ public class MenuTests
 	public void MenusTransitionPopQueueEventsAndShowTheRateItPrompt()
 	{
 		Engine.Reset();
-		GameObject ui = NewInactive("UI");
+		GameObject ui = Inactive("UI");
 		UIMenuManager manager = ui.AddComponent<UIMenuManager>();
 		UIMenu main = Menu(ui, "Main");
 		UIMenu store = Menu(ui, "Store");
@@ -213,7 +188,7 @@ public class MenuTests
 	public void SlideOnOffSamplesAndPlaysItsClips()
 	{
 		Engine.Reset();
-		GameObject gameObject = NewInactive("Slide");
+		GameObject gameObject = Inactive("Slide");
 		Animation animation = gameObject.AddComponent<Animation>();
 		animation.playAutomatically = false;
 		AnimationClip on = Clip("On");
@@ -261,7 +236,7 @@ public class MenuTests
 		GameObject buttonPrefab = Engine.Prefab("LevelButton");
 		Child(buttonPrefab, "Position");
 		Child<TextMesh>(buttonPrefab, "Text");
-		GameObject select = NewInactive("LevelSelect");
+		GameObject select = Inactive("LevelSelect");
 		LevelSelectButtons levelSelect = select.AddComponent<LevelSelectButtons>();
 		levelSelect.levelButtonParent = select.transform;
 		levelSelect.scroller = select.AddComponent<UIDragScroll>();
@@ -289,7 +264,7 @@ public class MenuTests
 		PersistantLevelDataManager levels = LevelManager(12, 6);
 		Engine.levelNames = new string[20];
 		Engine.levelNames[16] = "LevelComplete";
-		GameObject root = NewInactive("Menus");
+		GameObject root = Inactive("Menus");
 		UIMenuManager menus = root.AddComponent<UIMenuManager>();
 		UIMenu background = Menu(root, "Background");
 		UIMenu storeMain = Menu(root, "Store");
@@ -360,13 +335,13 @@ public class MenuTests
 		};
 		LevelManager(4, 4);
 		AchievementList();
-		GameObject menus = NewInactive("Menus");
+		GameObject menus = Inactive("Menus");
 		ui = menus.AddComponent<UIMenuManager>();
 		baseCamp = Menu(menus, "BaseCamp");
 		levelSelect = Menu(menus, "LevelSelect");
 		menus.SetActive(true);
 		Object.DontDestroyOnLoad(menus);
-		GameObject missionObject = NewInactive("_MissionControl");
+		GameObject missionObject = Inactive("_MissionControl");
 		MissionControl mission = missionObject.AddComponent<MissionControl>();
 		mission.uiManager = ui;
 		mission.baseCampMenu = baseCamp;
@@ -473,7 +448,7 @@ public class MenuTests
 	{
 		Engine.Reset();
 		LevelManager(2, 2);
-		GameObject root = NewInactive("UI");
+		GameObject root = Inactive("UI");
 		UIMenuManager ui = root.AddComponent<UIMenuManager>();
 		UIMenu background = Menu(root, "Background");
 		UIMenu lockedMessage = Menu(root, "Locked");
@@ -496,7 +471,7 @@ public class MenuTests
 		Assert.Equal("UNLOCK AT 250 KILLS", timebomb.unlockText.text);
 		Assert.False(timebomb.uiElement.activeState);
 
-		bodyCounter.counter = 250;
+		bodyCounter.Count = 250;
 		Engine.Step(0.1f);
 		Assert.False(timebomb.lockedUIIElement.isVisible);
 		Assert.True(timebomb.uiElement.activeState);
@@ -531,7 +506,7 @@ public class MenuTests
 			item.description3 = Child<TextMesh>(itemPrefab, "Description3");
 			item.percentage = Child<TextMesh>(itemPrefab, "Percentage");
 			item.medal = Child<MeshRenderer>(itemPrefab, "Medal");
-			GameObject menus = NewInactive("Menus");
+			GameObject menus = Inactive("Menus");
 			InGameAchievementMenu menu = Child<InGameAchievementMenu>(menus, "AchievementMenu");
 			menu.achievementMenuItem = itemPrefab;
 			menu.achievementItemParent = menu.transform;
@@ -570,7 +545,7 @@ public class MenuTests
 			Achievement("Goal3", InGameAchievement.AchievementType.MiniGoal, 30),
 			Achievement("Goal4", InGameAchievement.AchievementType.MiniGoal, 40));
 		control.achievements[0].complete = true;
-		RankManager rank = NewInactive("Rank").AddComponent<RankManager>();
+		RankManager rank = Inactive("Rank").AddComponent<RankManager>();
 		rank.rankXPThresholds = new float[] { 0f, 100f };
 		rank.rankDisplayNames = new string[] { "Private", "Corporal" };
 		rank.gameObject.SetActive(true);
@@ -589,7 +564,7 @@ public class MenuTests
 		item.medalAwardedAnimation = Clip("Medal");
 		GameObject xpBarPrefab = Engine.Prefab("XPBar");
 		xpBarPrefab.AddComponent<RankXPBar>().rankNameDisplay = Child<TextMesh>(xpBarPrefab, "RankName");
-		GameObject menuObject = NewInactive("MiniGoals");
+		GameObject menuObject = Inactive("MiniGoals");
 		InGameMiniGoalMenu menu = menuObject.AddComponent<InGameMiniGoalMenu>();
 		menu.menuItemPrefab = itemPrefab;
 		menu.xpBarPrefab = xpBarPrefab;

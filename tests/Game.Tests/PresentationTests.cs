@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
+using static Scene;
 
 public class PresentationTests
 {
@@ -16,27 +17,10 @@ public class PresentationTests
 		void OnBecomeInvisible() { log.Add("invisible"); }
 	}
 
-	static AnimationClip Clip(string name, float length)
-	{
-		AnimationClip clip = new AnimationClip();
-		clip.name = name;
-		clip.length = length;
-		return clip;
-	}
-
 	// Value a at aspect 1, b at aspect 2.
 	static AnimationCurve Curve(float a, float b)
 	{
 		return new AnimationCurve(new Keyframe(1, a), new Keyframe(2, b));
-	}
-
-	// An inactive object, so fields can be set before Awake as a scene would.
-	static GameObject Inactive(string name, GameObject parent = null)
-	{
-		GameObject gameObject = new GameObject(name);
-		if(parent != null) gameObject.transform.parent = parent.transform;
-		gameObject.SetActive(false);
-		return gameObject;
 	}
 
 	static Recorder NewRecorder() { return new GameObject("receiver").AddComponent<Recorder>(); }
@@ -100,12 +84,10 @@ public class PresentationTests
 		Engine.Reset();
 		new GameObject("camera").AddComponent<Camera>().tag = "MainCamera";
 		GameObject root = Inactive("vignette");
-		GameObject normal = new GameObject("Normal");
-		normal.transform.parent = root.transform;
+		GameObject normal = Child(root, "Normal");
 		Renderer normalRenderer = normal.AddComponent<MeshRenderer>();
 		ParticleSystem particles = normal.AddComponent<ParticleSystem>();
-		GameObject damage = new GameObject("Damage");
-		damage.transform.parent = root.transform;
+		GameObject damage = Child(root, "Damage");
 		Renderer damageRenderer = damage.AddComponent<MeshRenderer>();
 		Animation animation = damage.AddComponent<Animation>();
 		VignetteManager vignette = root.AddComponent<VignetteManager>();
@@ -191,9 +173,7 @@ public class PresentationTests
 	{
 		Engine.Reset();
 		GameObject crate = Inactive("crate");
-		GameObject shell = new GameObject("shell");
-		shell.transform.parent = crate.transform;
-		Renderer renderer = shell.AddComponent<MeshRenderer>();
+		Renderer renderer = Child<MeshRenderer>(crate, "shell");
 		BlinkerParameters blink = crate.AddComponent<BlinkerParameters>();
 		blink.targets = new Renderer[] { renderer };
 		blink.blinker = crate;
@@ -221,8 +201,7 @@ public class PresentationTests
 		Engine.Reset();
 		GameObject cycle = Inactive("cycle");
 		cycle.tag = "DayNightCycle";
-		GameObject lights = new GameObject("lights");
-		lights.transform.parent = cycle.transform;
+		GameObject lights = Child(cycle, "lights");
 		Animation animation = lights.AddComponent<Animation>();
 		AnimationClip dusk = Clip("dusk", 2f);
 		animation.AddClip(dusk, "dusk");
@@ -348,7 +327,7 @@ public class PresentationTests
 	{
 		Engine.Reset();
 		for(int i = 0; i < Vector3Array.bounds.Count; i++) Vector3Array.bounds[i] = false;
-		VectorLine line = new VectorLine("line", new Vector3[] { Vector3.zero, new Vector3(2, 1, 0) });
+		VectorLine line = new VectorLine(new Vector3[] { Vector3.zero, new Vector3(2, 1, 0) });
 		GameObject go = new GameObject("line");
 		VisibilityControl control = go.AddComponent<VisibilityControl>();
 		control.Setup(line, true);
@@ -526,9 +505,7 @@ public class PresentationTests
 		string[] nodes = { "nodeA", "nodeB" };
 		for(int i = 0; i < nodes.Length; i++)
 		{
-			GameObject node = new GameObject(nodes[i]);
-			node.transform.parent = tutorial.transform;
-			node.transform.position = new Vector3(i + 1, 0, 0);
+			Child(tutorial, nodes[i]).transform.position = new Vector3(i + 1, 0, 0);
 		}
 		GameObject tipA = Engine.Prefab("tipA"), tipB = Engine.Prefab("tipB");
 		tipA.layer = tipB.layer = Layers.PlayerUI;

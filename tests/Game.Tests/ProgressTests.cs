@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using Xunit;
+using static Scene;
 
 public class ProgressTests
 {
@@ -28,12 +29,10 @@ public class ProgressTests
 		prefab.tag = "PersistantLevelDataManager";
 		for (int i = 0; i < 12; i++)
 		{
-			GameObject level = new GameObject("Level" + i);
-			LevelData data = level.AddComponent<LevelData>();
+			LevelData data = Child<LevelData>(prefab, "Level" + i);
 			data.levelID = "L" + i;
 			data.displayName = "Level " + i;
 			data.medalAwardValues = new int[] { 100, 200, 300 };
-			level.transform.parent = prefab.transform;
 		}
 		prefab.AddComponent<PersistantDataSingleton>();
 		PersistantLevelDataManager manager = prefab.AddComponent<PersistantLevelDataManager>();
@@ -45,13 +44,6 @@ public class ProgressTests
 		return prefab;
 	}
 
-	static GameObject NewInactive(string name)
-	{
-		GameObject gameObject = new GameObject(name);
-		gameObject.SetActive(false);
-		return gameObject;
-	}
-
 	static TextMesh Text(string name)
 	{
 		return new GameObject(name).AddComponent<TextMesh>();
@@ -60,7 +52,7 @@ public class ProgressTests
 	// Chapter 1 totals, told when the level data is loaded.
 	static GameObject ChapterDisplay()
 	{
-		GameObject display = NewInactive("ChapterDisplay");
+		GameObject display = Inactive("ChapterDisplay");
 		ChapterHighscoreDisplay highscore = display.AddComponent<ChapterHighscoreDisplay>();
 		highscore.scoreDisplay = Text("Score");
 		highscore.modeType = GameModes.Classic;
@@ -76,7 +68,7 @@ public class ProgressTests
 
 	static MusicController Music()
 	{
-		GameObject gameObject = NewInactive("Music");
+		GameObject gameObject = Inactive("Music");
 		MusicController music = gameObject.AddComponent<MusicController>();
 		music.musicSource = gameObject.AddComponent<AudioSource>();
 		gameObject.SetActive(true);
@@ -297,12 +289,12 @@ public class ProgressTests
 	public void AddedXPRaisesRankAndTheBarShowsIt()
 	{
 		Engine.Reset();
-		GameObject rankObject = NewInactive("Rank");
+		GameObject rankObject = Inactive("Rank");
 		RankManager rank = rankObject.AddComponent<RankManager>();
 		rank.rankXPThresholds = new float[] { 0, 100, 300 };
 		rank.rankDisplayNames = new string[] { "Private", "Corporal", "Sergeant" };
 		rankObject.SetActive(true);
-		GameObject barObject = NewInactive("Bar");
+		GameObject barObject = Inactive("Bar");
 		RankXPBar bar = barObject.AddComponent<RankXPBar>();
 		bar.rankNameDisplay = Text("RankName");
 		barObject.SetActive(true);

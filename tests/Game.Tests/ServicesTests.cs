@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
+using static Scene;
 
 public class ServicesTests
 {
@@ -22,13 +23,10 @@ public class ServicesTests
 	// Ten levels from scene 2 on, in chapters of five.
 	static PersistantLevelDataManager LevelDataManager()
 	{
-		GameObject managerObject = new GameObject("_PersistantDataManager");
-		managerObject.SetActive(false);
+		GameObject managerObject = Inactive("_PersistantDataManager");
 		for (int i = 0; i < 10; i++)
 		{
-			GameObject level = new GameObject("Level" + i);
-			level.AddComponent<LevelData>().levelID = "L" + i;
-			level.transform.parent = managerObject.transform;
+			Child<LevelData>(managerObject, "Level" + i).levelID = "L" + i;
 		}
 		PersistantLevelDataManager manager = managerObject.AddComponent<PersistantLevelDataManager>();
 		manager.sceneIndexStart = 2;
@@ -50,8 +48,7 @@ public class ServicesTests
 
 	static LeaderboardManager Leaderboards(PersistantLevelDataManager levelData)
 	{
-		GameObject managerObject = new GameObject("Leaderboards");
-		managerObject.SetActive(false);
+		GameObject managerObject = Inactive("Leaderboards");
 		LeaderboardManager manager = managerObject.AddComponent<LeaderboardManager>();
 		manager.levelData = levelData;
 		manager.gameCenterLeaderboardIDs = Map(new[] { "Survival_3", "Timebomb_3", "Classic_4" }, new[] { "lb.survival.3", "lb.timebomb.3", "lb.classic.4" });
@@ -211,8 +208,7 @@ public class ServicesTests
 		StoreItem shotgun = new GameObject("Shotgun").AddComponent<StoreItem>();
 		shotgun.itemName = "Shotgun";
 		PlayerEquipment.Instance.equippedItems[PlayerEquipment.itemWeapon] = shotgun;
-		GameObject armory = new GameObject("Armory");
-		armory.SetActive(false);
+		GameObject armory = Inactive("Armory");
 		AnalyticsEventTrigger trigger = armory.AddComponent<AnalyticsEventTrigger>();
 		trigger.eventName = "Armory";
 		trigger.customParameter1 = "Store";
@@ -274,15 +270,11 @@ public class ServicesTests
 	{
 		Engine.Reset();
 		LevelDataManager();
-		GameObject menus = new GameObject("Menus");
-		menus.SetActive(false);
+		GameObject menus = Inactive("Menus");
 		UIMenuManager menuManager = menus.AddComponent<UIMenuManager>();
-		GameObject tweetMenu = new GameObject("ScoreTweet");
-		tweetMenu.transform.parent = menus.transform;
-		UIMenu scoreTweetMenu = tweetMenu.AddComponent<UIMenu>();
+		UIMenu scoreTweetMenu = Child<UIMenu>(menus, "ScoreTweet");
 		menus.SetActive(true);
-		GameObject tally = new GameObject("Tally");
-		tally.SetActive(false);
+		GameObject tally = Inactive("Tally");
 		SocialNetworkSharing sharing = tally.AddComponent<SocialNetworkSharing>();
 		sharing.scoreTweetMenu = scoreTweetMenu;
 		ScoreTally scoreTally = tally.AddComponent<ScoreTally>();

@@ -1,23 +1,16 @@
 using UnityEngine;
 using Xunit;
+using static Scene;
 
 public class SettingsTests
 {
-	static GameObject NewInactive(string name)
-	{
-		GameObject gameObject = new GameObject(name);
-		gameObject.SetActive(false);
-		return gameObject;
-	}
-
 	// The audio system as a scene holds it: the music controller with its track source.
 	static MusicController Music(float volume)
 	{
 		GameObject prefab = Engine.Prefab("_AudioSystem");
 		prefab.tag = "MusicController";
 		MusicController template = prefab.AddComponent<MusicController>();
-		template.musicSource = new GameObject("Track").AddComponent<AudioSource>();
-		template.musicSource.transform.parent = prefab.transform;
+		template.musicSource = Child<AudioSource>(prefab, "Track");
 		template.musicSource.volume = volume;
 		template.ignoreActivatedClips = new AudioClip[0];
 		template.fadeOutLength = 1f;
@@ -36,7 +29,7 @@ public class SettingsTests
 		PlayerPrefs.SetFloat("MasterVolume", 0.8f);
 		PlayerPrefs.SetInt(GameSettings.MusicMuteKey, 1);
 		MusicController music = Music(1f);
-		GameObject settings = NewInactive("SoundSettings");
+		GameObject settings = Inactive("SoundSettings");
 		settings.AddComponent<AudioVolumeControl>().musicSourceTag = "MusicController";
 		SetVolumeTogglesState toggles = settings.AddComponent<SetVolumeTogglesState>();
 		toggles.musicMuteToggles = new[] { Toggle("Music") };
@@ -67,7 +60,7 @@ public class SettingsTests
 		Engine.Reset();
 		GameObject control = new GameObject("QualitySettings");
 		control.AddComponent<QualitySettignsControl>();
-		GameObject effects = NewInactive("Effects");
+		GameObject effects = Inactive("Effects");
 		QualitySettingActivator activator = effects.AddComponent<QualitySettingActivator>();
 		QualitySettingActivator.ScriptQuality script = new QualitySettingActivator.ScriptQuality();
 		script.script = new GameObject("Bloom").AddComponent<LightingOptionsMenu>();
@@ -104,15 +97,14 @@ public class SettingsTests
 		Engine.Reset();
 		GameObject menu = new GameObject("Options");
 		menu.AddComponent<LightingOptionsMenu>().lightsAreOff = true;
-		GameObject lamp = new GameObject("Lamp");
-		lamp.transform.parent = menu.transform;
+		GameObject lamp = Child(menu, "Lamp");
 		Light light = lamp.AddComponent<Light>();
 		light.enabled = false;
 		lamp.AddComponent<LightQualitySettingsSwitch>();
 		Engine.Step(0.1f);
 		Assert.True(light.enabled);
 
-		GameObject resolution = NewInactive("Resolution");
+		GameObject resolution = Inactive("Resolution");
 		AndroidResolutionControl control = resolution.AddComponent<AndroidResolutionControl>();
 		control.proptMenus = new UIMenu[0];
 		resolution.SetActive(true);
@@ -160,7 +152,7 @@ public class SettingsTests
 		GameObject persist = new GameObject("Persist");
 		persist.tag = "Persist";
 		PauseGameControl pause = persist.AddComponent<PauseGameControl>();
-		GameObject engine = NewInactive("Engine");
+		GameObject engine = Inactive("Engine");
 		engine.AddComponent<AudioSource>().pitch = 1.5f;
 		engine.AddComponent<ChangePitchWithTimeScale>();
 		engine.SetActive(true);
@@ -206,14 +198,12 @@ public class SettingsTests
 	{
 		Engine.Reset();
 		AudioClip jungle = new AudioClip();
-		GameObject levels = NewInactive("_PersistantDataManager");
+		GameObject levels = Inactive("_PersistantDataManager");
 		for (int i = 0; i < 2; i++)
 		{
-			GameObject level = new GameObject("Level" + i);
-			LevelData levelData = level.AddComponent<LevelData>();
+			LevelData levelData = Child<LevelData>(levels, "Level" + i);
 			levelData.levelID = "L" + i;
 			levelData.ambientSound = i == 1 ? jungle : null;
-			level.transform.parent = levels.transform;
 		}
 		PersistantLevelDataManager manager = levels.AddComponent<PersistantLevelDataManager>();
 		manager.sceneIndexStart = 2;
@@ -250,7 +240,7 @@ public class SettingsTests
 	public void RandomPitchPlaysAndEngineSoundIsHandedToTheTracks()
 	{
 		Engine.Reset();
-		GameObject shot = NewInactive("Shot");
+		GameObject shot = Inactive("Shot");
 		shot.AddComponent<AudioSource>();
 		RandomPitch randomPitch = shot.AddComponent<RandomPitch>();
 		randomPitch.minPitch = 0.9f;
@@ -259,9 +249,8 @@ public class SettingsTests
 		shot.SetActive(true);
 
 		GameObject tank = new GameObject("Tank");
-		TracksMotor tracks = new GameObject("Tracks").AddComponent<TracksMotor>();
-		tracks.transform.parent = tank.transform;
-		GameObject engineObject = NewInactive("EngineSound");
+		TracksMotor tracks = Child<TracksMotor>(tank, "Tracks");
+		GameObject engineObject = Inactive("EngineSound");
 		AudioSource engineSource = engineObject.AddComponent<AudioSource>();
 		VehicalEngineSound engineSound = engineObject.AddComponent<VehicalEngineSound>();
 		engineSound.audioNode = new GameObject("Node").AddComponent<AudioSource>();
