@@ -25,6 +25,7 @@ public partial class UISpawner : MonoBehaviour {
 	private static List<PostLoadMessage> postLoadingMessageObjects;
 	private static List<PostLoadMessage> postLoadingMessageObjects2;
 	private static bool postLoadingCalled;
+	private static HashSet<PostLoadMessage> postLoaded = new HashSet<PostLoadMessage>();
 	private static bool spawned;
 	private static bool spawnSceneActive = false;
 	
@@ -36,9 +37,10 @@ public partial class UISpawner : MonoBehaviour {
 			return;
 		}
 		spawned = true;
-		foreach(GameObject prefab in new GameObject[] { saveGameManager, uiManager, sharedParticles, preallocatedObjects,
+		// The managers the menus use come up before the menus.
+		foreach(GameObject prefab in new GameObject[] { saveGameManager, sharedParticles, preallocatedObjects,
 			persistantDataManager, audioController, dayNightCycle, achievements, storeItems, dynamicBinPrefab,
-			analyticsManager, socialNetworkManager }) {
+			analyticsManager, socialNetworkManager, uiManager }) {
 			if(prefab != null) {
 				GameObject instance = (GameObject)Instantiate(prefab);
 				instance.name = prefab.name;
@@ -47,16 +49,24 @@ public partial class UISpawner : MonoBehaviour {
 		}
 	}
 	
-	// After every Awake of the level: each registered PostLoadMessage gets OnPostLoad once.
+	// After every Awake of the level: each PostLoadMessage script that woke in it, registered or not, gets
+	// OnPostLoad once; a kept one does not get it again at later levels.
 	void Start() {
 		postLoadingCalled = true;
-		if(postLoadingMessageObjects == null) {
-			return;
+		postLoaded.RemoveWhere(script => (Object)script == null);
+		postLoadingMessageObjects2 = new List<PostLoadMessage>(postLoadingMessageObjects ?? new List<PostLoadMessage>());
+		foreach(Object script in FindObjectsOfType(typeof(MonoBehaviour))) {
+			if(script is PostLoadMessage) {
+				postLoadingMessageObjects2.Add((PostLoadMessage)script);
+			}
 		}
-		postLoadingMessageObjects2 = new List<PostLoadMessage>(postLoadingMessageObjects);
-		postLoadingMessageObjects.Clear();
+		if(postLoadingMessageObjects != null) {
+			postLoadingMessageObjects.Clear();
+		}
 		foreach(PostLoadMessage postLoadMessage in postLoadingMessageObjects2) {
-			postLoadMessage.OnPostLoad();
+			if(postLoaded.Add(postLoadMessage)) {
+				postLoadMessage.OnPostLoad();
+			}
 		}
 	}
 	
@@ -67,6 +77,7 @@ public partial class UISpawner : MonoBehaviour {
 	// Registered after the level's post load, an object gets OnPostLoad at once.
 	public static void RegisterPostLoadMessageObject(PostLoadMessage postLoadMessage) {
 		if(postLoadingCalled) {
+			postLoaded.Add(postLoadMessage);
 			postLoadMessage.OnPostLoad();
 			return;
 		}

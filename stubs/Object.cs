@@ -188,6 +188,7 @@ namespace UnityEngine
 
 		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
+		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
 			if (!activeInHierarchy) return;
@@ -195,6 +196,7 @@ namespace UnityEngine
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
 		public void BroadcastMessage(string methodName, object value) { BroadcastMessage(methodName, value, SendMessageOptions.RequireReceiver); }
+		public void BroadcastMessage(string methodName, SendMessageOptions options) { BroadcastMessage(methodName, null, options); }
 		public void BroadcastMessage(string methodName, object value, SendMessageOptions options)
 		{
 			if (!activeInHierarchy) return;
@@ -229,6 +231,7 @@ namespace UnityEngine
 
 		public void SendMessage(string methodName) { go.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
+		public void SendMessage(string methodName, SendMessageOptions options) { go.SendMessage(methodName, options); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options) { go.SendMessage(methodName, value, options); }
 		public void BroadcastMessage(string methodName, object value, SendMessageOptions options) { go.BroadcastMessage(methodName, value, options); }
 

@@ -393,6 +393,7 @@ public class CombatTests
 	public void CharlieKillAndHatShotAwardTheirAchievements()
 	{
 		Engine.Reset();
+		Spawner();
 		Level();
 		InGameAchievementControl control = Achievements("RESKIN_Normal_LiftedNoble", "Sniped", "HatsOff", "RESKIN_Normal_TacticalNuke");
 		GameObject hero = new GameObject("Hero");
@@ -413,13 +414,11 @@ public class CombatTests
 		activator.notRemovedOnKilLAchievementID = "HatsOff";
 		GameObject charlie = Live(prefab, "Charlie");
 		Engine.Step(0.1f);
+		Assert.True(control.GetAchievement("RESKIN_Normal_TacticalNuke").complete);
 
 		charlie.GetComponentInChildren<CharlieHatShot>().Shot(new Shootable.OnShotParameters());
 		Assert.True(control.GetAchievement("RESKIN_Normal_LiftedNoble").complete);
 		Assert.Equal(1, Count("HatShotAward(Clone)"));
-
-		charlie.GetComponent<CharlieKillAchievements>().OnPostLoad();
-		Assert.True(control.GetAchievement("RESKIN_Normal_TacticalNuke").complete);
 
 		// The hat comes off; the charlie is then killed without it.
 		charlie.GetComponent<CharlieHatActivator>().ActivateHat();
@@ -590,6 +589,7 @@ public class CombatTests
 	public void BonusBulletsRunForTheirDurationFromTheHudButton()
 	{
 		Engine.Reset();
+		Spawner();
 		Level();
 		Skinning skinning = new GameObject("Skinning").AddComponent<Skinning>();
 		skinning.prefabs = new GameObject[] { null, null, Engine.Prefab("BonusBulletsMessage") };
@@ -606,7 +606,6 @@ public class CombatTests
 		BonusBullets bonus = buttonObject.AddComponent<BonusBullets>();
 		bonus.playerPowerUpEffect = Engine.Prefab("PowerUp");
 		Engine.Step(0.1f);
-		bonus.OnPostLoad();
 
 		button.Pressed();
 		Assert.True(shooting.IsBonusBulletsOn());

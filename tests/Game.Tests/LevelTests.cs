@@ -161,6 +161,7 @@ public class LevelTests
 	public void DropOffShowsTheHudAndTheMessageOfTheDifficulty()
 	{
 		Engine.Reset();
+		Spawner();
 		GameObject hero = Inactive("Hero");
 		Animated(hero, "Run");
 		PlayerMovement movement = hero.AddComponent<PlayerMovement>();
@@ -193,7 +194,6 @@ public class LevelTests
 		dropOff.skipEnabler.uiElement = Inactive("Skip").AddComponent<UIElement>();
 		chopper.SetActive(true);
 
-		dropOff.OnPostLoad();
 		Engine.Step(0.1f);
 		Assert.False(hud.gameObject.activeSelf);
 

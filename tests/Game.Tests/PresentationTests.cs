@@ -119,6 +119,7 @@ public class PresentationTests
 	public void LensFlareFadesByFacingAndByHitDistance()
 	{
 		Engine.Reset();
+		Spawner();
 		GameObject cam = new GameObject("camera");
 		cam.tag = "MainCamera";
 		Camera camera = cam.AddComponent<Camera>();
@@ -130,7 +131,7 @@ public class PresentationTests
 		sun.SetActive(true);
 
 		// Nothing hit: alpha is how directly the camera faces the flare (45 degrees off).
-		fade.OnPostLoad();
+		Engine.Step(0.1f);
 		Near(0.707f, lensFlare.color.a);
 
 		// A near hit scales that by the hit distance over the centre-to-corner screen distance.

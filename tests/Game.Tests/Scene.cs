@@ -3,6 +3,13 @@ using UnityEngine;
 // Builders the test files share: objects as a scene holds them.
 public static class Scene
 {
+	// A level's UISpawner. Made first, it starts first, as the game's script order has it: its Start gives
+	// the level's scripts OnPostLoad.
+	public static UISpawner Spawner()
+	{
+		return new GameObject("UISpawner").AddComponent<UISpawner>();
+	}
+
 	// An inactive object, so fields can be set before Awake as a scene would.
 	public static GameObject Inactive(string name, GameObject parent = null)
 	{
