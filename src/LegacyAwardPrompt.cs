@@ -11,7 +11,7 @@ public class LegacyAwardPrompt : MonoBehaviour
 	public UIMenu promptMenu;
 	private UIMenu returnMenu;
 
-	public int coinsReward;
+	private int coinsReward;
 	private string legacyAwardName;
 
     public static bool testLegacyLoadAward;

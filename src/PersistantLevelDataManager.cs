@@ -399,6 +399,7 @@ public class PersistantLevelDataManager : MonoBehaviour
         if (!levelsLoaded)
         {
             SaveGameManager.Trigger(LoadUnlocked, false);
+            SaveGameManager.Trigger(Wallet.LoadWallet, false);
             SaveGameManager.Trigger(LoadScores, false);
         }
     }

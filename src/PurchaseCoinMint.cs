@@ -21,6 +21,7 @@ public class PurchaseCoinMint : MonoBehaviour
 			Wallet.AddCoinMintStock(5);
 		}
 		
+		Wallet.SaveWallet();
 		SaveGameManager.Trigger(SaveGameManager.onStoreItemPurchasedEvent, true);
 	}
 }

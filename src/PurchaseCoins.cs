@@ -7,6 +7,7 @@ public class PurchaseCoins : MonoBehaviour
 	void OnStoreItemPurchased(StoreItem storeItem)
 	{
 		Wallet.AddCoins(coinNumber);
+		Wallet.SaveWallet();
 		SaveGameManager.Trigger(SaveGameManager.onStoreItemPurchasedEvent, true);
 	}
 }

@@ -15,8 +15,8 @@ public class Wallet : MonoBehaviour {
 	const string ID_COINS ="ID_COINS" ;
 	const string ID_AWARDS ="ID_AWARDS" ;
 	const string ID_COIN_MINT ="ID_COIN_MINT" ;
-	const string ID_COIN_MINT_STOCK ="ID_COIN_MINT_STOCK" ;
 	const string ID_WALLET_END ="ID_WALLET_END" ;
+	const string walletFileName ="/Wallet.dat" ;
 
 	public AudioClip coinsSound ;
 	public AudioClip coinSound ;
@@ -91,6 +91,11 @@ public class Wallet : MonoBehaviour {
 			coinMintStock =0 ;
 			awards =new List<string>() ;
 		}
+		SaveGameManager.RegistrationHelper( ref SaveGameManager.onLevelEndedEvent, SaveWallet ) ;
+	}
+
+	void OnDestroy() {
+		SaveGameManager.onLevelEndedEvent -= SaveWallet ;
 	}
 
 	public static void AddCoinWithMint( int initialValue ) {
@@ -140,7 +145,23 @@ public class Wallet : MonoBehaviour {
 		if( OnBalanceChanged !=null ) OnBalanceChanged( coins ) ;
 	}
 
+	// Written to a file under Application.persistentDataPath and read back by the game's first load.
 	public static void SaveWallet() {
+		BinaryWriter writer =new BinaryWriter( File.Open( Application.persistentDataPath +walletFileName, FileMode.Create ) ) ;
+		Write( ref writer ) ;
+		writer.Close() ;
+	}
+
+	// The level's end save.
+	void SaveWallet( string playerID, string deviceID, bool playerIDAuthenticated ) {
+		SaveWallet() ;
+	}
+
+	public static void LoadWallet( string playerID, string deviceID, bool playerIDAuthenticated ) {
+		if( !File.Exists( Application.persistentDataPath +walletFileName ) ) return ;
+		BinaryReader reader =new BinaryReader( File.OpenRead( Application.persistentDataPath +walletFileName ) ) ;
+		Read( ref reader ) ;
+		reader.Close() ;
 	}
 
 	public static void Write( ref BinaryWriter writer ) {
@@ -153,8 +174,6 @@ public class Wallet : MonoBehaviour {
 		}
 		writer.Write( ID_COIN_MINT ) ;
 		writer.Write( coinMintValue ) ;
-		writer.Write( ID_COIN_MINT_STOCK ) ;
-		writer.Write( coinMintStock ) ;
 		writer.Write( ID_WALLET_END ) ;
 	}
 
@@ -180,9 +199,6 @@ public class Wallet : MonoBehaviour {
 				case ID_COIN_MINT:
 					coinMintValue =reader.ReadInt32() ;
 					break ;
-				case ID_COIN_MINT_STOCK:
-					coinMintStock =reader.ReadInt32() ;
-					break ;
 				default:
 					return ;
 			}
@@ -202,8 +218,6 @@ public class Wallet : MonoBehaviour {
 		}
 		saveList.Add( ID_COIN_MINT ) ;
 		saveList.Add( coinMintValue.ToString() ) ;
-		saveList.Add( ID_COIN_MINT_STOCK ) ;
-		saveList.Add( coinMintStock.ToString() ) ;
 		saveList.Add( ID_WALLET_END ) ;
 	}
 
@@ -227,9 +241,6 @@ public class Wallet : MonoBehaviour {
 					break ;
 				case ID_COIN_MINT:
 					coinMintValue =int.Parse( elements[index++] ) ;
-					break ;
-				case ID_COIN_MINT_STOCK:
-					coinMintStock =int.Parse( elements[index++] ) ;
 					break ;
 				default:
 					return ;

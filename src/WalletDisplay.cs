@@ -15,7 +15,7 @@ public class WalletDisplay : MonoBehaviour {
 	bool displayDirty =false ;
 
 	void Start () {
-
+		Wallet.AddListener( gameObject ) ;
 	}
 
 	void OnEnable() {

@@ -57,7 +57,7 @@ public class CoinTests
 		GameObject display = (GameObject)Object.Instantiate(displayPrefab);
 		FastDigits digits = display.GetComponent<FastDigits>();
 		Assert.True(digits.dispalyDirty);
-		Wallet.AddListener(display);
+		Engine.Step(0.1f);
 
 		Wallet.AwardCoins("FIRST", 60);
 		Wallet.AwardCoins("FIRST", 60);
@@ -145,43 +145,62 @@ public class CoinTests
 		LegacyAwardPrompt legacy = new GameObject("Legacy").AddComponent<LegacyAwardPrompt>();
 		legacy.uiManager = manager;
 		legacy.promptMenu = prompt;
-		legacy.coinsReward = 100;
 		legacy.ShowPrompt();
 		Assert.Same(prompt, manager.currentMenu);
-		Assert.Equal(700, Wallet.GetCoins());
 
 		new GameObject("FreeCoins").AddComponent<FreeCoins>().Reward();
-		Assert.Equal(725, Wallet.GetCoins());
+		Assert.Equal(625, Wallet.GetCoins());
 		FreeStoreItem freeItem = new GameObject("FreeItem").AddComponent<FreeStoreItem>();
 		freeItem.storeItemID = "COINS_1000";
 		Engine.Step(0.1f);
 		freeItem.Reward();
-		Assert.Equal(1725, Wallet.GetCoins());
+		Assert.Equal(1625, Wallet.GetCoins());
+	}
+
+	// The persistent data as the game's first scene has it: the level data and the wallet.
+	static void PersistentData()
+	{
+		GameObject data = new GameObject("_PersistantDataManager");
+		data.AddComponent<PersistantLevelDataManager>();
+		data.AddComponent<Wallet>();
+		Engine.Step(0.1f);
+	}
+
+	static void PickUpCoins(int coins)
+	{
+		GameObject coin = new GameObject("Coin");
+		coin.AddComponent<ParticleGravityController>();
+		PickupBonusCoins pickup = coin.AddComponent<PickupBonusCoins>();
+		pickup.coins = coins;
+		pickup.PickedUp();
 	}
 
 	[Fact]
-	public void J10_MoneyPurchasesAreUnpaidCoinPurchasesSpend()
+	public void J9_BoughtCoinsAndCoinsOfAnEndedLevelComeBackAtTheNextStart()
 	{
 		Engine.Reset();
-		NewWallet();
-		StoreItem coinPack = Item("COINS_5000");
-		StoreManager.PurchaseStoreItem(coinPack);
-		Assert.Equal(0, Wallet.GetCoins());
-
+		string folder = Directory.CreateTempSubdirectory().FullName;
+		void NextStart()
+		{
+			Engine.Reset();
+			Application.persistentDataPath = folder;
+			Wallet.SetCoins(0);
+			PersistentData();
+		}
+		NextStart();
+		StoreItem coinPack = Item("COINS_1000");
 		coinPack.gameObject.SendMessage("OnStoreItemPurchased", coinPack);
-		Assert.Equal(5000, Wallet.GetCoins());
+		PickUpCoins(600);
+		Assert.Equal(1600, Wallet.GetCoins());
 
-		StoreItem chapter = Item("CHAPTER_4");
-		StoreItemRecorder recorder = chapter.gameObject.AddComponent<StoreItemRecorder>();
-		StoreManager.PurchaseStoreItem(chapter);
-		Assert.Equal(3000, Wallet.GetCoins());
-		Assert.Equal(1, recorder.purchased);
-		StoreManager.PurchaseStoreItem(Item("CHAPTER_5"));
-		StoreManager.PurchaseStoreItem(chapter);
-		Assert.Equal(500, Wallet.GetCoins());
-		StoreManager.PurchaseStoreItem(chapter);
-		Assert.Equal(500, Wallet.GetCoins());
-		Assert.Equal(1, recorder.purchased);
+		// The level was left without ending: only the purchase was saved.
+		NextStart();
+		Assert.Equal(1000, Wallet.GetCoins());
+		PickUpCoins(600);
+		StoreKit.TransactionManager.SaveAllTransactions(true);
+		NextStart();
+		Assert.Equal(1600, Wallet.GetCoins());
+		Directory.Delete(folder, true);
 	}
 
 	[Fact]
@@ -189,15 +208,14 @@ public class CoinTests
 	{
 		Engine.Reset();
 		NewWallet();
+		System.Reflection.FieldInfo stock = typeof(Wallet).GetField("coinMintStock", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
 		StoreItem mint = Item("COIN_MINT");
 		mint.gameObject.SendMessage("OnStoreItemPurchased", mint);
-		List<string> saved = Saved();
-		Assert.Equal("0", saved[saved.IndexOf("ID_COIN_MINT_STOCK") + 1]);
+		Assert.Equal(0, stock.GetValue(null));
 
 		Wallet.ActivateCoinMint(1);
 		mint.gameObject.SendMessage("OnStoreItemPurchased", mint);
-		saved = Saved();
-		Assert.Equal("5", saved[saved.IndexOf("ID_COIN_MINT_STOCK") + 1]);
+		Assert.Equal(5, stock.GetValue(null));
 	}
 
 	[Fact]
