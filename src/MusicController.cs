@@ -129,6 +129,12 @@ public class MusicController : MonoBehaviour
 
 	void OnLevelWasLoaded(int index)
 	{
+		// The level's ambience on the kept audio system starts with the level.
+		AmbientSoundController ambientSoundController = GetComponent<AmbientSoundController>();
+		if(ambientSoundController != null)
+		{
+			ambientSoundController.Activated = true;
+		}
 	}
 	
 	public void ResetDefaultTrackFromLevelData() 

@@ -9,6 +9,10 @@ public class PauseGameControl : MonoBehaviour {
 		get { return Time.timeScale != 0.0f ? Time.timeScale : 1.0f; }
 	}
 		
+	public bool IsPaused {
+		get { return pauseCounter > 0; }
+	}
+		
 	void Awake(){
 		Unpause();
 	}

@@ -37,6 +37,7 @@ public class SlowTimeController : MonoBehaviour {
 
 	// Use this for initialization
 	private void Start() {
+		pauseController = (PauseGameControl)FindObjectOfType(typeof(PauseGameControl));
 	}
 
     public void OnLevelWasLoaded(int level) {
@@ -61,7 +62,6 @@ public class SlowTimeController : MonoBehaviour {
 	}
 
 	private void SetTimeScale(float newTimeScale) {
-		timeScale = newTimeScale;
 		Time.timeScale = newTimeScale;
 		
 		if(updateFixedDelta) {
@@ -69,9 +69,13 @@ public class SlowTimeController : MonoBehaviour {
 		}
 	}
 	
-	// Called each frame: moves the time scale a frame's share of blendTime toward target.
+	// Starts a blend from the current time scale to target; Update carries it over blendTime of real time.
 	public void Blend(float target, float blendTime) {
-		SetTimeScale(Mathf.Lerp(Time.timeScale, target, Time.unscaledDeltaTime / blendTime));
+		initalTimeScale = Time.timeScale;
+		timeScale = target;
+		phase = target < initalTimeScale ? Phase.SlowDown : Phase.SpeedUp;
+		latestTime = 0f;
+		inverseBlendTime = 1f / blendTime;
 	}
 
 	private void SpeedTime(float target, float blendTime) {
@@ -79,5 +83,14 @@ public class SlowTimeController : MonoBehaviour {
 
 	// Update is called once per frame
 	private void Update() {
+		if(phase == Phase.None || pauseController != null && pauseController.IsPaused) {
+			return;
+		}
+		latestTime += Time.unscaledDeltaTime;
+		float blend = Mathf.Clamp01(latestTime * inverseBlendTime);
+		SetTimeScale(Mathf.Lerp(initalTimeScale, timeScale, blend));
+		if(blend >= 1f) {
+			phase = Phase.None;
+		}
 	}
 }

@@ -146,7 +146,7 @@ public class SettingsTests
 	}
 
 	[Fact]
-	public void SlowTimeBlendsTowardTheTargetAndPitchFollowsTheTimeScale()
+	public void DramaticDeathSlowsTimeOverItsBlendTimeAndPitchFollowsTheTimeScale()
 	{
 		Engine.Reset();
 		GameObject persist = new GameObject("Persist");
@@ -156,23 +156,34 @@ public class SettingsTests
 		engine.AddComponent<AudioSource>().pitch = 1.5f;
 		engine.AddComponent<ChangePitchWithTimeScale>();
 		engine.SetActive(true);
-		SlowTimeController slowTime = new GameObject("player_camera").AddComponent<SlowTimeController>();
+		GameObject camera = new GameObject("player_camera");
+		camera.AddComponent<Camera>();
+		camera.AddComponent<TempFocus>();
+		camera.AddComponent<Animation>();
+		camera.AddComponent<SlowTimeController>();
+		new GameObject("BodyCounter").AddComponent<StatCounter>().hudElement = new GameObject("Hud").AddComponent<TextMesh>();
+		GameObject charlie = Inactive("Charlie");
+		Health health = charlie.AddComponent<Health>();
+		health.maxHitPoints = 1f;
+		charlie.AddComponent<CharlieDeath>().dramaticDeath = true;
+		charlie.SetActive(true);
 		Engine.Step(0.1f);
 
-		slowTime.Blend(0.2f, 0.5f);
-		Assert.Equal(0.84f, Time.timeScale, 3);
-		for (int i = 0; i < 40; i++)
-		{
-			Engine.Step(0.1f);
-			slowTime.Blend(0.2f, 0.5f);
-		}
+		Health.OnDamagedParameters hit = new Health.OnDamagedParameters();
+		hit.damage = 1f;
+		health.Damage(hit);
 		Engine.Step(0.1f);
-		Assert.Equal(0.2f, Time.timeScale, 2);
-		Assert.Equal(1.5f * Time.timeScale, engine.GetComponent<AudioSource>().pitch, 3);
-
+		Engine.Step(0.1f);
+		Assert.InRange(Time.timeScale, 0.3f, 0.9f);
+		// Paused, the blend waits.
 		pause.Pause(true, false);
-		Engine.Step(0.1f);
+		Engine.Run(1f, 0.1f);
+		Assert.Equal(0f, Time.timeScale);
 		Assert.Equal(1.5f, engine.GetComponent<AudioSource>().pitch, 3);
+		pause.Pause(false, false);
+		Engine.Run(0.5f, 0.1f);
+		Assert.Equal(0.2f, Time.timeScale, 3);
+		Assert.Equal(1.5f * 0.2f, engine.GetComponent<AudioSource>().pitch, 3);
 	}
 
 	[Fact]
@@ -215,7 +226,6 @@ public class SettingsTests
 		music.gameObject.AddComponent<AudioSource>();
 		AmbientSoundController ambient = music.gameObject.AddComponent<AmbientSoundController>();
 		ambient.fadeSpeed = 1f;
-		ambient.Activated = true;
 
 		Application.LoadLevel(3);
 		AudioSource ambience = music.GetComponent<AudioSource>();
