@@ -18,6 +18,7 @@ public class BikeRider : MonoBehaviour
 	void Awake()
 	{
 		health = rider.GetComponent<Health>();
+		health.AddListener(gameObject);
 	}
 	
 	void Update()

@@ -1,7 +1,7 @@
 /*
  * An info message box on the HUD. Load shows the message of an id in the text child named infoText
- * for displayTime seconds; then, or on Recycle, it is cleared and the listeners are sent
- * OnInfoMessageFinished.
+ * for displayTime seconds; then, or on Recycle, it is cleared, displayTime is back to the box's own and
+ * the listeners are sent OnInfoMessageFinished.
  */
 using UnityEngine;
 using System.Collections.Generic;
@@ -15,7 +15,13 @@ public class InfoMessage : MonoBehaviour
 	public GameMode gameMode;
 	
 	float timeLeft;
+	float ownDisplayTime;
 	List<GameObject> listeners = new List<GameObject>();
+	
+	void Awake()
+	{
+		ownDisplayTime = displayTime;
+	}
 	
 	public void Load(string newMessageID, GameMode newGameMode)
 	{
@@ -45,6 +51,7 @@ public class InfoMessage : MonoBehaviour
 	public void Recycle()
 	{
 		messageID = null;
+		displayTime = ownDisplayTime;
 		SetText(string.Empty);
 		
 		foreach(GameObject listener in listeners)

@@ -54,7 +54,7 @@ public class LevelSelectButtons : MonoBehaviour {
 		}
 		
 		//Initialise scroller.
-		if(scroller != null && levelButtons.Count >= 7){
+		if(scroller != null && counter >= 7){
 			Debug.Log("LevelSelectButtons SetMoveable 3");
 			scroller.SetMoveable(true);	
 			scroller.enabled = true;	

@@ -18,10 +18,13 @@ public class PersistentShowOncePopupData : MonoBehaviour
 	
 	public static PersistentShowOncePopupData PersistentDataSingleton;
 	
-	void Start()
+	void Awake()
 	{
 		PersistentDataSingleton = this;
-		
+	}
+	
+	void Start()
+	{
 		if(deleteSaveData)
 		{
 			SaveGameManager.Trigger(DeleteSaveData, true);

@@ -119,7 +119,7 @@ public class RankManager : MonoBehaviour
 			{
 				// currentXP is never assigned, so the write is skipped rather than thrown on.
 				if(currentXP != null)
-				currentXP.SetCount(PlayerPrefs.GetInt("ID_XP", cachedXP));
+					currentXP.SetCount(PlayerPrefs.GetInt("ID_XP", cachedXP));
 			});
 		};
 	}

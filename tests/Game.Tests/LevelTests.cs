@@ -284,25 +284,34 @@ public class LevelTests
 		float displayTime = message.displayTime;
 		GameObject effect = Engine.Prefab("Flare");
 		effect.AddComponent<Probe>();
-		GameObject node = new GameObject("Checkpoint");
-		Checkpoint checkpoint = node.AddComponent<Checkpoint>();
-		checkpoint.animationNode = Animated(node, "Spawn");
-		checkpoint.spawnAnimation = checkpoint.animationNode.clip;
-		checkpoint.checkPointEffect = effect;
-		checkpoint.checkpointMessage = "HalfWay";
-		checkpoint.messageDelay = 2f;
+		Checkpoint Checkpoint(string name)
+		{
+			GameObject node = new GameObject(name);
+			Checkpoint checkpoint = node.AddComponent<Checkpoint>();
+			checkpoint.animationNode = Animated(node, "Spawn");
+			checkpoint.spawnAnimation = checkpoint.animationNode.clip;
+			checkpoint.checkPointEffect = effect;
+			checkpoint.checkpointMessage = "HalfWay";
+			checkpoint.messageDelay = 2f;
+			return checkpoint;
+		}
+		Checkpoint first = Checkpoint("Checkpoint");
 		DifficultySettings.Instance.currentDifficulty = DifficultyMode.Hard;
 
-		node.SendMessage("OnTriggerEnter");
+		first.SendMessage("OnTriggerEnter");
 		Assert.Equal("RESKIN_Hard_HalfWay", message.messageID);
 		Assert.Equal(displayTime + 2f, message.displayTime);
-		Assert.True(checkpoint.animationNode.IsPlaying("Spawn"));
+		Assert.True(first.animationNode.IsPlaying("Spawn"));
 		Engine.Run(displayTime + 2.5f);
 		Assert.Null(message.messageID);
 
-		node.SendMessage("OnTriggerEnter");
+		first.SendMessage("OnTriggerEnter");
 		Assert.Null(message.messageID);
 		Assert.Equal(2, Object.FindObjectsOfType(typeof(Probe)).Length);
+
+		// The next checkpoint's message runs as long as the first's: the box's own time is back.
+		Checkpoint("Checkpoint2").SendMessage("OnTriggerEnter");
+		Assert.Equal(displayTime + 2f, message.displayTime);
 	}
 
 	[Fact]
@@ -391,7 +400,6 @@ public class LevelTests
 		Engine.Step(0.1f);
 		Assert.Equal(bike.transform.position, rider.transform.position);
 
-		health.AddListener(bike);
 		health.Damage(new Health.OnDamagedParameters { damage = 5f });
 		Assert.False(follow.enabled);
 		Assert.True(follow.outsideStopped);

@@ -220,14 +220,16 @@ public class MenuTests
 		Assert.Equal(0f, animation["On"].normalizedTime);
 	}
 
+	// The scroller moves from six unlocked levels, hidden ones counted.
 	[Theory]
-	[InlineData(7, true)]
-	[InlineData(6, false)]
-	public void LevelSelectMakesAButtonPerUnlockedShownLevel(int buttons, bool moveable)
+	[InlineData(6, true)]
+	[InlineData(5, false)]
+	public void LevelSelectMakesAButtonPerUnlockedShownLevel(int unlocked, bool moveable)
 	{
 		Engine.Reset();
 		PersistantLevelDataManager levels = LevelManager(10, 10);
-		for (int scene = 3; scene <= 2 + buttons; scene++)
+		int buttons = unlocked - 1;
+		for (int scene = 3; scene <= 1 + unlocked; scene++)
 		{
 			levels.UnlockLevel(scene);
 		}

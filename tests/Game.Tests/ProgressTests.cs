@@ -318,9 +318,9 @@ public class ProgressTests
 	{
 		Engine.Reset();
 		PlayerPrefs.SetString("ID_POPUPS_SHOWN", "intro|cover");
-		PersistentShowOncePopupData popups = new GameObject("Popups").AddComponent<PersistentShowOncePopupData>();
-		Engine.Step(0.1f);
+		// As the boot has them: the menus' reset button wakes before the persistent data.
 		ResetTutorials reset = new GameObject("Reset").AddComponent<ResetTutorials>();
+		PersistentShowOncePopupData popups = new GameObject("Popups").AddComponent<PersistentShowOncePopupData>();
 		Engine.Step(0.1f);
 
 		popups.MarkPopupAsShown("cover");
