@@ -11,7 +11,7 @@ public class ConsumableItemHUDButton : MonoBehaviour
 	public AnimationClip inUseAnimation;
 	public AnimationClip notInUseAnimation;
 	public AnimationClip zeroQuantityAnimation;
-	private ConsumableState state;
+	private ConsumableState state = ConsumableState.NotSet;
 	private string[] stateAnimationNames;
 	public AudioSource audioSource;
 	public AudioClip usePowerUp;
@@ -35,7 +35,6 @@ public class ConsumableItemHUDButton : MonoBehaviour
 	
 	void Awake()
 	{
-		state = ConsumableState.NotSet;
 	}
 	
 	public void ResetButton()

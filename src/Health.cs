@@ -100,6 +100,10 @@ public class Health : MonoBehaviour
 	
 	public void OnKilled()
 	{
+		if(!Alive)
+		{
+			return;
+		}
 		hitPoints = 0f;
 		OnKill(null, false);
 	}
@@ -110,7 +114,8 @@ public class Health : MonoBehaviour
 		OnShotInstantInternal(hitInfo, origin, accuracyCounter, weaponType, weaponSubtype, Vector3.zero, 0f, 0f, false, false, false, out wasAccurate);
 	}
 	
-	/**A player's instant shot hit this: counts its accuracy and passes it to the shootable that was hit*/
+	/**A player's instant shot, fired as the shootable of this Health (ShootInstantRay finds the Health from it): counts
+	 * its accuracy and passes it to the shootable that was hit*/
 	public void OnShotInstantInternal(RaycastHit hitInfo, Vector3 origin, AccuracyCounter accuracyCounter, PlayerGun.WeaponType weaponType, PlayerGun.WeaponSubtype weaponSubtype, Vector3 screenHitPosition, float timeSinceShot, float force, bool autoPickupCoins, bool jumped, bool bonusShot, out bool wasAccurate)
 	{
 		Shootable shootable = hitInfo.collider != null ? hitInfo.collider.GetComponent<Shootable>() : null;
@@ -128,6 +133,7 @@ public class Health : MonoBehaviour
 		parameters.jumping = jumped;
 		parameters.bonusBulletsActive = bonusShot;
 		parameters.countAccuracy = shootable.countTowardsAccuracy;
+		parameters.fireShootable = GetComponentInChildren<Shootable>();
 		
 		if(parameters.countAccuracy)
 		{

@@ -439,7 +439,9 @@ public class CombatTests
 		GameObject prefab = Engine.Prefab("Bullet");
 		Rigidbody body = prefab.AddComponent<Rigidbody>();
 		prefab.AddComponent<BoxCollider>();
-		prefab.AddComponent<Shootable>().countInCombo = false;
+		Shootable bulletShootable = prefab.AddComponent<Shootable>();
+		bulletShootable.countInCombo = false;
+		bulletShootable.countTowardsAccuracy = false;
 		CharlieBullet bulletScript = prefab.AddComponent<CharlieBullet>();
 		bulletScript.speed = 10f;
 		bulletScript.lifeTime = 2f;
@@ -453,12 +455,16 @@ public class CombatTests
 
 		Engine.Step(0.1f);
 		int deflects = PedometerAcheivements.successfulDeflects;
-		Shootable playerShot = new GameObject("PlayerShot").AddComponent<Shootable>();
-		playerShot.transform.rotation = Quaternion.Euler(0f, 180f, 0f);
-		Shootable.OnShotParameters shot = new Shootable.OnShotParameters();
-		shot.fireShootable = playerShot;
-		bullet.GetComponent<Shootable>().Shot(shot);
-		bullet.GetComponent<Shootable>().Shot(shot);
+		// The player's shot, fired as the gun's shell under the hero, turns the bullet the shell's way.
+		PlayerShooting shooting = Hero();
+		Shootable shell = Child<Shootable>(shooting.gameObject, "Shell");
+		shell.transform.rotation = Quaternion.Euler(0f, 180f, 0f);
+		Ray ray = new Ray(bullet.transform.position - Vector3.forward * 5f, Vector3.forward);
+		RaycastHit hit;
+		Assert.True(Physics.Raycast(ray, out hit, 10f, -1));
+		bool accurate;
+		shooting.ShootInstantRay(hit, ray, shell, 1, null, 1f, 0f, PlayerGun.WeaponType.Generic, ray.origin, null, Vector3.zero, 0f, false, false, false, out accurate);
+		shooting.ShootInstantRay(hit, ray, shell, 2, null, 1f, 0f, PlayerGun.WeaponType.Generic, ray.origin, null, Vector3.zero, 0f, false, false, false, out accurate);
 		Assert.Equal(LayerMask.NameToLayer("PlayerBullet"), bullet.gameObject.layer);
 		Assert.True(Vector3.Distance(new Vector3(0f, 0f, -1f), bullet.transform.forward) < 0.01f);
 		Assert.Equal(deflects + 1, PedometerAcheivements.successfulDeflects);
@@ -539,32 +545,48 @@ public class CombatTests
 
 		GameObject targetPrefab = CharliePrefab("Target", thrown.position, 3f);
 		targetPrefab.transform.Find("Hips").gameObject.layer = Layers.BulletCollisionLayer;
+		// Its hit box stays in the bullet layer once dead, as a corpse's can.
+		targetPrefab.GetComponent<CharlieDeath>().layerChangeObjects = new GameObject[0];
 		Health target = Live(targetPrefab, "Target").GetComponent<Health>();
+		HitRecorder recorder = new GameObject("Recorder").AddComponent<HitRecorder>();
+		target.AddListener(recorder.gameObject);
 		Collision collision = new Collision();
 		collision.contacts = new ContactPoint[] { new ContactPoint() };
 		thrown.SendMessage("OnCollisionEnter", collision);
 		thrown.SendMessage("OnCollisionEnter", collision);
 		Assert.Equal(1, Count("Blast(Clone)"));
 		Assert.False(target.Alive);
+		Assert.Equal(1, recorder.kills);
+
+		// A second grenade over the corpse does not kill it again.
+		thrown.name = "FirstGrenade";
+		arm.SendMessage("ThrowGrenade");
+		Engine.Run(0.7f);
+		thrown = GameObject.Find("DynamicBin").transform.Find("Grenade(Clone)");
+		thrown.position = target.transform.position;
+		thrown.SendMessage("OnCollisionEnter", collision);
+		Assert.Equal(2, Count("Blast(Clone)"));
+		Assert.Equal(1, recorder.kills);
 	}
 
 	[Fact]
 	public void AirStrikeDropsItsCharliesFromTheHudButton()
 	{
 		Engine.Reset();
+		Spawner();
 		GameSettings.airStrikes = 1;
 		new GameObject("Hero").transform.position = new Vector3(5f, 0f, 0f);
-		ConsumableItemHUDButton button = new GameObject("AirStrikeButton").AddComponent<ConsumableItemHUDButton>();
 		GameObject bomber = Engine.Prefab("Bomber");
 		bomber.AddComponent<MeshFilter>();
 		bomber.AddComponent<Animation>().clip = Clip("Born", 0.5f);
 		bomber.AddComponent<CharlieController>().animatingObject = bomber.AddComponent<AnimatingObject>();
+		// The strike with its HUD button under it, as a level holds them: the strike wakes before its button.
 		GameObject strikePrefab = Engine.Prefab("AirStrike");
-		AirStrike strikeScript = strikePrefab.AddComponent<AirStrike>();
-		strikeScript.hudButton = button;
-		strikeScript.bombPrefab = bomber;
-		AirStrike strike = Live(strikePrefab, "AirStrike").GetComponent<AirStrike>();
-		strike.OnPostLoad();
+		AirStrike strike = strikePrefab.AddComponent<AirStrike>();
+		strike.hudButton = Child<ConsumableItemHUDButton>(strikePrefab, "AirStrikeButton");
+		strike.bombPrefab = bomber;
+		ConsumableItemHUDButton button = Live(strikePrefab, "AirStrike").GetComponentInChildren<ConsumableItemHUDButton>();
+		Engine.Step(0.1f);
 		int born;
 		GameStatsManager.challengeValues.TryGetValue(ChallengeType.AirStrike, out born);
 
@@ -578,10 +600,7 @@ public class CombatTests
 
 		// Without air strikes the button does nothing.
 		GameSettings.airStrikes = 0;
-		ConsumableItemHUDButton empty = new GameObject("EmptyButton").AddComponent<ConsumableItemHUDButton>();
-		strikeScript.hudButton = empty;
-		Live(strikePrefab, "NoAirStrike").GetComponent<AirStrike>().OnPostLoad();
-		empty.Pressed();
+		Live(strikePrefab, "NoAirStrike").GetComponentInChildren<ConsumableItemHUDButton>().Pressed();
 		Assert.Equal(3, Object.FindObjectsOfType(typeof(CharlieController)).Length);
 	}
 
