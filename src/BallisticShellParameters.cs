@@ -67,6 +67,8 @@ public partial class BallisticShellParameters
         shellInstance.transform.parent = dynamicBin;
 
         ballisticShell.Fire(target, true);
+
+        fired = true;
     }
 
     public void FireShell(Transform dynamicBin)
@@ -101,6 +103,7 @@ public partial class BallisticShellParameters
             DestroyShell();
 
             shellInstance = null;
+            fired = false;
         }
 
         if (ballisticShell.LaunchDelayOver)

@@ -9,7 +9,7 @@ public class BoulderRoll : MonoBehaviour
 	void Update()
 	{
 		if(rolling)
-			transform.Translate(-transform.right * boulderSpeed * Main.GetFramerateIndependentDeltaTime());
+			transform.Translate(-Vector3.right * boulderSpeed * Main.GetFramerateIndependentDeltaTime());
 	}
 	
 	void OnTriggerEnter(Collider otherCollider)

@@ -109,6 +109,7 @@ public class CharlieAwards : MonoBehaviour
 							// so don't count this in our headshot streak
 							CharlieAwards.headShotReset = true;
 						}
+						headShotCounted = false;
 					}
 				}
 			}
@@ -163,9 +164,9 @@ public class CharlieAwards : MonoBehaviour
 			killedFrame = Time.frameCount;
 			++CharlieAwards.multiKillCount;
 
-			if(health.lastHit.weaponType == Shooter.WeaponType.Spray && health.lastHit.hitPart == "Hips")
+			if(CharlieAwards.multiKillCount == 1)
 			{
-				CharlieAwards.multiKillShotgunCount = 1;
+				CharlieAwards.multiKillShotgunCount = 0;
 			}
 			
 			switch(health.lastHit.weaponType)
@@ -266,7 +267,7 @@ public class CharlieAwards : MonoBehaviour
 				}
 				else
 				{
-					SetBestAward(multiKillMessages[multiKillCount - 1]);
+					SetBestAward(multiKillMessages[multiKillCount - 2]);
 				}
 			}
 			else if(multiKillCount > 4)
@@ -283,7 +284,7 @@ public class CharlieAwards : MonoBehaviour
 		}
 		
 		// Chain kill award
-		if(chainedKills > firstChainKillThreshold)
+		if(multiKillOwner == this && chainedKills > firstChainKillThreshold)
 		{
 			GameObject chainKillAward = chainKillMessages[ chainedKills - firstChainKillThreshold - 1];
 			SetBestAward(chainKillAward);
@@ -302,8 +303,11 @@ public class CharlieAwards : MonoBehaviour
 	
 	void ResetMultikillVariables()
 	{
-		multiKillCount = 0; 
-		chainedKills = 0;
+		if(multiKillOwner == this)
+		{
+			multiKillCount = 0; 
+			chainedKills = 0;
+		}
 		bestAward = null;
 	}
 	

@@ -91,7 +91,7 @@ public partial class CharlieBullet : Bullet {
 		predictedFlightTimeLeft = predictedFlightTime;
 		
 		if(flightPathAnimation != null)
-		{  animationNode[ flightPathAnimation.name ].speed = predictedFlightTime / flightPathAnimation.length;
+		{  animationNode[ flightPathAnimation.name ].speed = flightPathAnimation.length / predictedFlightTime;
 		    animationNode.CrossFade(flightPathAnimation.name, 0.1f);
 		}
 	}
@@ -173,7 +173,7 @@ public partial class CharlieBullet : Bullet {
 
 		int collisionMask = 1 << (collision.gameObject.layer);
 
-		if((collisionMask | bulletDeflectionLayer.value) >0)
+		if((collisionMask & bulletDeflectionLayer.value) >0)
 		{	
 			if(collision.collider.gameObject.tag == "Player")
 			{

@@ -15,6 +15,7 @@ public partial class CharlieHatShot : Shootable
 	public int mass = 800;
 	
 	public bool dropOnDeath = false;
+	private bool dropped;
 	
 	public bool awardGraveRobberOnShot = false;
 	
@@ -52,8 +53,9 @@ public partial class CharlieHatShot : Shootable
 	} 
 	
 	public void Drop(){
-		if (!dropOnDeath)
+		if (!dropped)
 		{
+			dropped = true;
 			dropOnDeath = true;
 
 			// Drop hat

@@ -112,6 +112,11 @@ public partial class CharlieSet : MonoBehaviour
 		health.Damage(parameters);
 	}
 	
+	void OnDestroy()
+	{
+		activeSets.Remove(this);
+	}
+	
 	void OnKill(bool gameOver)
 	{
 		if(gameOver) return; // GameOver to distinguish from killing on level completion, for example
@@ -144,6 +149,7 @@ public partial class CharlieSet : MonoBehaviour
 			// Only auto re-enable charlie sets who's spawn zones have been triggered
 			if(resetableSet) 
 			{
+				charlieCount = charlieScripts.Count;
 				EnableCharlies();
 			}
 		}

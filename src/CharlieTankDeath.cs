@@ -88,8 +88,8 @@ public class CharlieTankDeath : MonoBehaviour {
 		
 		bodyCounter.AddCount(1);
 		
-		if(tankBody){
-			rigidbody.isKinematic = false;
+		if(tankBodyRigidbody){
+			tankBodyRigidbody.isKinematic = false;
 		}
 	
 		DeathExplosion();

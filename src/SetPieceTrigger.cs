@@ -63,7 +63,10 @@ public class SetPieceTrigger : MonoBehaviour
 		{
 			if(activeInEditMode)
 			{
-				Trigger();
+				foreach(GameObject setPiece in setPieces)
+				{
+					setPiece.SetActive(true);
+				}
 			}
 			else
 			{

@@ -177,6 +177,11 @@ namespace UnityEngine
 		public UnityException(string message) : base(message) { }
 	}
 
+	public class MissingReferenceException : Exception
+	{
+		public MissingReferenceException(string message) : base(message) { }
+	}
+
 	public class AndroidJavaObject
 	{
 		public AndroidJavaObject(string className, params object[] args) { }

@@ -251,6 +251,7 @@ namespace UnityEngine
 			get { return _enabled; }
 			set
 			{
+				if (destroyed) throw new MissingReferenceException("The object of type '" + GetType().Name + "' has been destroyed but you are still trying to access it.");
 				if (_enabled == value) return;
 				_enabled = value;
 				if (go == null || !go.wasActive || !awoken) return;

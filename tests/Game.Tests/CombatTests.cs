@@ -275,7 +275,7 @@ public class CombatTests
 		CharlieAwards awards = prefab.AddComponent<CharlieAwards>();
 		awards.overKillAward = overKill;
 		awards.multiKillMessages = new GameObject[] { multiKill, multiKill, multiKill };
-		awards.powerKillMessages = new GameObject[] { multiKill };
+		awards.powerKillMessages = new GameObject[] { Award("PowerKill", 100) };
 		awards.chainKillMessages = new GameObject[] { overKill, overKill };
 		Health first = Live(prefab, "First").GetComponent<Health>();
 		Health second = Live(prefab, "Second").GetComponent<Health>();
@@ -286,6 +286,19 @@ public class CombatTests
 		Engine.Step(0.1f);
 		Assert.Equal(1, Count("MultiKill(Clone)"));
 		Assert.Equal(1, Count("OverKill(Clone)"));
+
+		// Three shotgun kills at the hips in one frame give the power kill, though the last one killed, which
+		// owns the frame's kills, comes after the others in LateUpdate.
+		Shootable.OnShotParameters shotgun = new Shootable.OnShotParameters();
+		shotgun.weaponType = PlayerGun.WeaponType.Shotgun;
+		Health[] charlies = { Live(prefab, "Third").GetComponent<Health>(), Live(prefab, "Fourth").GetComponent<Health>(), Live(prefab, "Fifth").GetComponent<Health>() };
+		Engine.Step(0.1f);
+		foreach(Health charlie in charlies)
+		{
+			charlie.GetComponentInChildren<Shootable>().Shot(shotgun);
+		}
+		Engine.Step(0.1f);
+		Assert.Equal(1, Count("PowerKill(Clone)"));
 	}
 
 	[Fact]
@@ -448,10 +461,15 @@ public class CombatTests
 		bulletScript.rigidbodyNode = body;
 		bulletScript.collisionEffect = Engine.Prefab("Spark");
 		bulletScript.effectSpawn = prefab.transform;
+		bulletScript.bulletDeflectionLayer = 1 << LayerMask.NameToLayer("Player");
+		bulletScript.animationNode = prefab.AddComponent<Animation>();
+		bulletScript.animationNode.clip = bulletScript.flightPathAnimation = Clip("Path", 0.5f);
 		CharlieBullet bullet = Live(prefab, "Bullet").GetComponent<CharlieBullet>();
 
+		// The flight path plays over the one second the bullet takes to the target.
 		bullet.ShootAt(new Vector3(10f, 0f, 0f), Vector3.zero, null);
 		Assert.True(Vector3.Distance(Vector3.right, bullet.transform.forward) < 0.01f);
+		Assert.Equal(0.5f, bullet.animationNode["Path"].speed, 3);
 
 		Engine.Step(0.1f);
 		int deflects = PedometerAcheivements.successfulDeflects;
@@ -471,6 +489,7 @@ public class CombatTests
 
 		GameObject player = new GameObject("HealthCube");
 		player.tag = "Player";
+		player.layer = LayerMask.NameToLayer("Player");
 		Collision collision = new Collision();
 		collision.collider = player.AddComponent<BoxCollider>();
 		GameObject other = Live(prefab, "Other");
@@ -567,6 +586,16 @@ public class CombatTests
 		thrown.SendMessage("OnCollisionEnter", collision);
 		Assert.Equal(2, Count("Blast(Clone)"));
 		Assert.Equal(1, recorder.kills);
+
+		// A shell fired at once is cleaned up when its flight is over.
+		BallisticShellParameters launcher = new BallisticShellParameters();
+		launcher.shell = Engine.Prefab("Shell");
+		launcher.shell.AddComponent<BallisticProjectile>().flightTime = 0.5f;
+		launcher.FireShellInstant(Vector3.zero, new GameObject("Launcher").transform, null);
+		Engine.Run(0.6f);
+		launcher.Update();
+		Engine.Step(0.1f);
+		Assert.Equal(0, Count("Shell(Clone)"));
 	}
 
 	[Fact]

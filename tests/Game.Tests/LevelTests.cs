@@ -8,8 +8,9 @@ public class LevelTests
 {
 	public class Probe : MonoBehaviour
 	{
-		public int finished;
+		public int finished, enabled;
 		void OnSetFinished() { finished++; }
+		void OnSetEnabled() { enabled++; }
 	}
 
 	static Animation Animated(GameObject node, string clipName)
@@ -88,6 +89,27 @@ public class LevelTests
 			Assert.False(health.Alive);
 		}
 		Assert.Equal(2, probe.finished);
+
+		// A resetable set is enabled again when its last charlie is killed.
+		GameObject resetZone = Inactive("Zone_Reset");
+		CharlieSet reset = Set(resetZone, 1, null);
+		reset.resetableSet = true;
+		reset.onEnabledInvoker = reset.gameObject.AddComponent<InvokerComponent>();
+		reset.onEnabledInvoker.gameObjectTargets = new GameObject[] { probe.gameObject };
+		reset.onEnabledInvoker.functionName = "OnSetEnabled";
+		resetZone.SetActive(true);
+		resetZone.AddComponent<CharlieZone>();
+		Assert.Equal(1, probe.enabled);
+		reset.GetComponentInChildren<Health>().OnKilled();
+		Assert.Equal(2, probe.enabled);
+
+		// A set destroyed unkilled is no longer disabled when another is enabled.
+		GameObject leftZone = new GameObject("Zone_Left");
+		Set(leftZone, 1, null);
+		Object.Destroy(leftZone);
+		Engine.Step(0.1f);
+		reset.EnableCharlies();
+		Assert.Equal(3, probe.enabled);
 	}
 
 	// A zone set of the arena: one zone with a set, and trigger points whose pieces sit outside it.
@@ -148,13 +170,16 @@ public class LevelTests
 		setPiece.Activate(false);
 		Assert.False(piece.activeSelf);
 
+		// A boulder turned a quarter round rolls along its own left, the world's forward.
 		BoulderRoll boulder = new GameObject("Boulder").AddComponent<BoulderRoll>();
+		boulder.transform.rotation = Quaternion.Euler(0f, 90f, 0f);
 		boulder.boulderSpeed = 2f;
 		Engine.Run(0.5f);
-		Assert.Equal(0f, boulder.transform.position.x);
+		Assert.Equal(0f, boulder.transform.position.z);
 		boulder.SendMessage("OnTriggerEnter");
 		Engine.Run(1f, 0.25f);
-		Assert.Equal(-2f, boulder.transform.position.x, 3);
+		Assert.Equal(2f, boulder.transform.position.z, 3);
+		Assert.Equal(0f, boulder.transform.position.x, 3);
 	}
 
 	[Fact]
