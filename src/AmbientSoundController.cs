@@ -141,7 +141,10 @@ public class AmbientSoundController : MonoBehaviour
 				volume = Mathf.Min(1.0f, volume + (fadeSpeed * Time.deltaTime));
 								
 				if (levelDataManager != null && levelDataManager.LevelData is BossLevelData && volume >= 1.0f)
+				{
 					volume = 0.7f;
+					fadeState = FadeState.None;
+				}
 				
 				audio.volume = volume;
 				

@@ -27,18 +27,18 @@ public class AndroidResolutionControl : MonoBehaviour
 	{
 		foreach (UIToggle toggle in resolutionToggles)
 		{
-			if(toggle.gameObject.name.Contains("High") && (currentSetWidth == 1280))
+			if(toggle.gameObject.name.Contains("High"))
 			{
-				toggle.SetActive(true);
+				toggle.SetActive(currentSetWidth == 1280);
 				
-				if(GameSettings.GetInstance().Resolution.ToLower().Contains("high"))
+				if((currentSetWidth == 1280) && GameSettings.GetInstance().Resolution.ToLower().Contains("high"))
 				{
 					lowFrameRatePrompt.ForceActive();
 				}
 			}
 			else if(toggle.gameObject.name.Contains("Low"))
 			{
-				toggle.SetActive(false);
+				toggle.SetActive(currentSetWidth != 1280);
 			}
 		}
 	}

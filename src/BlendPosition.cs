@@ -33,8 +33,8 @@ static public class BlendPosition {
 	}		
 
 	/// <summary>
-	/// Steps by remaining distance times i/time with no frame time. At time 2, frame 1 covers half
-	/// of what remains.
+	/// Steps by remaining distance times i/time times deltaTime, as above: at steady frames i times
+	/// deltaTime is the time passed, so a step covers less than what remains.
 	/// </summary>
 	static public IEnumerator LocalLinearPosition( float time, Transform subject, float x, float y, float z ) {
 		if( time -float.Epsilon >0 ) {
@@ -43,9 +43,9 @@ static public class BlendPosition {
 		float destination =source +time ;
 			while( Time.time <destination ) {
 				subject.localPosition +=new Vector3(
-					( float )( ( x -subject.localPosition.x ) *i /time ),
-					( float )( ( y -subject.localPosition.y ) *i /time ),
-					( float )( ( z -subject.localPosition.z ) *i /time )
+					( float )( ( x -subject.localPosition.x ) *i /time *Time.deltaTime ),
+					( float )( ( y -subject.localPosition.y ) *i /time *Time.deltaTime ),
+					( float )( ( z -subject.localPosition.z ) *i /time *Time.deltaTime )
 				) ;
 				i++ ;
 				yield return  0;
@@ -60,9 +60,9 @@ static public class BlendPosition {
 			float source =Time.time ;
 			float destination =source +time ;
 			while( Time.time <destination ) {
-				// Covers a fixed share 1/time of the remaining distance each frame: at time 4, a
-				// quarter.
-				subject.localPosition +=( ( target -subject.localPosition ) /time ) ;
+				// Covers the share i/time times deltaTime of the remaining distance each frame, as the
+				// overload above.
+				subject.localPosition +=( ( target -subject.localPosition ) *i /time *Time.deltaTime ) ;
 				i++ ;
 				yield return 0;
 			}

@@ -48,11 +48,10 @@ public class ClimbTrigger : MonoBehaviour
 		
 		// for the healthcube only, we enable its Rigidbody
 		Transform healthTransform = heroObject.transform.FindChild("HealthCube");
-		if(healthTransform == null) return;
-		GameObject healthObject = healthTransform.gameObject;
-		if(healthObject == null) return;
-		
-		healthObject.rigidbody.detectCollisions = true;
+		if(healthTransform != null && healthTransform.gameObject.rigidbody != null)
+		{
+			healthTransform.gameObject.rigidbody.detectCollisions = true;
+		}
 		
 		heroObject.GetComponent<PlayerMovement>().enabled = true;
 		playerMovement.nextRunStart = Time.time;

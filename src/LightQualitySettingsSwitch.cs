@@ -34,7 +34,7 @@ void SetCullingMask(int qualityLevel)
 {
     LightingOptionsMenu lightingOptionsMenu = transform.root.GetComponentInChildren<LightingOptionsMenu>();
     if(lightingOptionsMenu!=null){
-        if(qualityLevel>=lightsOffQualityLevel ||lightingOptionsMenu.lightsAreOff==false){
+        if(qualityLevel>lightsOffQualityLevel ||lightingOptionsMenu.lightsAreOff==false){
             GetComponent<Light>().enabled=true;
         }else{
             GetComponent<Light>().enabled=false;

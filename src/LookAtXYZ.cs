@@ -34,9 +34,10 @@ public class LookAtXYZ : MonoBehaviour, UISpawner.PostLoadMessage
 	
 	public void OnPostLoad()
 	{
-		// FindGameObjectWithTag returns null when no object has the tag, and reading transform
-		// from that null then throws NullReferenceException.
-		followObject = GameObject.FindGameObjectWithTag(this.followObjectTag).transform;
+		// FindGameObjectWithTag returns null when no object has the tag yet; followObject then
+		// stays unset.
+		GameObject followGameObject = GameObject.FindGameObjectWithTag(this.followObjectTag);
+		if(followGameObject != null) followObject = followGameObject.transform;
 	}
 	public void OnEnable()
 	{

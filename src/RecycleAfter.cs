@@ -46,15 +46,15 @@ public class RecycleAfter : MonoBehaviour
 		if(onTimeout) delay = timeout;
 		if(onSoundEnd)
 		{
-			if(audio.clip != null)
+			if(audioSource.clip != null)
 			{
-				tempDelay = audio.clip.length;
+				tempDelay = audioSource.clip.length;
 			} else tempDelay = 180f;
 			_delay = tempDelay;
 			if(recycleWhen == RecycleWhen.Longest)
 				delay = (_delay >= delay ? _delay : delay);
 			else
-				delay = (_delay <= delay ? _delay : delay);
+				delay = (delay == 0 || _delay <= delay ? _delay : delay);
 		}
 		if(onAnimationEnd)
 		{
@@ -73,16 +73,16 @@ public class RecycleAfter : MonoBehaviour
 			if(recycleWhen == RecycleWhen.Longest)
 				delay = (_delay >= delay ? _delay : delay);
 			else
-				delay = (_delay <= delay ? _delay : delay);
+				delay = (delay == 0 || _delay <= delay ? _delay : delay);
 		}
 		if(onEmitEnergyEnd)
 		{
-			_delay = emitter.maxEnergy/(emitter.maxEmission * 48);
+			_delay = emitter.maxEnergy;
 			
 			if(recycleWhen == RecycleWhen.Longest)
 				delay = (_delay >= delay ? _delay : delay);
 			else
-				delay = (_delay <= delay ? _delay : delay);
+				delay = (delay == 0 || _delay <= delay ? _delay : delay);
 		}
 		delay = delay != 0? delay : 10;
 	}

@@ -59,7 +59,7 @@ public class SpawnObject : MonoBehaviour {
 	private void OnCollisionEnter() {
 	}
 	
-	private void OnTiggerEnter() {
+	private void OnTriggerEnter() {
 	}
 	
 	private void OnKill(bool gameOver) {

@@ -1,9 +1,9 @@
 /*
  * Finds the tracks transform by name, either searchTansform itself or its direct child. Once
- * found, it waits a few frames, then loops the AudioSource on this GameObject as a 3D sound,
- * stores it in the tracks' TracksMotor.motor, and removes this component. Awake makes sure an
- * audio node exists, parented at this object's origin. OnSpawn and OnKill switch the node's 3D
- * blend and enabled state.
+ * found, it waits a few frames, then loops the AudioSource on this GameObject (else the audio
+ * node) as a 3D sound, stores it in the tracks' TracksMotor.motor, and removes this component.
+ * Awake makes sure an audio node exists, parented at this object's origin unless it is on this
+ * object. OnSpawn and OnKill switch the node's 3D blend and enabled state.
  */
 using UnityEngine;
 
@@ -38,8 +38,10 @@ public class VehicalEngineSound : MonoBehaviour {
 			audioNode = new GameObject("VEHICLE_ENGINE").AddComponent<AudioSource>();
 		}
 
-		audioNode.transform.parent = transform;		
-		audioNode.transform.localPosition = Vector3.zero;
+		if (audioNode.transform != transform) {
+			audioNode.transform.parent = transform;		
+			audioNode.transform.localPosition = Vector3.zero;
+		}
 	}
 	
 	void Start() {
@@ -49,9 +51,11 @@ public class VehicalEngineSound : MonoBehaviour {
 	void OnSpawn() {
 		// Start also routes through OnSpawn, so a spawn applies enabledOnStart again.
 		enabled = enabledOnStart;
-		if (audioNode != null && enabled)
+		if (audioNode != null && enabled) {
+			audioNode.enabled = true;
 			audioNode.spatialBlend = 1;
 		}
+	}
 
 	void OnKill(bool gameOver) {
 		if (stopOnKill && audioNode != null) {
@@ -84,7 +88,7 @@ public class VehicalEngineSound : MonoBehaviour {
 				// first frame, skip the update until the tracks are sent to the pool
 				if (startFrame > 1) {
 					// has been 2 frames...
-					audioNode 		= GetComponent<AudioSource>();
+					if (GetComponent<AudioSource>() != null) audioNode = GetComponent<AudioSource>();
 					audioNode.loop 	= true;
 					audioNode.Play();
 					

@@ -77,6 +77,7 @@ public class VignetteManager : MonoBehaviour {
 	
     public void PopToNormal() {
 		vignetteNormal.GetComponent<Renderer>().enabled = false;
+		StopCoroutine("SwitchRendererOff");
 		StartCoroutine("SwitchRendererOff");
 	}
 	

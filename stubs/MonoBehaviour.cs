@@ -29,8 +29,12 @@ namespace UnityEngine
 		{
 			MethodInfo m = Engine.FindMethod(GetType(), methodName, value != null);
 			if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
-			return Begin((IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new object[] { value }));
+			Coroutine co = Begin((IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new object[] { value }));
+			co.name = methodName;
+			return co;
 		}
+		// Stops the coroutines started by that name.
+		public void StopCoroutine(string methodName) { foreach (Coroutine c in coroutines) if (c.name == methodName) c.done = true; }
 		Coroutine Begin(IEnumerator routine)
 		{
 			Coroutine co = new Coroutine { routine = routine, owner = this };
@@ -59,6 +63,7 @@ namespace UnityEngine
 	public sealed class Coroutine
 	{
 		internal IEnumerator routine;
+		internal string name;
 		internal MonoBehaviour owner;
 		internal bool done;
 		internal object wait;

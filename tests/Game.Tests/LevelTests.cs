@@ -339,6 +339,23 @@ public class LevelTests
 		Assert.True(controller.enabled);
 		Assert.True(movement.enabled);
 		Assert.True(cube.detectCollisions);
+
+		// A hero without a health cube, or with one that has no Rigidbody, moves on after the climb too.
+		foreach (bool withCube in new[] { false, true })
+		{
+			Engine.Reset();
+			GameObject bare = new GameObject("Hero");
+			bare.AddComponent<CharacterController>();
+			PlayerMovement moves = bare.AddComponent<PlayerMovement>();
+			bare.AddComponent<PlayerAnimation>();
+			if (withCube) Child(bare, "HealthCube");
+			GameObject step = Inactive("Ledge");
+			step.AddComponent<ClimbTrigger>().attachPoint = step.transform;
+			step.SetActive(true);
+			step.SendMessage("OnTriggerEnter");
+			Engine.Run(0.5f);
+			Assert.True(moves.enabled);
+		}
 	}
 
 	[Fact]

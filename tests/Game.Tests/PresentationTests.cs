@@ -63,15 +63,22 @@ public class PresentationTests
 	public void LookAtTurnsOnlyAroundTheVerticalToFaceTheTaggedObject()
 	{
 		Engine.Reset();
-		GameObject hero = new GameObject("hero");
-		hero.tag = "Player";
-		hero.transform.position = new Vector3(10, 5, 0);
+		Spawner();
 		GameObject sign = Inactive("sign");
 		LookAtXYZ look = sign.AddComponent<LookAtXYZ>();
 		look.target = sign.transform;
 		look.followObjectTag = "Player";
 		look.lookAtOn = LookAtXYZ.LookAtOn.Start;
+		// Enabled before the tagged object exists: no script fails, and the post load finds it.
+		System.IO.TextWriter stderr = System.Console.Error;
+		System.IO.StringWriter errors = new System.IO.StringWriter();
+		System.Console.SetError(errors);
 		sign.SetActive(true);
+		System.Console.SetError(stderr);
+		Assert.Equal("", errors.ToString());
+		GameObject hero = new GameObject("hero");
+		hero.tag = "Player";
+		hero.transform.position = new Vector3(10, 5, 0);
 		Engine.Step(0.1f);
 
 		Near(90, sign.transform.eulerAngles.y);
@@ -113,6 +120,14 @@ public class PresentationTests
 		Engine.Run(1.1f, 0.1f);
 		Assert.False(damageRenderer.enabled);
 		Assert.False(particles.isPlaying);
+
+		// A second hit while the first waits: the first's timing no longer cuts the new flash short.
+		vignette.StartDamageSquence();
+		Engine.Run(0.3f, 0.1f);
+		vignette.StartDamageSquence();
+		Engine.Run(0.3f, 0.1f);
+		Assert.False(normalRenderer.enabled);
+		Assert.True(damageRenderer.enabled);
 	}
 
 	[Fact]
@@ -398,6 +413,26 @@ public class PresentationTests
 		Assert.True(linked == null);
 		Assert.True(pooled != null);
 		Assert.False(pooled.activeSelf);
+
+		// At a sound's end, on the assigned source, or when the emitter's particles have lived out.
+		GameObject sound = Inactive("sound");
+		RecycleAfter afterSound = sound.AddComponent<RecycleAfter>();
+		afterSound.onSoundEnd = true;
+		afterSound.audioSource = Child<AudioSource>(sound, "source");
+		afterSound.audioSource.clip = new AudioClip();
+		afterSound.audioSource.clip.length = 1f;
+		GameObject smoke = Inactive("smoke");
+		RecycleAfter afterSmoke = smoke.AddComponent<RecycleAfter>();
+		afterSmoke.onEmitEnergyEnd = true;
+		afterSmoke.emitter = smoke.AddComponent<ParticleEmitter>();
+		afterSmoke.emitter.maxEnergy = 1f;
+		afterSmoke.emitter.maxEmission = 10f;
+		sound.SetActive(true);
+		smoke.SetActive(true);
+		Engine.Run(0.9f, 0.1f);
+		Assert.True(sound != null && smoke != null);
+		Engine.Run(0.3f, 0.1f);
+		Assert.True(sound == null && smoke == null);
 	}
 
 	[Fact]
@@ -432,12 +467,22 @@ public class PresentationTests
 		Recorder runner = NewRecorder();
 		Transform panel = new GameObject("panel").transform;
 
-		runner.StartCoroutine(BlendPosition.LocalLinearPosition(2f, panel, new Vector3(4, 0, 0)));
-		Near(2, panel.localPosition.x);
-		Engine.Step(0.5f);
-		Near(3, panel.localPosition.x);
-		Engine.Run(2f, 0.5f);
+		Transform sign = new GameObject("sign").transform;
+
+		// A short blend and a longer one: each frame moves toward the target, never past it.
+		runner.StartCoroutine(BlendPosition.LocalLinearPosition(0.25f, panel, new Vector3(4, 0, 0)));
+		runner.StartCoroutine(BlendPosition.LocalLinearPosition(1.5f, sign, 4, 0, 0));
+		float panelX = 0, signX = 0;
+		for (int frame = 0; frame < 80; frame++)
+		{
+			Engine.Step(0.02f);
+			Assert.InRange(panel.localPosition.x, panelX, 4);
+			Assert.InRange(sign.localPosition.x, signX, 4);
+			panelX = panel.localPosition.x;
+			signX = sign.localPosition.x;
+		}
 		Assert.Equal(new Vector3(4, 0, 0), panel.localPosition);
+		Assert.Equal(new Vector3(4, 0, 0), sign.localPosition);
 
 		runner.StartCoroutine(BlendPosition.LocalLinearDeltaPosition(0f, panel, 9, 9, 9));
 		Engine.Step(0.5f);

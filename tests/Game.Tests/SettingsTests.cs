@@ -103,6 +103,10 @@ public class SettingsTests
 		lamp.AddComponent<LightQualitySettingsSwitch>();
 		Engine.Step(0.1f);
 		Assert.True(light.enabled);
+		// At the lowest level the lights-off option holds.
+		QualitySettings.SetQualityLevel(0);
+		Engine.Step(0.1f);
+		Assert.False(light.enabled);
 
 		GameObject resolution = Inactive("Resolution");
 		AndroidResolutionControl control = resolution.AddComponent<AndroidResolutionControl>();
@@ -275,5 +279,27 @@ public class SettingsTests
 		Assert.Same(engineSource, tracks.motor);
 		Assert.True(engineSource.isPlaying);
 		Assert.Null(engineObject.GetComponent<VehicalEngineSound>());
+
+		// Its own source and none assigned: the engine stays where it is; a respawn after a kill turns the sound on.
+		GameObject truck = Inactive("Truck");
+		truck.transform.position = new Vector3(2, 0, 0);
+		AudioSource truckSource = truck.AddComponent<AudioSource>();
+		truck.AddComponent<VehicalEngineSound>();
+		truck.SetActive(true);
+		Assert.Equal(new Vector3(2, 0, 0), truck.transform.position);
+		truck.SendMessage("OnKill", true);
+		truck.SendMessage("OnSpawn");
+		Assert.True(truckSource.enabled);
+
+		// No source at all: the one Awake made on a child is handed over.
+		GameObject bike = new GameObject("Bike");
+		TracksMotor wheels = Child<TracksMotor>(bike, "Tracks");
+		GameObject bikeEngine = Inactive("BikeEngine");
+		VehicalEngineSound bikeSound = bikeEngine.AddComponent<VehicalEngineSound>();
+		bikeSound.searchTansform = bike.transform;
+		bikeSound.tracksObjectName = "Tracks";
+		bikeEngine.SetActive(true);
+		Engine.Run(0.2f, 0.05f);
+		Assert.True(wheels.motor != null && wheels.motor.isPlaying);
 	}
 }
