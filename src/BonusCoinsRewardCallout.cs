@@ -70,6 +70,7 @@ public class BonusCoinsRewardCallout : SpawnObject
                 }
 
                 reward.value = valuePerSpawnedCoin;
+                coins -= reward.value;
             }
             else
             {
@@ -83,7 +84,8 @@ public class BonusCoinsRewardCallout : SpawnObject
 
                 Reward reward = powerupInstance.GetComponent<Reward>();
 
-                reward.value = powerup.coinDefaultValue;
+                reward.value = Mathf.Min(powerup.coinDefaultValue, coins);
+                coins -= reward.value;
             }
 			
 			usedCoinValue -= powerup.coinDefaultValue;

@@ -21,6 +21,9 @@ public class ChapterMedalCounter : MonoBehaviour
 
 	void OnEnable()
 	{
+		if(levelData == null)
+			levelData = PersistantLevelDataManager.GetDataManager();
+		
 		if(levelData != null && levelData.IsDataLoaded)
 		{
 			RefreshMedalCount();

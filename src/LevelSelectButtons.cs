@@ -28,6 +28,7 @@ public class LevelSelectButtons : MonoBehaviour {
 	private PersistantLevelDataManager levelData;
 	
 	private List<GameObject> levelButtons;
+	private List<int> levelButtonIndices = new List<int>();
 	
 	private void Start(){
 		//get the data manager.
@@ -43,8 +44,9 @@ public class LevelSelectButtons : MonoBehaviour {
 	
 	private void GenerateLevelButtons(){
 		levelButtons.Clear();
+		levelButtonIndices.Clear();
 		int counter = 1;
-		for(int i = 0; i < levelData.persistantLevelDataList.Length; i++) {
+		for(int i = 0; i < levelData.persistantLevelDataList.Length - catalogs.Catalog.levelPackOffsetIndex; i++) {
 			//if we have unlocked the level, we need to generate the button.
 			if(levelData.IsLevelUnlocked(levelData.sceneIndexStart + i + catalogs.Catalog.levelPackOffsetIndex)) {
 				GenerateLevelButton(i,
@@ -85,6 +87,7 @@ public class LevelSelectButtons : MonoBehaviour {
 		position += new Vector3(0f, 0f, 23f);
 		levelButtonInstance.transform.localPosition = position;
 		levelButtons.Add(levelButtonInstance);
+		levelButtonIndices.Add(index);
 		
 		DisplayLevelOnButton(levelButtonInstance, index);
 	}
@@ -106,7 +109,7 @@ public class LevelSelectButtons : MonoBehaviour {
 		//Display proper levels based on chapter.
 		for(int i = 0; i < levelButtons.Count; i++){
 			GameObject button = levelButtons[i];
-			DisplayLevelOnButton(button, i);
+			DisplayLevelOnButton(button, levelButtonIndices[i]);
 		}
 	}
 	

@@ -89,9 +89,8 @@ public class MedalDisplay : MonoBehaviour
 	{
 		if(actuallyDisplayedFull != targetFullMedals || actuallyDisplayedPercentage != targetPercentage)
 		{
-			// At 0.1 per second the first medal takes ten seconds to fill. The fill is not reset
-			// afterwards, so each following frame completes one more medal until the target count
-			// is reached.
+			// At 0.1 per second each medal takes ten seconds to fill; the fill starts again from
+			// empty for the next medal until the target count is reached.
 			actuallyDisplayedPercentage += fillVelocity * Time.deltaTime;
 			
 			//Make sure we've filled the medal before anything else
@@ -99,6 +98,7 @@ public class MedalDisplay : MonoBehaviour
 			{
 				DisplayNextMedal();
 				actuallyDisplayedFull++;
+				actuallyDisplayedPercentage -= 1.0f;
 			
 				//Turn off the medal if getting near the last one.
 				if(actuallyDisplayedFull >= 2) 
@@ -116,8 +116,8 @@ public class MedalDisplay : MonoBehaviour
 			else if(actuallyDisplayedFull >= targetFullMedals)
 			{
 				// Snapping to the target fill ends the roll. With a target of 2 medals and 0.5,
-				// the fill climbs to 1, medals 0 and 1 fill on consecutive frames, then the fill
-				// becomes 0.5; with pitchIncrement 0.2, the pitch is set to 1.4.
+				// the fill climbs to 1 twice, filling medals 0 and 1 ten seconds apart, then the
+				// fill becomes 0.5; with pitchIncrement 0.2, the pitch is set to 1.4.
 				actuallyDisplayedPercentage = targetPercentage;
 				GetComponent<AudioSource>().pitch = pitchIncrement * actuallyDisplayedFull + 1;
 			}

@@ -100,7 +100,7 @@ public class ModeSelectUnlockItem : MonoBehaviour {
 			if(storeItem.itemName == StoreMenu.PATRONS_CLUB){
 					if(uiMenuManager.nextMenu != startScreenBackgroundMenu &&
 						uiMenuManager.nextMenu != storeMainMenu && 
-						uiMenuManager.nextMenu != startScreenBackgroundMenu) {
+						uiMenuManager.nextMenu != storeUnlockMenu) {
 
 						ProceedToStore();
 					}

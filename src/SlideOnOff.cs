@@ -38,7 +38,7 @@ public partial class SlideOnOff : UIElement {
 	private void Update() {
 		if (realTime) {
 			if (realTimeSlideOffTimer > 0f) {
-				realTimeSlideOffTimer -= Time.deltaTime;
+				realTimeSlideOffTimer -= Time.unscaledDeltaTime;
 				if (realTimeSlideOffTimer <= 0f) {
 					SlideOff();
 				}

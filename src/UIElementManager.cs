@@ -92,6 +92,7 @@ public class UIElementManager : MonoBehaviour {
 
 					currentCam.cullingMask |= layersToSortCheckMask;
 					cameraTags[j] += "." + k.ToString();
+					layerPriority.Add(layerIndex);
 				}
 			}
 		}
@@ -203,10 +204,8 @@ public class UIElementManager : MonoBehaviour {
 	
 	private void ActivateElementCheck(List<UIElement> elements, InputData inputData)
 	{
-		for (int k = 0; k< elements.Count; ++k)
+		foreach (UIElement activeElement in elements.ToArray())
 		{
-			UIElement activeElement = elements[k];
-			
 			if (activeElement.enabled == false) continue;
 			if (ignoreInputElements.Contains(activeElement)) continue;
 
@@ -230,10 +229,8 @@ public class UIElementManager : MonoBehaviour {
 	{
 
 		List<UIElement> active = new List<UIElement>();
-		for (int j = 0; j < activeElements.Count; ++j)
+		foreach (UIElement activeElement in activeElements.ToArray())
 		{
-			UIElement activeElement = activeElements[j];
-
 			if (activeElement.enabled == false) continue;
 			if (ignoreInputElements.Contains(activeElement)) continue;
 
@@ -259,9 +256,8 @@ public class UIElementManager : MonoBehaviour {
 	void HoverElementsUpdate(InputData hoverData)
 	{
 		tempHoverElements.Clear();
-		for (int k = 0; k < hoverElements.Count; ++k)
+		foreach (UIElement element in hoverElements.ToArray())
 		{
-			UIElement element = hoverElements[k];
 			ActiveElementUpdate(element, hoverData);
 			HoverParentUIElements(element);
 		}
@@ -323,11 +319,11 @@ public class UIElementManager : MonoBehaviour {
 
 		List<Vector2> lastNonUIHits = new List<Vector2>();
 
+		hoverElements.Clear();
+
 		for (int j = 0; j < uiCameras.Length; ++j)
 		{
 			Camera uiCamera = uiCameras[j];
-
-			hoverElements.Clear();
 
 			bool nonUIHit = false;
 
@@ -377,12 +373,13 @@ public class UIElementManager : MonoBehaviour {
 		
 		foreach (InputData hoverData in controls.GetActiveDatas(InputType.All, icf))
 		{
-			ActivateElementCheck(activeElements, hoverData);
+			ActivateElementCheck(hoverElements, hoverData);
 
 			hoverData.hasBeenProcessed = true;
 			HoverElementsUpdate(hoverData);
 			ActivateElementCheck(hoverData);
 		}
+		ignoreInputElements.Clear();
 		
 		
 		//DEBUGGING ON-SCREEN TEXT

@@ -166,6 +166,7 @@ namespace UnityEngine
 		public static float Clamp01(float v) { return Clamp(v, 0f, 1f); }
 		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
 		public static float Min(float a, float b) { return a < b ? a : b; }
+		public static int Min(int a, int b) { return a < b ? a : b; }
 		public static float Max(float a, float b) { return a > b ? a : b; }
 		public static float Pow(float v, float p) { return (float)Math.Pow(v, p); }
 		public static float Log(float v, float b) { return (float)Math.Log(v, b); }

@@ -216,6 +216,20 @@ public class CoinTests
 		Wallet.ActivateCoinMint(1);
 		mint.gameObject.SendMessage("OnStoreItemPurchased", mint);
 		Assert.Equal(5, stock.GetValue(null));
+
+		// A bonus callout with the mint on spawns its coins in maxCount shares, then stops.
+		GameObject coin = Engine.Prefab("BonusCoin");
+		coin.AddComponent<Reward>();
+		GameObject calloutObject = Inactive("Callout");
+		BonusCoinsRewardCallout callout = calloutObject.AddComponent<BonusCoinsRewardCallout>();
+		callout.coinValueText = calloutObject.AddComponent<TextMesh>();
+		callout.coinSpawn = calloutObject.transform;
+		callout.powerup = new BonusCoinsRewardCallout.Powerup { coin = coin, coinDefaultValue = 1 };
+		callout.maxCount = 5;
+		calloutObject.SetActive(true);
+		callout.Initialise(10, true);
+		Engine.Run(1f);
+		Assert.Equal(new[] { 2, 2, 2, 2, 2 }, System.Array.ConvertAll(calloutObject.GetComponentsInChildren<Reward>(), reward => reward.value));
 	}
 
 	[Fact]

@@ -445,8 +445,12 @@ public class LevelTests
 		Assert.Equal(1f, audio.pitch, 3);
 		Assert.False(medals.medalAniamtion[1].isPlaying);
 
-		Engine.Run(12f, 0.5f);
+		// One medal per full fill, ten seconds each.
+		Engine.Run(10f, 0.5f);
 		Assert.True(medals.medalAniamtion[0].isPlaying);
+		Assert.False(medals.medalAniamtion[1].isPlaying);
+		Assert.Equal(1.2f, audio.pitch, 3);
+		Engine.Run(10f, 0.5f);
 		Assert.True(medals.medalAniamtion[1].isPlaying);
 		Assert.Equal(0.21f, medals.medalAniamtion[2].transform.localPosition.y, 3);
 		Assert.Equal(1.4f, audio.pitch, 3);

@@ -92,10 +92,15 @@ public class MenuTests
 		GameObject cameraObject = Inactive("UICamera");
 		Camera camera = cameraObject.AddComponent<Camera>();
 		camera.orthographic = true;
-		camera.cullingMask = 1 << uiLayer;
+		camera.cullingMask = 1;
+		// A second UI camera looks elsewhere; neither draws the UI layer until the manager adds it.
+		Camera other = Child<Camera>(cameraObject, "OtherCamera");
+		other.orthographic = true;
+		other.cullingMask = 1;
+		other.transform.position = new Vector3(100f, 0f, 0f);
 		UIElementManager manager = cameraObject.AddComponent<UIElementManager>();
-		manager.uiCameras = new Camera[] { camera };
-		manager.cameraTags = new string[] { "UICamera" };
+		manager.uiCameras = new Camera[] { camera, other };
+		manager.cameraTags = new string[] { "UICamera", "OtherCamera" };
 		manager.priorityLayers = new LayerMask[] { 1 << uiLayer };
 		GameObject button = Child(cameraObject, "Button");
 		button.layer = uiLayer;
@@ -125,6 +130,15 @@ public class MenuTests
 		Click();
 		Assert.Equal(new[] { "Down", "Up", "Down", "Up" }, log);
 		Assert.False(element.activeState);
+
+		// Ignored for one update only; then a touch on it makes it an active element.
+		UIElementManager.IgnoreUIElement(element, element.input);
+		Engine.Step(0.1f);
+		element.Activate(true);
+		element.elementCollider.enabled = true;
+		Input.touches = new Touch[] { new Touch { position = Input.mousePosition } };
+		Engine.Step(0.1f);
+		Assert.True(element.inputInitialized);
 	}
 
 	[Fact]
@@ -218,6 +232,14 @@ public class MenuTests
 		Assert.False(animation.IsPlaying("On"));
 		slide.HideElement();
 		Assert.Equal(0f, animation["On"].normalizedTime);
+
+		// A real-time slide off comes while the game is paused.
+		slide.realTime = true;
+		slide.ShowElement();
+		Time.timeScale = 0f;
+		Engine.Run(1.6f);
+		Time.timeScale = 1f;
+		Assert.False(slide.isVisible);
 	}
 
 	// The scroller moves from six unlocked levels, hidden ones counted.
@@ -257,6 +279,9 @@ public class MenuTests
 		Assert.Equal(new[] { "Level 0", "Level 1", "Level 3" }, names.GetRange(0, 3));
 		Assert.Equal("Level " + buttons, names[buttons - 1]);
 		Assert.Equal(moveable, levelSelect.scroller.moveable);
+
+		levelSelect.DisplayLevelsFromChapter(1);
+		Assert.Equal("Level 3", select.transform.GetChild(2).Find("Text").GetComponent<TextMesh>().text);
 	}
 
 	[Fact]
@@ -461,7 +486,10 @@ public class MenuTests
 		StoreMenu store = Child<StoreMenu>(root, "Store");
 		ModeSelectUnlockItem timebomb = ModeItem(background.gameObject, ModeSelectUnlockItem.UnlockModeKills.Timebomb, bodyCounter);
 		ModeSelectUnlockItem arcade = ModeItem(background.gameObject, ModeSelectUnlockItem.UnlockModeKills.Arcade, bodyCounter);
-		foreach (ModeSelectUnlockItem item in new[] { timebomb, arcade })
+		GameObject patronsMenu = Inactive("PatronsMenu", root);
+		ModeSelectUnlockItem patrons = ModeItem(patronsMenu, ModeSelectUnlockItem.UnlockModeKills.Survival, bodyCounter);
+		patrons.unlockModeItem = StoreMenu.PATRONS_CLUB;
+		foreach (ModeSelectUnlockItem item in new[] { timebomb, arcade, patrons })
 		{
 			item.storeMenuGenerator = store;
 			item.startScreenBackgroundMenu = background;
@@ -485,6 +513,12 @@ public class MenuTests
 		Assert.Same(lockedMessage, ui.currentMenu);
 		callback.FireCallback();
 		Assert.Same(storeUnlock, ui.currentMenu);
+
+		// Back to the store unlock menu: the patrons club item leaves it there.
+		patronsMenu.SetActive(true);
+		UIMenuManager.PushMenu(lockedMessage);
+		ui.Back();
+		Assert.Equal("On POP", Log(storeUnlock)[Log(storeUnlock).Count - 1]);
 	}
 
 	[Fact]

@@ -230,6 +230,8 @@ public class ProgressTests
 		Assert.True(manager.IsLevelUnlocked(13));
 		Assert.Equal("550", display.GetComponent<ChapterHighscoreDisplay>().scoreDisplay.text);
 		Assert.Equal("5/18", display.GetComponent<ChapterMedalCounter>().medalCounter.text);
+		// A display enabled once the data is in counts at once.
+		Assert.Equal("5/18", ChapterDisplay().GetComponent<ChapterMedalCounter>().medalCounter.text);
 	}
 
 	[Fact]
