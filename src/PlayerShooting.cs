@@ -159,6 +159,7 @@ public partial class PlayerShooting : MonoBehaviour, UISpawner.PostLoadMessage
 	public void DeactivateBonusBullets()
 	{
 		heroTimeActive = false;
+		bonusBulletsActive = false;
 		
 		ResetBlink(pcBarShells.gameObject.animation);
 		ResetBlink(pcCrosshair.animation);
@@ -323,9 +324,13 @@ public partial class PlayerShooting : MonoBehaviour, UISpawner.PostLoadMessage
 			temporaryScreenSpaceObj.transform.localPosition = new Vector3(-temporaryScreenSpaceObj.transform.localPosition.x, -temporaryScreenSpaceObj.transform.localPosition.y, temporaryScreenSpaceObj.transform.localPosition.z); 
 		}
 		
-		health.OnShotInstantInternal(hitInfo, origin, accuracyCounter, weaponType, weaponSubtype, screenHitPosition, timeSinceShot, Mathf.Max(weaponForce, 2000), autoPickupCoins, jumped, bonusShot, out wasAccurate);
+		wasAccurate = hitWasValid;
+		if(health != null)
+		{
+			health.OnShotInstantInternal(hitInfo, origin, accuracyCounter, weaponType, weaponSubtype, screenHitPosition, timeSinceShot, Mathf.Max(weaponForce, 2000), autoPickupCoins, jumped, bonusShot, out wasAccurate);
+		}
 		
-		if(hitWasValid)
+		if(hitWasValid && health != null)
 		{
 			health.OnHitEffect(weaponType);
 		}
@@ -361,7 +366,13 @@ public partial class PlayerShooting : MonoBehaviour, UISpawner.PostLoadMessage
 		bool charlieHit;
 		charlieHit = Physics.SphereCast(ray, autoAimRadius, out charlieHit2, length, charlie ? charlieLayers : noAutoAimCharlieLayers);
 		RaycastHit[] rayHits = Physics.RaycastAll(ray, length, powerWeapon ? playerShootableLayers : playerShootableLayers & ~Layers.RemoteMountLayer);
-		if(secondaryAutoShotch || ( charlie && (charlieHit && charlieHit2.distance < rayHits[0].distance )) && !Physics.Raycast(ray, length, dangerBulletLayers)  && charlieHit2.collider.GetComponent<Shootable>() != null  && charlieHit2.collider.GetComponent<Shootable>().shootableType == Shootable.ShootableType.Alien  )
+		if(rayHits.Length == 0)
+		{
+			// Nothing hit: a blank hit at the full length, so any auto-aim hit is nearer
+			rayHits = new RaycastHit[1];
+			rayHits[0].distance = length;
+		}
+		if(charlieHit && (secondaryAutoShotch || ( charlie && charlieHit2.distance < rayHits[0].distance )) && !Physics.Raycast(ray, length, dangerBulletLayers)  && charlieHit2.collider.GetComponent<Shootable>() != null  && charlieHit2.collider.GetComponent<Shootable>().shootableType == Shootable.ShootableType.Alien  )
 		{
 			//Check secondary target
 			float charlieSecondaryRadius = secondaryAutoShotch ? secondaryBulletRadiusCharlie : secondaryBulletRadiusCharlie * 2;
@@ -379,7 +390,7 @@ public partial class PlayerShooting : MonoBehaviour, UISpawner.PostLoadMessage
 					{
 						RaycastHit blankHit = new RaycastHit();
 						RaycastHit tempRayHit = new RaycastHit();
-						rayHits = System.Array.FindAll(rayHits, result => result.collider.gameObject == charlieSecondaryHit2.collider.gameObject);
+						rayHits = System.Array.FindAll(rayHits, result => result.collider != null && result.collider.gameObject == charlieSecondaryHit2.collider.gameObject);
 						if(rayHits.Length == 0)
 						{
 							Vector3 secondaryVector = charlieSecondaryHit2.point - ray.origin;
@@ -434,7 +445,7 @@ public partial class PlayerShooting : MonoBehaviour, UISpawner.PostLoadMessage
 				DebugExtension.DebugWireSphere(ray.origin, Color.white, platformCorrectedBulletRadius, 5);
 				DebugExtension.DebugWireSphere(charlieHit2.point, Color.blue, secondaryBulletRadiusCharlie, 5);
 			    DebugExtension.DebugWireSphere(charlieSecondaryHit2.point, Color.red, secondaryBulletRadiusCharlie, 5);
-				if(charlieSecondaryHit2.collider.gameObject != charlieHit2.collider.gameObject || charlieHit2.distance != charlieSecondaryHit2.distance)
+				if(charlieSecondaryHit && (charlieSecondaryHit2.collider.gameObject != charlieHit2.collider.gameObject || charlieHit2.distance != charlieSecondaryHit2.distance))
 				{
 					if(!spreadRay)
 						DebugExtension.DebugArrow(ray.origin, secondaryRay.direction * length);
@@ -546,12 +557,12 @@ public partial class PlayerShooting : MonoBehaviour, UISpawner.PostLoadMessage
 				}
 				else
 				{
-					shootable = rayHitsList[++i].collider.GetComponent<Shootable>();
+					shootable = rayHitsList[i + 1].collider != null ? rayHitsList[i + 1].collider.GetComponent<Shootable>() : null;
 				}
 			}
 			else
 			{
-				shootable = rayHit.collider.GetComponent<Shootable>();
+				shootable = rayHit.collider != null ? rayHit.collider.GetComponent<Shootable>() : null;
 			}
 			
 			if(rayHit.distance != 0 && shootable)
@@ -657,7 +668,10 @@ public partial class PlayerShooting : MonoBehaviour, UISpawner.PostLoadMessage
 				shootable.onBulletCollisionAnimationStateName = bulletTracerAnchor.animation.clip.name;
 			}
 			// Add random bullet name
-			shootable.onShotInstantAnimationStateName = (bulletTracerAnchor.bulletTracers[Random.Range(0, bulletTracerAnchor.bulletTracers.Length)]).name;
+			if(bulletTracerAnchor.bulletTracers.Length > 0)
+			{
+				shootable.onShotInstantAnimationStateName = (bulletTracerAnchor.bulletTracers[Random.Range(0, bulletTracerAnchor.bulletTracers.Length)]).name;
+			}
 			
 			Vector3 spawnPosition = bulletOrigin;
 			

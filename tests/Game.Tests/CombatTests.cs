@@ -107,6 +107,7 @@ public class CombatTests
 		shooting.playerAnimation = playerAnimation;
 		shooting.recoilAnimationNode = animation;
 		shooting.player = prefab;
+		shooting.charlieLayers = 1;
 		shooting.gunCrosshair = "Crosshair";
 		GameObject crosshair = Child(prefab, "Crosshair");
 		crosshair.AddComponent<MeshRenderer>();
@@ -188,6 +189,23 @@ public class CombatTests
 		Assert.False(accurate);
 		Assert.Equal(50, accuracy.accuracy.Count);
 		Assert.Equal(1, bodies.Count);
+
+		// A shootable with no Health above it takes the shot and counts nothing.
+		shooting.ShootInstantRay(hit, ray, new GameObject("Crate").AddComponent<Shootable>(), 3, null, 1f, 0f, PlayerGun.WeaponType.Generic, Vector3.zero, null, Vector3.zero, 0f, false, false, false, out accurate);
+		Assert.Equal(50, accuracy.accuracy.Count);
+
+		// Aim rays: into empty space; at a charlie only the auto-aim sphere reaches (the secondary cast misses
+		// it); into empty space again with that secondary shot pending.
+		Live(CharliePrefab("Target", new Vector3(0f, 0f, 10f), 1f), "Target");
+		List<RaycastHit> hits = new List<RaycastHit>();
+		float distance = 100f;
+		Ray away = new Ray(Vector3.zero, -Vector3.forward);
+		shooting.GetRayHitsList(ref hits, ref distance, away, 100f, 3f, 0f, false);
+		Assert.Null(Assert.Single(hits).collider);
+		shooting.GetRayHitsList(ref hits, ref distance, new Ray(new Vector3(3f, 0f, 0f), Vector3.forward), 100f, 3f, 0f, false);
+		shooting.GetRayHitsList(ref hits, ref distance, away, 100f, 3f, 0f, false);
+		Assert.Null(Assert.Single(hits).collider);
+		Assert.Equal(100f, distance);
 	}
 
 	[Fact]
@@ -637,6 +655,13 @@ public class CombatTests
 		Engine.Run(0.9f);
 		Assert.False(shooting.IsBonusBulletsOn());
 		Assert.False(shooting.pcCrosshair.animation.isPlaying);
+
+		// Hero time ends the same way, and bonus bullets start again after it.
+		shooting.ActivateHeroTime();
+		shooting.DeactivateHeroTime();
+		Assert.False(shooting.IsBonusBulletsOn());
+		button.Pressed();
+		Assert.True(shooting.pcCrosshair.animation.IsPlaying("Blink2"));
 	}
 
 	[Fact]
