@@ -46,9 +46,10 @@ public class RecycleAfter : MonoBehaviour
 		if(onTimeout) delay = timeout;
 		if(onSoundEnd)
 		{
-			if(audioSource.clip != null)
+			AudioSource source = audioSource != null ? audioSource : audio;
+			if(source.clip != null)
 			{
-				tempDelay = audioSource.clip.length;
+				tempDelay = source.clip.length;
 			} else tempDelay = 180f;
 			_delay = tempDelay;
 			if(recycleWhen == RecycleWhen.Longest)

@@ -421,6 +421,13 @@ public class PresentationTests
 		afterSound.audioSource = Child<AudioSource>(sound, "source");
 		afterSound.audioSource.clip = new AudioClip();
 		afterSound.audioSource.clip.length = 1f;
+		// Or on its own source, with a shorter timeout.
+		GameObject ownSound = Inactive("own sound");
+		RecycleAfter afterOwnSound = ownSound.AddComponent<RecycleAfter>();
+		afterOwnSound.onSoundEnd = afterOwnSound.onTimeout = true;
+		afterOwnSound.timeout = 0.5f;
+		AudioClip ownClip = ownSound.AddComponent<AudioSource>().clip = new AudioClip();
+		ownClip.length = 1.3f;
 		GameObject smoke = Inactive("smoke");
 		RecycleAfter afterSmoke = smoke.AddComponent<RecycleAfter>();
 		afterSmoke.onEmitEnergyEnd = true;
@@ -429,10 +436,13 @@ public class PresentationTests
 		afterSmoke.emitter.maxEmission = 10f;
 		sound.SetActive(true);
 		smoke.SetActive(true);
+		ownSound.SetActive(true);
 		Engine.Run(0.9f, 0.1f);
 		Assert.True(sound != null && smoke != null);
 		Engine.Run(0.3f, 0.1f);
-		Assert.True(sound == null && smoke == null);
+		Assert.True(sound == null && smoke == null && ownSound != null);
+		Engine.Run(0.3f, 0.1f);
+		Assert.True(ownSound == null);
 	}
 
 	[Fact]
