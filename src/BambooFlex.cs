@@ -22,9 +22,9 @@ public class BambooFlex : MonoBehaviour
 			return;
 		}
 		
-		foreach(ContactPoint useme in collision.contacts)
+		foreach(ContactPoint contact in collision.contacts)
 		{
-			if(useme.normal.z > flexThreshold)
+			if(contact.normal.z > flexThreshold)
 			{
 				animationNode[collisionEnterAnimation.name].normalizedTime = 0f;
 		
@@ -44,9 +44,9 @@ public class BambooFlex : MonoBehaviour
 			return;
 		}
 		
-		foreach(ContactPoint useme in collision.contacts)
+		foreach(ContactPoint contact in collision.contacts)
 		{
-			if(useme.normal.z > flexThreshold)
+			if(contact.normal.z > flexThreshold)
 			{
 				animationNode[collisionEnterAnimation.name].normalizedTime = 0.2f;
 		
