@@ -22,9 +22,9 @@ static public class BlendPosition {
 			// snap.
 			while( Time.time <=destination ) {
 				subject.localPosition +=new Vector3(
-					( float )( ( x -subject.localPosition.x ) *i /time *Time.deltaTime ),
-					( float )( ( y -subject.localPosition.y ) *i /time *Time.deltaTime ),
-					( float )( ( z -subject.localPosition.z ) *i++ /time *Time.deltaTime )
+					( x -subject.localPosition.x ) *i /time *Time.deltaTime,
+					( y -subject.localPosition.y ) *i /time *Time.deltaTime,
+					( z -subject.localPosition.z ) *i++ /time *Time.deltaTime
 				) ;
 				yield return 0;
 			}
@@ -43,9 +43,9 @@ static public class BlendPosition {
 		float destination =source +time ;
 			while( Time.time <destination ) {
 				subject.localPosition +=new Vector3(
-					( float )( ( x -subject.localPosition.x ) *i /time *Time.deltaTime ),
-					( float )( ( y -subject.localPosition.y ) *i /time *Time.deltaTime ),
-					( float )( ( z -subject.localPosition.z ) *i /time *Time.deltaTime )
+					( x -subject.localPosition.x ) *i /time *Time.deltaTime,
+					( y -subject.localPosition.y ) *i /time *Time.deltaTime,
+					( z -subject.localPosition.z ) *i /time *Time.deltaTime
 				) ;
 				i++ ;
 				yield return  0;
