@@ -41,7 +41,6 @@ public class RecycleAfter : MonoBehaviour
 	
 	void CalculateDelay()
 	{
-		float tempDelay;
 		float _delay;
 		if(onTimeout) delay = timeout;
 		if(onSoundEnd)
@@ -49,9 +48,8 @@ public class RecycleAfter : MonoBehaviour
 			AudioSource source = audioSource != null ? audioSource : audio;
 			if(source.clip != null)
 			{
-				tempDelay = source.clip.length;
-			} else tempDelay = 180f;
-			_delay = tempDelay;
+				_delay = source.clip.length;
+			} else _delay = 180f;
 			if(recycleWhen == RecycleWhen.Longest)
 				delay = (_delay >= delay ? _delay : delay);
 			else
