@@ -195,8 +195,8 @@ public class ChopperDropOff : MonoBehaviour, UISpawner.PostLoadMessage
 				break;
 		}
 		
-		GameObject obj = GameObject.Find("UI_HUD/InfoMessagePositionerCamera/InfoMessagePositionerCentreScreen/InfoMessagePositionerMessageBoxPlayArea");
-		infoMessage = obj.GetComponentInChildren<InfoMessage>();
+		GameObject infoMessageObject = GameObject.Find("UI_HUD/InfoMessagePositionerCamera/InfoMessagePositionerCentreScreen/InfoMessagePositionerMessageBoxPlayArea");
+		infoMessage = infoMessageObject.GetComponentInChildren<InfoMessage>();
 		
 		if(gameMode == GameMode.Easy)
 		{
