@@ -75,8 +75,8 @@ public class VehicalEngineSound : MonoBehaviour {
 					tracksBody = searchTansform;
 				else {
 					if (searchTansform.childCount != 0) {
-						Transform temp = searchTansform.Find(tracksObjectName);
-						if (temp != null) tracksBody = temp;
+						Transform tracksChild = searchTansform.Find(tracksObjectName);
+						if (tracksChild != null) tracksBody = tracksChild;
 						else {
 							print("Engine script could not find tracks: " + name);
 						}
