@@ -59,19 +59,19 @@ public class LensFlareFastFade : MonoBehaviour, UISpawner.PostLoadMessage
                 }
                 else
                 {
-                    Vector3 playerWorldPos = this.lensFlareTransform.position - Camera.main.transform.position;
+                    Vector3 cameraToFlare = this.lensFlareTransform.position - Camera.main.transform.position;
                     // Dot of the camera's forward vector with the unit direction to the flare: 1
                     // when the flare is dead ahead, 0 at ninety degrees and negative behind the
                     // camera.
-                    float alpha = Vector3.Dot(Camera.main.transform.forward, playerWorldPos.normalized);
+                    float alpha = Vector3.Dot(Camera.main.transform.forward, cameraToFlare.normalized);
                     lensFlare.color = new Color(1, 1, 1, alpha *
                         FXControl.MapRange(raycastHit.distance, 0f, viewportScreen, 0f, 1f));
                 }
             }
             else
             {
-                Vector3 playerWorldPos = this.lensFlareTransform.position - Camera.main.transform.position;
-                float alpha = Vector3.Dot(Camera.main.transform.forward, playerWorldPos.normalized);
+                Vector3 cameraToFlare = this.lensFlareTransform.position - Camera.main.transform.position;
+                float alpha = Vector3.Dot(Camera.main.transform.forward, cameraToFlare.normalized);
                 lensFlare.color = new Color(1, 1, 1, alpha);
             }
         }
