@@ -138,7 +138,7 @@ public class LevelLauncher : MonoBehaviour
         lockedStateDirty = false;
 
         // If were locked, turn the chapter index (1 based) into a content index (0 based).
-        if (levelIndex < levelData.sceneIndexStart + (int)(levelData.chapterCount * levelData.chapterLevelCount))
+        if (levelIndex < levelData.sceneIndexStart + (levelData.chapterCount * levelData.chapterLevelCount))
         {
             if (levelData.IsLevelUnlocked(levelIndex) == false)
             {
