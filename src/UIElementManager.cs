@@ -266,7 +266,7 @@ public class UIElementManager : MonoBehaviour {
 		{
 			for (int k = 0; k < tempHoverElements.Count; ++k)
 			{
-				UIElement hoverElement = tempHoverElements[k] as UIElement;
+				UIElement hoverElement = tempHoverElements[k];
 				if (!hoverElement.isHovered || (dontDetectInputOnTransition && hoverElement.isDeactivating == true))
 				{
 					hoverElement.MouseOver(hoverData, true);
@@ -329,7 +329,6 @@ public class UIElementManager : MonoBehaviour {
 
 			for (int k = 0; k < priorityLayers.Length; ++k)
 			{
-				LayerMask layerMask = priorityLayers[k];
 				int cullingMask = 1 << layerPriority[k];
 				if (!multiTouchUI) hoverElements.Clear();
                 RaycastHit2D hit = Physics2D.Raycast(uiCamera.ScreenToWorldPoint(Controls.instance.ActivePosition()), Vector2.zero, 500, cullingMask);
