@@ -228,7 +228,7 @@ public class UIElementManager : MonoBehaviour {
 	void ActivateElementCheck(InputData inputData)
 	{
 
-		List<UIElement> active = new List<UIElement>();
+		List<UIElement> inactive = new List<UIElement>();
 		foreach (UIElement activeElement in activeElements.ToArray())
 		{
 			if (activeElement.enabled == false) continue;
@@ -241,16 +241,16 @@ public class UIElementManager : MonoBehaviour {
 			if (activeElement.input.enabled == false)
 			{
 				if (activeElement.elementCollider != null) activeElement.elementCollider.enabled = true;
-				active.Add(activeElement);
+				inactive.Add(activeElement);
 				activeElement.inputInitialized = false;
 			}
 		}
 
-		for (int h = 0; h < active.Count; ++h)
+		for (int h = 0; h < inactive.Count; ++h)
 		{
-			uiManagerInstance.activeElements.Remove(active[h]);
+			uiManagerInstance.activeElements.Remove(inactive[h]);
 		}
-		active.Clear();
+		inactive.Clear();
 	}
 	
 	void HoverElementsUpdate(InputData hoverData)
@@ -367,8 +367,8 @@ public class UIElementManager : MonoBehaviour {
 			}
 		}
 
-		int[] play = {1,2};
-		InputControlFilter icf = new InputControlFilter(play);
+		int[] players = {1,2};
+		InputControlFilter icf = new InputControlFilter(players);
 		
 		foreach (InputData hoverData in controls.GetActiveDatas(InputType.All, icf))
 		{
