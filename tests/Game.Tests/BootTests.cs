@@ -44,7 +44,7 @@ public class BootTests
 	}
 
 	[Fact]
-	public void J1_SpawnsEachPrefabOnceBeforeTheMenusAndPostLoadsEachLevelsScriptsOnce()
+	public void SpawnsEachPrefabOnceBeforeTheMenusAndPostLoadsEachLevelsScriptsOnce()
 	{
 		Engine.Reset();
 		Engine.levelNames = new string[] { "StartScreen", "BaseCamp" };

@@ -45,7 +45,7 @@ public class CoinTests
 	}
 
 	[Fact]
-	public void J9_WalletAwardsMintAndDisplay()
+	public void WalletAwardsMintAndDisplay()
 	{
 		Engine.Reset();
 		Wallet wallet = NewWallet();
@@ -82,7 +82,7 @@ public class CoinTests
 	}
 
 	[Fact]
-	public void J9_BinaryAndListSavesRoundTrip()
+	public void BinaryAndListSavesRoundTrip()
 	{
 		Engine.Reset();
 		NewWallet();
@@ -116,7 +116,7 @@ public class CoinTests
 	}
 
 	[Fact]
-	public void J10_PickupsPromptAndRewardsCreditTheOneBalance()
+	public void PickupsPromptAndRewardsCreditTheOneBalance()
 	{
 		Engine.Reset();
 		NewWallet();
@@ -176,7 +176,7 @@ public class CoinTests
 	}
 
 	[Fact]
-	public void J9_BoughtCoinsAndCoinsOfAnEndedLevelComeBackAtTheNextStart()
+	public void BoughtCoinsAndCoinsOfAnEndedLevelComeBackAtTheNextStart()
 	{
 		Engine.Reset();
 		string folder = Directory.CreateTempSubdirectory().FullName;
@@ -204,7 +204,7 @@ public class CoinTests
 	}
 
 	[Fact]
-	public void J10_CoinMintAddsStockOnlyAtItsLevel()
+	public void CoinMintAddsStockOnlyAtItsLevel()
 	{
 		Engine.Reset();
 		NewWallet();
@@ -233,7 +233,7 @@ public class CoinTests
 	}
 
 	[Fact]
-	public void J11_StoreMenuFindsShippedItems()
+	public void StoreMenuFindsShippedItems()
 	{
 		Engine.Reset();
 		StoreMenu store = new GameObject("Store").AddComponent<StoreMenu>();
