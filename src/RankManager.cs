@@ -113,9 +113,9 @@ public class RankManager : MonoBehaviour
 	{
 		instance = this;
 		
-		SaveGameManager.onAchievementCompletedEvent += (playerID, deviceID, writePlayerPrefs) =>
+		SaveGameManager.onAchievementCompletedEvent += (playerID, deviceID, playerIDAuthenticated) =>
 		{
-			SaveGameManager.RegistrationHelper(ref SaveGameManager.onRankIncreasedEvent, (string arg3, string arg4, bool arg5) =>
+			SaveGameManager.RegistrationHelper(ref SaveGameManager.onRankIncreasedEvent, (string rankPlayerID, string rankDeviceID, bool rankPlayerIDAuthenticated) =>
 			{
 				// currentXP is never assigned, so the write is skipped rather than thrown on.
 				if(currentXP != null)
