@@ -23,7 +23,7 @@ public partial class UISpawner : MonoBehaviour {
 	private bool testSpawnScene;
 	
 	private static List<PostLoadMessage> postLoadingMessageObjects;
-	private static List<PostLoadMessage> postLoadingMessageObjects2;
+	private static List<PostLoadMessage> currentPostLoadingMessageObjects;
 	private static bool postLoadingCalled;
 	private static HashSet<PostLoadMessage> postLoaded = new HashSet<PostLoadMessage>();
 	private static bool spawned;
@@ -54,16 +54,16 @@ public partial class UISpawner : MonoBehaviour {
 	void Start() {
 		postLoadingCalled = true;
 		postLoaded.RemoveWhere(script => (Object)script == null);
-		postLoadingMessageObjects2 = new List<PostLoadMessage>(postLoadingMessageObjects ?? new List<PostLoadMessage>());
+		currentPostLoadingMessageObjects = new List<PostLoadMessage>(postLoadingMessageObjects ?? new List<PostLoadMessage>());
 		foreach(Object script in FindObjectsOfType(typeof(MonoBehaviour))) {
 			if(script is PostLoadMessage) {
-				postLoadingMessageObjects2.Add((PostLoadMessage)script);
+				currentPostLoadingMessageObjects.Add((PostLoadMessage)script);
 			}
 		}
 		if(postLoadingMessageObjects != null) {
 			postLoadingMessageObjects.Clear();
 		}
-		foreach(PostLoadMessage postLoadMessage in postLoadingMessageObjects2) {
+		foreach(PostLoadMessage postLoadMessage in currentPostLoadingMessageObjects) {
 			if(postLoaded.Add(postLoadMessage)) {
 				postLoadMessage.OnPostLoad();
 			}
