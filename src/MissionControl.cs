@@ -137,10 +137,10 @@ public partial class MissionControl : MonoBehaviour
 
         //see if we are loading a level through a sometype of level selection.
         //this is so that we can set the correct menu to jump to after the level loads.
-        PersistantLevelData dataManager = PersistantLevelDataManager.GetDataManager().GetCurrentSelectedPersistentLevelData();
-        if(dataManager != null){
-		    if(dataManager.displayName == levelName){
-			    if(dataManager.gameMode == GameMode.FtUE) {
+        PersistantLevelData selectedLevelData = PersistantLevelDataManager.GetDataManager().GetCurrentSelectedPersistentLevelData();
+        if(selectedLevelData != null){
+		    if(selectedLevelData.displayName == levelName){
+			    if(selectedLevelData.gameMode == GameMode.FtUE) {
                     //used for the ftue popup to tell it to strat the post level aspects of the pop up.
 				    FTUEPopUp.passedLevel = false;
 				
