@@ -362,9 +362,9 @@ public partial class PlayerShooting : MonoBehaviour, UISpawner.PostLoadMessage
 
 	public void GetRayHitsList(ref List<RaycastHit> rayHitsList, ref float bestGuessDistance, Ray ray, float length, float autoAimRadius, float spread, bool powerWeapon)
 	{		
-		RaycastHit charlieHit2;
+		RaycastHit charlieRayHit;
 		bool charlieHit;
-		charlieHit = Physics.SphereCast(ray, autoAimRadius, out charlieHit2, length, charlie ? charlieLayers : noAutoAimCharlieLayers);
+		charlieHit = Physics.SphereCast(ray, autoAimRadius, out charlieRayHit, length, charlie ? charlieLayers : noAutoAimCharlieLayers);
 		RaycastHit[] rayHits = Physics.RaycastAll(ray, length, powerWeapon ? playerShootableLayers : playerShootableLayers & ~Layers.RemoteMountLayer);
 		if(rayHits.Length == 0)
 		{
@@ -372,42 +372,42 @@ public partial class PlayerShooting : MonoBehaviour, UISpawner.PostLoadMessage
 			rayHits = new RaycastHit[1];
 			rayHits[0].distance = length;
 		}
-		if(charlieHit && (secondaryAutoShotch || ( charlie && charlieHit2.distance < rayHits[0].distance )) && !Physics.Raycast(ray, length, dangerBulletLayers)  && charlieHit2.collider.GetComponent<Shootable>() != null  && charlieHit2.collider.GetComponent<Shootable>().shootableType == Shootable.ShootableType.Alien  )
+		if(charlieHit && (secondaryAutoShotch || ( charlie && charlieRayHit.distance < rayHits[0].distance )) && !Physics.Raycast(ray, length, dangerBulletLayers)  && charlieRayHit.collider.GetComponent<Shootable>() != null  && charlieRayHit.collider.GetComponent<Shootable>().shootableType == Shootable.ShootableType.Alien  )
 		{
 			//Check secondary target
 			float charlieSecondaryRadius = secondaryAutoShotch ? secondaryBulletRadiusCharlie : secondaryBulletRadiusCharlie * 2;
 			secondaryAutoShotch = false;
 			bool charlieSecondaryHit;
-			RaycastHit charlieSecondaryHit2;
+			RaycastHit charlieSecondaryRayHit;
 			Ray secondaryRay = new Ray();
 			bool spreadRay = sprayID <= 2 || spread >= 0.1;
-			charlieSecondaryHit = Physics.SphereCast(ray, charlieSecondaryRadius , out charlieSecondaryHit2, length, charlieLayers);
+			charlieSecondaryHit = Physics.SphereCast(ray, charlieSecondaryRadius , out charlieSecondaryRayHit, length, charlieLayers);
 			if(charlieSecondaryHit)
 			{
 				if(spreadRay)
 				{
-					if(charlieSecondaryHit2.collider.gameObject != charlieHit2.collider.gameObject || charlieHit2.distance != charlieSecondaryHit2.distance)
+					if(charlieSecondaryRayHit.collider.gameObject != charlieRayHit.collider.gameObject || charlieRayHit.distance != charlieSecondaryRayHit.distance)
 					{
 						RaycastHit blankHit = new RaycastHit();
 						RaycastHit tempRayHit = new RaycastHit();
-						rayHits = System.Array.FindAll(rayHits, result => result.collider != null && result.collider.gameObject == charlieSecondaryHit2.collider.gameObject);
+						rayHits = System.Array.FindAll(rayHits, result => result.collider != null && result.collider.gameObject == charlieSecondaryRayHit.collider.gameObject);
 						if(rayHits.Length == 0)
 						{
-							Vector3 secondaryVector = charlieSecondaryHit2.point - ray.origin;
+							Vector3 secondaryVector = charlieSecondaryRayHit.point - ray.origin;
 							secondaryRay = new Ray(ray.origin, secondaryVector.normalized);
 							Physics.Raycast(secondaryRay, out tempRayHit, length, playerShootableLayers & ~Layers.RemoteMountLayer);
-							rayHitsList = new List<RaycastHit>() {tempRayHit, charlieHit2, charlieSecondaryHit2} ;
+							rayHitsList = new List<RaycastHit>() {tempRayHit, charlieRayHit, charlieSecondaryRayHit} ;
 							secondaryAutoShotch = true;	
 						}
 						else
 						{
-							rayHitsList = new List<RaycastHit>() {rayHits[0], blankHit, charlieSecondaryHit2} ;
+							rayHitsList = new List<RaycastHit>() {rayHits[0], blankHit, charlieSecondaryRayHit} ;
 							secondaryAutoShotch = true;		
 						}
 					}
 					else
 					{
-						rayHitsList = new List<RaycastHit>() {rayHits[0],charlieHit2} ;
+						rayHitsList = new List<RaycastHit>() {rayHits[0],charlieRayHit} ;
 						if (rayHits[0].collider != null)
 						{
 							bestGuessDistance = rayHits[0].distance;
@@ -417,15 +417,15 @@ public partial class PlayerShooting : MonoBehaviour, UISpawner.PostLoadMessage
 				}
 				else
 				{
-					if(charlieSecondaryHit2.collider.gameObject != charlieHit2.collider.gameObject || charlieHit2.distance != charlieSecondaryHit2.distance)
+					if(charlieSecondaryRayHit.collider.gameObject != charlieRayHit.collider.gameObject || charlieRayHit.distance != charlieSecondaryRayHit.distance)
 					{
 						RaycastHit blankHit = new RaycastHit();				
-						rayHitsList = new List<RaycastHit>() {charlieHit2, blankHit, charlieSecondaryHit2} ;
+						rayHitsList = new List<RaycastHit>() {charlieRayHit, blankHit, charlieSecondaryRayHit} ;
 						secondaryAutoShotch = true;		
 					}
 					else
 					{
-						rayHitsList = new List<RaycastHit>() {rayHits[0],charlieHit2} ;
+						rayHitsList = new List<RaycastHit>() {rayHits[0],charlieRayHit} ;
 						if (rayHits[0].collider != null)
 						{
 							bestGuessDistance = rayHits[0].distance;
@@ -437,15 +437,15 @@ public partial class PlayerShooting : MonoBehaviour, UISpawner.PostLoadMessage
 			else
 			{
 				RaycastHit blankHit = new RaycastHit();
-				rayHitsList = new List<RaycastHit>() {rayHits[0], blankHit, charlieSecondaryHit2} ;
+				rayHitsList = new List<RaycastHit>() {rayHits[0], blankHit, charlieSecondaryRayHit} ;
 				secondaryAutoShotch = true;		
 			}
-			if(charlieHit2.collider.GetComponent<Shootable>().shootableType == Shootable.ShootableType.Alien && charlie)
+			if(charlieRayHit.collider.GetComponent<Shootable>().shootableType == Shootable.ShootableType.Alien && charlie)
 			{
 				DebugExtension.DebugWireSphere(ray.origin, Color.white, platformCorrectedBulletRadius, 5);
-				DebugExtension.DebugWireSphere(charlieHit2.point, Color.blue, secondaryBulletRadiusCharlie, 5);
-			    DebugExtension.DebugWireSphere(charlieSecondaryHit2.point, Color.red, secondaryBulletRadiusCharlie, 5);
-				if(charlieSecondaryHit && (charlieSecondaryHit2.collider.gameObject != charlieHit2.collider.gameObject || charlieHit2.distance != charlieSecondaryHit2.distance))
+				DebugExtension.DebugWireSphere(charlieRayHit.point, Color.blue, secondaryBulletRadiusCharlie, 5);
+			    DebugExtension.DebugWireSphere(charlieSecondaryRayHit.point, Color.red, secondaryBulletRadiusCharlie, 5);
+				if(charlieSecondaryHit && (charlieSecondaryRayHit.collider.gameObject != charlieRayHit.collider.gameObject || charlieRayHit.distance != charlieSecondaryRayHit.distance))
 				{
 					if(!spreadRay)
 						DebugExtension.DebugArrow(ray.origin, secondaryRay.direction * length);
