@@ -372,11 +372,11 @@ public partial class PlayerShooting : MonoBehaviour, UISpawner.PostLoadMessage
 			rayHits = new RaycastHit[1];
 			rayHits[0].distance = length;
 		}
-		if(charlieHit && (secondaryAutoShotch || ( charlie && charlieRayHit.distance < rayHits[0].distance )) && !Physics.Raycast(ray, length, dangerBulletLayers)  && charlieRayHit.collider.GetComponent<Shootable>() != null  && charlieRayHit.collider.GetComponent<Shootable>().shootableType == Shootable.ShootableType.Alien  )
+		if(charlieHit && (secondaryAutoShot || ( charlie && charlieRayHit.distance < rayHits[0].distance )) && !Physics.Raycast(ray, length, dangerBulletLayers)  && charlieRayHit.collider.GetComponent<Shootable>() != null  && charlieRayHit.collider.GetComponent<Shootable>().shootableType == Shootable.ShootableType.Alien  )
 		{
 			//Check secondary target
-			float charlieSecondaryRadius = secondaryAutoShotch ? secondaryBulletRadiusCharlie : secondaryBulletRadiusCharlie * 2;
-			secondaryAutoShotch = false;
+			float charlieSecondaryRadius = secondaryAutoShot ? secondaryBulletRadiusCharlie : secondaryBulletRadiusCharlie * 2;
+			secondaryAutoShot = false;
 			bool charlieSecondaryHit;
 			RaycastHit charlieSecondaryRayHit;
 			Ray secondaryRay = new Ray();
@@ -397,12 +397,12 @@ public partial class PlayerShooting : MonoBehaviour, UISpawner.PostLoadMessage
 							secondaryRay = new Ray(ray.origin, secondaryVector.normalized);
 							Physics.Raycast(secondaryRay, out tempRayHit, length, playerShootableLayers & ~Layers.RemoteMountLayer);
 							rayHitsList = new List<RaycastHit>() {tempRayHit, charlieRayHit, charlieSecondaryRayHit} ;
-							secondaryAutoShotch = true;	
+							secondaryAutoShot = true;	
 						}
 						else
 						{
 							rayHitsList = new List<RaycastHit>() {rayHits[0], blankHit, charlieSecondaryRayHit} ;
-							secondaryAutoShotch = true;		
+							secondaryAutoShot = true;		
 						}
 					}
 					else
@@ -421,7 +421,7 @@ public partial class PlayerShooting : MonoBehaviour, UISpawner.PostLoadMessage
 					{
 						RaycastHit blankHit = new RaycastHit();				
 						rayHitsList = new List<RaycastHit>() {charlieRayHit, blankHit, charlieSecondaryRayHit} ;
-						secondaryAutoShotch = true;		
+						secondaryAutoShot = true;		
 					}
 					else
 					{
@@ -438,7 +438,7 @@ public partial class PlayerShooting : MonoBehaviour, UISpawner.PostLoadMessage
 			{
 				RaycastHit blankHit = new RaycastHit();
 				rayHitsList = new List<RaycastHit>() {rayHits[0], blankHit, charlieSecondaryRayHit} ;
-				secondaryAutoShotch = true;		
+				secondaryAutoShot = true;		
 			}
 			if(charlieRayHit.collider.GetComponent<Shootable>().shootableType == Shootable.ShootableType.Alien && charlie)
 			{
@@ -456,7 +456,7 @@ public partial class PlayerShooting : MonoBehaviour, UISpawner.PostLoadMessage
 		}
 		else
 		{
-			secondaryAutoShotch = false;
+			secondaryAutoShot = false;
 			rayHitsList = new List<RaycastHit>() {rayHits[0]} ;
 			if (rayHits[0].collider != null)
 			{
@@ -1024,7 +1024,7 @@ public partial class PlayerShooting
 	public float replenishStartingAtPercent;
 	
 	bool aiming;
-	bool secondaryAutoShotch;
+	bool secondaryAutoShot;
 	RaycastHit charlieHit;
 	Vector2 cumulativeAngle = new Vector2(0.5f, 0.5f);
 	Vector2? cumulativeAngleOnExitRemoteMode;
