@@ -148,11 +148,9 @@ public partial class PlayerShooting : MonoBehaviour, UISpawner.PostLoadMessage
 		
 		bonusBulletsActive = true;
 		
-		var pBarsAnim = pcBarShells.gameObject.animation;
-		StartBlink(pBarsAnim, bonusShoot1, true);
+		StartBlink(pcBarShells.gameObject.animation, bonusShoot1, true);
 		
-		var pCrosshairAnim = pcCrosshair.animation;
-		StartBlink(pCrosshairAnim, bonusShoot2, false);
+		StartBlink(pcCrosshair.animation, bonusShoot2, false);
 		
 		StartBlink(gunIcon.animation, bonusShoot2, false);
 	}
