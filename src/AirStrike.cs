@@ -76,19 +76,19 @@ public class AirStrike : MonoBehaviour, UISpawner.PostLoadMessage
 
             for (int i = 1; i <= bombCount; i++)
 			{
-				GameObject charlies = InstanceCache.GetCharlie(bombPrefab);
+				GameObject charlie = InstanceCache.GetCharlie(bombPrefab);
 #if UNITY_FLASH
-				charlies.renderer.enabled = false;
+				charlie.renderer.enabled = false;
 #else
-                charlies.GetComponent<MeshFilter>().mesh = null;
+                charlie.GetComponent<MeshFilter>().mesh = null;
 #endif
-                CharlieController c = charlies.GetComponent<CharlieController>();
+                CharlieController charlieController = charlie.GetComponent<CharlieController>();
 
-                activeCharlies.Add(charlies);
-                c.animatingObject.OnStopPlaying += OnBornCompleted;
+                activeCharlies.Add(charlie);
+                charlieController.animatingObject.OnStopPlaying += OnBornCompleted;
 
-				charlies.transform.position = new Vector3(spawnXPosition, dropHeight, 0);							   			
-				charlies.SetActive(true);
+				charlie.transform.position = new Vector3(spawnXPosition, dropHeight, 0);							   			
+				charlie.SetActive(true);
 			}
 			
 			//Make sure powerup canvas is active without charlies being active.	
