@@ -18,9 +18,9 @@ public class BikeDeath : MonoBehaviour
 		// Stop the bike
 		rigidbody.isKinematic = true;
 		
-		foreach(MonoBehaviour useme in disableBehaviours)
+		foreach(MonoBehaviour behaviour in disableBehaviours)
 		{
-			useme.enabled = false;
+			behaviour.enabled = false;
 		}
 	}
 }
