@@ -52,9 +52,9 @@ public class BulletTracer : MonoBehaviour
 		
 		if(serverObject != null)
 		{
-			SharedRenderer[] useme = serverObject.GetComponents<SharedRenderer>();
+			SharedRenderer[] sharedRenderers = serverObject.GetComponents<SharedRenderer>();
 			
-			foreach(SharedRenderer server in useme)
+			foreach(SharedRenderer server in sharedRenderers)
 			{
 				if(server.SharedName == sharedTracerName)
 				{
