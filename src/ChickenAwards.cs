@@ -150,9 +150,9 @@ public class ChickenAwards : MonoBehaviour
 	{
 		if(award != null)
 		{
-			int awardScore1 = award.GetComponentInChildren<SpecialMessage>().score;
-			int awardScore2 = bestAward == null ? 0 : bestAward.GetComponentInChildren<SpecialMessage>().score;;
-			if(awardScore2 < awardScore1)
+			int awardScore = award.GetComponentInChildren<SpecialMessage>().score;
+			int bestScore = bestAward == null ? 0 : bestAward.GetComponentInChildren<SpecialMessage>().score;
+			if(bestScore < awardScore)
 			{
 				bestAward = award;
 			}
