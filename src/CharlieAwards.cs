@@ -64,10 +64,10 @@ public class CharlieAwards : MonoBehaviour
 	
 	void OnDamaged(Health.OnDamagedParameters parameters)
 	{
-		int spray = 1;
+		int headShotStep = 1;
 		if(parameters.weaponType == Shooter.WeaponType.Spray)
 		{
-			spray = 0;
+			headShotStep = 0;
 		}
 		
 		if(parameters.hitPart == "Hips")
@@ -89,7 +89,7 @@ public class CharlieAwards : MonoBehaviour
 						if(parameters.hitPart == "Charlie_RTS_Hood"
 							|| parameters.hitPart == "Charlie_RTS_Helmet")
 						{
-							CharlieAwards.headShotStreakCount += spray;
+							CharlieAwards.headShotStreakCount += headShotStep;
 							if(CharlieAwards.headShotStreakCount >= HEADSHOT_STREAK_START)
 							{
 								headShotCounted = true;
