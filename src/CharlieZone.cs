@@ -37,12 +37,12 @@ public class CharlieZone : MonoBehaviour
 		}
 		
 		// Sort the charlie sets for arcadey goodness
-		charlieSets.Sort(cb);
+		charlieSets.Sort(byResetableSet);
 		
 		EnableCurrentSet();
 	}
 	
-	private static System.Comparison<CharlieSet> cb = delegate(CharlieSet lhs, CharlieSet rhs)
+	private static System.Comparison<CharlieSet> byResetableSet = delegate(CharlieSet lhs, CharlieSet rhs)
 	{
 		return lhs.resetableSet.CompareTo(rhs.resetableSet);
 	};
