@@ -159,7 +159,7 @@ public partial class CharlieSet : MonoBehaviour
 			{
 				if(this.onEnabledInvoker.gameObjectTargets.Length > 0)
 				{
-					if( this.onEnabledInvoker.gameObjectTargets[0].tag == "Charlie"
+					if( this.onEnabledInvoker.gameObjectTargets[0].tag == Tags.charlie
 					&&  this.onEnabledInvoker.gameObjectTargets[0] != gameObject)
 					{
 						this.EnableCharlies();
