@@ -64,10 +64,10 @@ public class CharlieAwards : MonoBehaviour
 	
 	void OnDamaged(Health.OnDamagedParameters parameters)
 	{
-		int spray = 1;
+		int headShotStep = 1;
 		if(parameters.weaponType == Shooter.WeaponType.Spray)
 		{
-			spray = 0;
+			headShotStep = 0;
 		}
 		
 		if(parameters.hitPart == "Hips")
@@ -89,7 +89,7 @@ public class CharlieAwards : MonoBehaviour
 						if(parameters.hitPart == "Charlie_RTS_Hood"
 							|| parameters.hitPart == "Charlie_RTS_Helmet")
 						{
-							CharlieAwards.headShotStreakCount += spray;
+							CharlieAwards.headShotStreakCount += headShotStep;
 							if(CharlieAwards.headShotStreakCount >= HEADSHOT_STREAK_START)
 							{
 								headShotCounted = true;
@@ -131,9 +131,9 @@ public class CharlieAwards : MonoBehaviour
 	{
 		if(award != null)
 		{
-			int awardScore1 = award.GetComponentInChildren<SpecialMessage>().score;
-			int awardScore2 = bestAward == null ? 0 : bestAward.GetComponentInChildren<SpecialMessage>().score;
-			if(awardScore2 < awardScore1)
+			int awardScore = award.GetComponentInChildren<SpecialMessage>().score;
+			int bestScore = bestAward == null ? 0 : bestAward.GetComponentInChildren<SpecialMessage>().score;
+			if(bestScore < awardScore)
 			{
 				bestAward = award;
 			}
